@@ -1,0 +1,122 @@
+using System;
+
+namespace FENSARA
+{
+	/// <summary>
+	/// An arena: everything ASalle declares, read and set by the arena code.
+	/// </summary>
+	interface ISalle
+	{
+		string getStadiumName();
+		int getPanneauGamme();
+		decimal getNbEcran();
+		bool getVestiairePresenceCasiers(String equipe);
+		bool getVestiairePresenceJacuzzis(String equipe);
+		bool getVestiairePresenceDouches(String equipe);
+		bool getVestiairePresenceTableau(String equipe);
+		int getVestiaireGammeTableau(String equipe);
+		int getVestiaireGammeDouches(String equipe);
+		int getVestiaireGammeCasiers(String equipe);
+		int getVestiaireGammeJacuzzis(String equipe);
+		decimal getNbBoutiques();
+		decimal getBoutiquesPrixMaillot();
+		decimal getBoutiquesPrixEcharpe();
+		decimal getBoutiquesPrixCasquette();
+		decimal getBoutiquesPrixBallon();
+		decimal getNbBuvettes();
+		decimal getBuvettePrixSoda();
+		decimal getBuvettePrixBiere();
+		decimal getBuvettePrixSandwich();
+		decimal getBuvettePrixFrites();
+		bool getAnimationMascotte();
+		int getAnimationGammeMascotte();
+		bool getAnimationCheerleaders();
+		int getAnimationGammeCheerleaders();
+		bool getAnimationSpeaker();
+		int getAnimationGammeSpeaker();
+		int getTribuneNbCouronne();
+		int getTribuneCapaciteTotale();
+		int getTribuneCapacite(int id, String direction);
+		int getTribuneConfort(int id, String direction);
+		decimal getTribunePrix(int id, String direction);
+		int getAffluenceTribune(int idTribune, String direction);
+		int getAffluenceMoyenneTribune(int idTribune, String direction);
+		int getAffluenceNbMatch();
+		String getAffluenceAdversaire();
+		int getAffluenceTotale();
+		decimal getRecettesBallons();
+		decimal getRecettesMaillots();
+		decimal getRecettesEcharpes();
+		decimal getRecettesCasquettes();
+		decimal getRecettesSodas();
+		decimal getRecettesFrites();
+		decimal getRecettesSandwichs();
+		decimal getRecettesBieres();
+		decimal getRecettesPlaces();
+		int getRecettesEntretienBuvettes();
+		int getRecettesEntretienBoutiques();
+		int getRecettesEntretienTribunes();
+		int getRecettesIn();
+		int getRecettesOut();
+		int getRecettesAnimationsCheerleaders();
+		int getRecettesAnimationsMascotte();
+		int getRecettesAnimationsSpeaker();
+		int getRecettesAnimations();
+		int getRecettesTotal();
+		void setStadiumName(String value);
+		void setPanneauGamme(int value);
+		void setNbEcran(Decimal value);
+		void setVestiairePresenceCasiers(String equipe, bool value);
+		void setVestiairePresenceJacuzzis(String equipe, bool value);
+		void setVestiairePresenceDouches(String equipe, bool value);
+		void setVestiairePresenceTableau(String equipe, bool value);
+		void setVestiaireGammeTableau(String equipe, int value);
+		void setVestiaireGammeDouches(String equipe, int value);
+		void setVestiaireGammeJacuzzis(String equipe, int value);
+		void setVestiaireGammeCasiers(String equipe, int value);
+		void setNbBoutiques(Decimal value);
+		void setBoutiquesPrixMaillot(Decimal value);
+		void setBoutiquesPrixEcharpe(Decimal value);
+		void setBoutiquesPrixCasquette(Decimal value);
+		void setBoutiquesPrixBallon(Decimal value);
+		void setNbBuvettes(Decimal value);
+		void setBuvettePrixSoda(Decimal value);
+		void setBuvettePrixBiere(Decimal value);
+		void setBuvettePrixSandwich(Decimal value);
+		void setBuvettePrixFrites(Decimal value);
+		void setAnimationMascotte(bool value);
+		void setAnimationGammeMascotte(int value);
+		void setAnimationCheerleaders(bool value);
+		void setAnimationGammeCheerleaders(int value);
+		void setAnimationSpeaker(bool value);
+		void setAnimationGammeSpeaker(int value);
+		void setTribunes(String tribunes);
+		void setTribuneNbCouronne(String value);
+		void setTribuneCapacite(int id, String direction, int value);
+		void setTribuneConfort(int id, String direction, int value);
+		void setTribunePrix(int id, String direction, Decimal value);
+		void setAffluenceTribune(int id, String direction, int affluence);
+		void setAffluenceMoyenneTribune(int id, String direction, int affluence);
+		void setAffluenceNomAdversaire(String teamName);
+		void setRecettesBallons(Decimal p);
+		void setRecettesMaillots(Decimal p);
+		void setRecettesEcharpes(Decimal p);
+		void setRecettesCasquettes(Decimal p);
+		void setRecettesSodas(Decimal p);
+		void setRecettesFrites(Decimal p);
+		void setRecettesSandwichs(Decimal p);
+		void setRecettesBieres(Decimal p);
+		void setRecettesPlaces(Decimal p);
+		void setRecettesEntretienBuvettes(int p);
+		void setRecettesEntretienBoutiques(int p);
+		void setRecettesEntretienTribunes(int p);
+		void setRecettesAnimations();
+		void setRecettesTotaux();
+		void updatePropriete();
+		void updateAffluence();
+		void incrementAffluenceNbMatch();
+		void updateMoyenne();
+		void updateRecettes();
+		int IdEquipe { get; set; }
+	}
+}

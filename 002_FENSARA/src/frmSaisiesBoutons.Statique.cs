@@ -1,0 +1,18 @@
+using System;
+using System.Resources;
+
+namespace FENSARA
+{
+	/// <summary>
+	/// The main window's static state, read by the other classes as frmSaisiesBoutons.X.
+	/// </summary>
+	public partial class frmSaisiesBoutons : System.Windows.Forms.Form
+	{
+		/// <summary>Texts of the game (Resources/Langue.resx).</summary>
+		public static ResourceManager RM = new ResourceManager("FENSARA.Resources.Langue", typeof(frmSaisiesBoutons).Assembly);
+		/// <summary>Current game date.</summary>
+		public static DateTime aujourdhui;
+		/// <summary>The manager's team.</summary>
+		public static int equipe_id;
+	}
+}

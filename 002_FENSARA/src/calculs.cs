@@ -1,0 +1,126 @@
+using System;
+using System.Data;
+using System.Data.SqlServerCe;
+using System.Windows.Forms;
+
+namespace FENSARA
+{
+	/// <summary>
+	/// Shared helpers: error report, player value, daily averages, star count.
+	/// </summary>
+	static class calculs
+	{
+		/// <summary>
+		/// Every exception is shown to the user (and written to the error output); the caller goes on.
+		/// </summary>
+		public static void Erreur(string message)
+		{
+			Console.Error.WriteLine(message);
+			MessageBox.Show(message);
+		}
+
+		/// <summary>
+		/// A player's yearly worth (joueur_valeur is 13 times it): it doubles for every 10 points of
+		/// average, then is weighted by height, best aptitudes, strongest field, motivation,
+		/// potential and how often he gets injured.
+		/// </summary>
+		public static double Calculint(double moyenne, int taille, int meneur, int arriere, int ailier, int interieur, int pivot,
+			int trois_points, int deux_points, int lancer_franc, int dribble, int passe, int penetration,
+			int tir_interieur, int creation_shoot, int defense_int, int defense_ext, int interception, int rebond_off,
+			int rebond_def, int contre, int vitesse, int endurance, int detente, int puissance,
+			int acc, int explosivite, int collectif, int sang_froid, int placement, int influence,
+			int regularite, int experience, int motivation, int potentiel, int frequence_blessure)
+		{
+			double valeur = 100000 * Math.Pow(2, (moyenne - 50) / 10);
+			// A tall player is worth more, 10% for every 20 cm above 1.95 m.
+			valeur *= 1 + (taille - 195) / 200.0;
+			// Each position he can hold (aptitude 80 or more) past the first adds 5%; none costs 20%.
+			int postes = 0;
+			foreach (int aptitude in new int[] { meneur, arriere, ailier, interieur, pivot })
+			{
+				if (aptitude >= 80)
+				{
+					postes++;
+				}
+			}
+			valeur *= postes == 0 ? 0.8 : 1 + 0.05 * (postes - 1);
+			// His strongest field (attack, defence, physique or mind) above his average adds that many percent.
+			double attaque = (trois_points + deux_points + lancer_franc + dribble + passe + penetration + tir_interieur + creation_shoot) / 8.0;
+			double defense = (defense_int + defense_ext + interception + rebond_off + rebond_def + contre) / 6.0;
+			double physique = (vitesse + endurance + detente + puissance + acc + explosivite) / 6.0;
+			double mental = (collectif + sang_froid + placement + influence + regularite + experience) / 6.0;
+			double meilleur = Math.Max(Math.Max(attaque, defense), Math.Max(physique, mental));
+			valeur *= 1 + Math.Max(0, meilleur - moyenne) / 100;
+			// Motivation and potential (0 to 100) add up to 10% and 50%. Injury frequency 14 is the
+			// usual one (evenements divides by 14): each point above it takes 3% off, 45% at most.
+			valeur *= 0.9 + motivation / 1000.0;
+			valeur *= 1 + potentiel / 200.0;
+			valeur *= 1 - Math.Min(0.45, Math.Max(0, frequence_blessure - 14) * 0.03);
+			return Math.Max(1000, Math.Round(valeur, 0));
+		}
+
+		/// <summary>
+		/// Recomputes every player's moyenne: the mean of his 26 attributes, to 2 decimals.
+		/// </summary>
+		public static void VerifierMoyenne(SqlCeConnection connev)
+		{
+			try
+			{
+				IDbCommand commande = new SqlCeCommand("SELECT * FROM DYN_joueur", connev);
+				IDataReader dr = commande.ExecuteReader();
+				while (dr.Read())
+				{
+					double moyennejoueur =
+						Convert.ToInt32(dr["attribut_experience"]) +
+						Convert.ToInt32(dr["attribut_cache_regularite"]) +
+						Convert.ToInt32(dr["attribut_influence"]) +
+						Convert.ToInt32(dr["attribut_placement"]) +
+						Convert.ToInt32(dr["attribut_sang_froid"]) +
+						Convert.ToInt32(dr["attribut_collectif"]) +
+						Convert.ToInt32(dr["attribut_explosivite"]) +
+						Convert.ToInt32(dr["attribut_acc"]) +
+						Convert.ToInt32(dr["attribut_puissance"]) +
+						Convert.ToInt32(dr["attribut_detente"]) +
+						Convert.ToInt32(dr["attribut_endurance"]) +
+						Convert.ToInt32(dr["attribut_vitesse"]) +
+						Convert.ToInt32(dr["attribut_contre"]) +
+						Convert.ToInt32(dr["attribut_rebond_def"]) +
+						Convert.ToInt32(dr["attribut_rebond_off"]) +
+						Convert.ToInt32(dr["attribut_interception"]) +
+						Convert.ToInt32(dr["attribut_defense_ext"]) +
+						Convert.ToInt32(dr["attribut_defense_int"]) +
+						Convert.ToInt32(dr["attribut_creation_shoot"]) +
+						Convert.ToInt32(dr["attribut_tir_interieur"]) +
+						Convert.ToInt32(dr["attribut_penetration"]) +
+						Convert.ToInt32(dr["attribut_passe"]) +
+						Convert.ToInt32(dr["attribut_dribble"]) +
+						Convert.ToInt32(dr["attribut_3_points"]) +
+						Convert.ToInt32(dr["attribut_2_ponts"]) +
+						Convert.ToInt32(dr["attribut_lancer_franc"]);
+					moyennejoueur = Math.Round(moyennejoueur / 26d, 2);
+					SqlCeCommand maj = new SqlCeCommand("UPDATE DYN_joueur SET moyenne=@moy WHERE joueur_id=@joueur", connev);
+					SqlCeParameter param = new SqlCeParameter("@moy", SqlDbType.Float);
+					param.Value = moyennejoueur;
+					maj.Parameters.Add(param);
+					maj.Parameters.AddWithValue("@joueur", Convert.ToInt32(dr["joueur_id"]));
+					maj.ExecuteNonQuery();
+					maj.Dispose();
+				}
+				dr.Dispose();
+				commande.Dispose();
+			}
+			catch (Exception ex)
+			{
+				Erreur("VerifierMoyenne " + ex.Message);
+			}
+		}
+
+		/// <summary>
+		/// Stars shown for an average: 1 under 40, then one more for every 10 points, 5 from 70 up.
+		/// </summary>
+		public static int NbEtoiles(double moyenne)
+		{
+			return Math.Max(1, Math.Min(5, (int)Math.Floor(moyenne / 10) - 2));
+		}
+	}
+}

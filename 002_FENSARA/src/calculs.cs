@@ -20,9 +20,9 @@ namespace FENSARA
 		}
 
 		/// <summary>
-		/// A player's yearly worth (joueur_valeur is 13 times it): it doubles for every 10 points of
-		/// average, then is weighted by height, best aptitudes, strongest field, motivation,
-		/// potential and how often he gets injured.
+		/// A player's yearly worth (joueur_valeur is 13 times it), attributes being 1 to 20: 60000 for
+		/// an average of 12, doubled every 3 points, then weighted by height, the positions he can
+		/// hold, his strongest field, motivation, potential and how often he gets injured.
 		/// </summary>
 		public static double Calculint(double moyenne, int taille, int meneur, int arriere, int ailier, int interieur, int pivot,
 			int trois_points, int deux_points, int lancer_franc, int dribble, int passe, int penetration,
@@ -31,7 +31,7 @@ namespace FENSARA
 			int acc, int explosivite, int collectif, int sang_froid, int placement, int influence,
 			int regularite, int experience, int motivation, int potentiel, int frequence_blessure)
 		{
-			double valeur = 100000 * Math.Pow(2, (moyenne - 50) / 10);
+			double valeur = 60000 * Math.Pow(2, (moyenne - 12) / 3);
 			// A tall player is worth more, 10% for every 20 cm above 1.95 m.
 			valeur *= 1 + (taille - 195) / 200.0;
 			// Each position he can hold (aptitude 80 or more) past the first adds 5%; none costs 20%.
@@ -44,18 +44,18 @@ namespace FENSARA
 				}
 			}
 			valeur *= postes == 0 ? 0.8 : 1 + 0.05 * (postes - 1);
-			// His strongest field (attack, defence, physique or mind) above his average adds that many percent.
+			// His strongest field (attack, defence, physique or mind) adds 5% per point above his average.
 			double attaque = (trois_points + deux_points + lancer_franc + dribble + passe + penetration + tir_interieur + creation_shoot) / 8.0;
 			double defense = (defense_int + defense_ext + interception + rebond_off + rebond_def + contre) / 6.0;
 			double physique = (vitesse + endurance + detente + puissance + acc + explosivite) / 6.0;
 			double mental = (collectif + sang_froid + placement + influence + regularite + experience) / 6.0;
 			double meilleur = Math.Max(Math.Max(attaque, defense), Math.Max(physique, mental));
-			valeur *= 1 + Math.Max(0, meilleur - moyenne) / 100;
-			// Motivation and potential (0 to 100) add up to 10% and 50%. Injury frequency 14 is the
-			// usual one (evenements divides by 14): each point above it takes 3% off, 45% at most.
-			valeur *= 0.9 + motivation / 1000.0;
-			valeur *= 1 + potentiel / 200.0;
-			valeur *= 1 - Math.Min(0.45, Math.Max(0, frequence_blessure - 14) * 0.03);
+			valeur *= 1 + Math.Max(0, meilleur - moyenne) / 20;
+			// Motivation adds up to 10%, potential moves it from -22% to +25% around 10, and each
+			// point of injury frequency takes 1% off.
+			valeur *= 0.9 + motivation / 200.0;
+			valeur *= 1 + (potentiel - 10) / 40.0;
+			valeur *= 1 - frequence_blessure / 100.0;
 			return Math.Max(1000, Math.Round(valeur, 0));
 		}
 
@@ -116,11 +116,11 @@ namespace FENSARA
 		}
 
 		/// <summary>
-		/// Stars shown for an average: 1 under 40, then one more for every 10 points, 5 from 70 up.
+		/// Stars shown for an average (1 to 20): 1 under 10, then one more every 2 points, 5 from 16 up.
 		/// </summary>
 		public static int NbEtoiles(double moyenne)
 		{
-			return Math.Max(1, Math.Min(5, (int)Math.Floor(moyenne / 10) - 2));
+			return Math.Max(1, Math.Min(5, (int)Math.Floor(moyenne / 2) - 3));
 		}
 	}
 }

@@ -109,7 +109,7 @@ namespace FENSARA
                     if (valret == 0)
                     {
                         PictureBox pct20 = new PictureBox();
-                        pct20.ImageLocation = "images\\decor\\icones\\100.bmp";
+                        pct20.ImageLocation = "images/decor/icones/100.bmp";
                         // The rest icon sits at y 65 and is 63 px wide. The session icon below
                         // sits at y 80 and is 60 px wide.
                         pct20.Location = new System.Drawing.Point(5, 65);
@@ -154,7 +154,7 @@ namespace FENSARA
                        // The icon file name is the type number. Type 2, for example, loads
                        // images\decor\icones\2.bmp, a path relative to the working directory. The
                        // rest slot uses 100.bmp instead.
-                       pct20.ImageLocation = "images\\decor\\icones\\" + Convert.ToInt32(dr1["type"]) + ".bmp";
+                       pct20.ImageLocation = "images/decor/icones/" + Convert.ToInt32(dr1["type"]) + ".bmp";
                         pct20.Location = new System.Drawing.Point(5, 80);
                         pct20.Size = new System.Drawing.Size(60, 80);
                         pct20.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -352,7 +352,7 @@ namespace FENSARA
                     if (valret == 0)
                     {
                         PictureBox pct20 = new PictureBox();
-                        pct20.ImageLocation = "images\\decor\\icones\\100.bmp";
+                        pct20.ImageLocation = "images/decor/icones/100.bmp";
                         pct20.Location = new System.Drawing.Point(5, 65);
                         pct20.Size = new System.Drawing.Size(63, 80);
                         pct20.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -385,7 +385,7 @@ namespace FENSARA
                             PictureBox pct20 = new PictureBox();
                             // The icon and text rules here are the same as in the heure 1 block.
                             // Only the panel and the click handler differ.
-                            pct20.ImageLocation = "images\\decor\\icones\\" + Convert.ToInt32(dr1["type"]) + ".bmp";
+                            pct20.ImageLocation = "images/decor/icones/" + Convert.ToInt32(dr1["type"]) + ".bmp";
                             pct20.Location = new System.Drawing.Point(5, 80);
                             pct20.Size = new System.Drawing.Size(60, 80);
                             pct20.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -556,7 +556,7 @@ namespace FENSARA
                     if (valret == 0)
                     {
                         PictureBox pct20 = new PictureBox();
-                        pct20.ImageLocation = "images\\decor\\icones\\100.bmp";
+                        pct20.ImageLocation = "images/decor/icones/100.bmp";
                         pct20.Location = new System.Drawing.Point(5, 65);
                         pct20.Size = new System.Drawing.Size(63, 80);
                         pct20.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -587,7 +587,7 @@ namespace FENSARA
                         {
 
                             PictureBox pct20 = new PictureBox();
-                            pct20.ImageLocation = "images\\decor\\icones\\" + Convert.ToInt32(dr1["type"]) + ".bmp";
+                            pct20.ImageLocation = "images/decor/icones/" + Convert.ToInt32(dr1["type"]) + ".bmp";
                             pct20.Location = new System.Drawing.Point(5, 80);
                             pct20.Size = new System.Drawing.Size(60, 80);
                             pct20.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -750,7 +750,7 @@ namespace FENSARA
                     if (valret == 0)
                     {
                         PictureBox pct20 = new PictureBox();
-                        pct20.ImageLocation = "images\\decor\\icones\\100.bmp";
+                        pct20.ImageLocation = "images/decor/icones/100.bmp";
                         pct20.Location = new System.Drawing.Point(5, 65);
                         pct20.Size = new System.Drawing.Size(63, 80);
                         pct20.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -781,7 +781,7 @@ namespace FENSARA
                         {
 
                             PictureBox pct20 = new PictureBox();
-                            pct20.ImageLocation = "images\\decor\\icones\\" + Convert.ToInt32(dr1["type"]) + ".bmp";
+                            pct20.ImageLocation = "images/decor/icones/" + Convert.ToInt32(dr1["type"]) + ".bmp";
                             pct20.Location = new System.Drawing.Point(5, 80);
                             pct20.Size = new System.Drawing.Size(60, 80);
                             pct20.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -945,7 +945,7 @@ namespace FENSARA
                     if (valret == 0)
                     {
                         PictureBox pct20 = new PictureBox();
-                        pct20.ImageLocation = "images\\decor\\icones\\100.bmp";
+                        pct20.ImageLocation = "images/decor/icones/100.bmp";
                         pct20.Location = new System.Drawing.Point(5, 65);
                         pct20.Size = new System.Drawing.Size(63, 80);
                         pct20.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -976,7 +976,7 @@ namespace FENSARA
                         {
 
                             PictureBox pct20 = new PictureBox();
-                            pct20.ImageLocation = "images\\decor\\icones\\" + Convert.ToInt32(dr1["type"]) + ".bmp";
+                            pct20.ImageLocation = "images/decor/icones/" + Convert.ToInt32(dr1["type"]) + ".bmp";
                             pct20.Location = new System.Drawing.Point(5, 80);
                             pct20.Size = new System.Drawing.Size(60, 80);
                             pct20.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -1138,7 +1138,7 @@ namespace FENSARA
                     if (valret == 0)
                     {
                         PictureBox pct20 = new PictureBox();
-                        pct20.ImageLocation = "images\\decor\\icones\\100.bmp";
+                        pct20.ImageLocation = "images/decor/icones/100.bmp";
                         pct20.Location = new System.Drawing.Point(5, 65);
                         pct20.Size = new System.Drawing.Size(63, 80);
                         pct20.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -1171,7 +1171,7 @@ namespace FENSARA
                         {
 
                             PictureBox pct20 = new PictureBox();
-                            pct20.ImageLocation = "images\\decor\\icones\\" + Convert.ToInt32(dr1["type"]) + ".bmp";
+                            pct20.ImageLocation = "images/decor/icones/" + Convert.ToInt32(dr1["type"]) + ".bmp";
                             pct20.Location = new System.Drawing.Point(5, 80);
                             pct20.Size = new System.Drawing.Size(60, 80);
                             pct20.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -1338,7 +1338,7 @@ namespace FENSARA
                     if (valret == 0)
                     {
                         PictureBox pct20 = new PictureBox();
-                        pct20.ImageLocation = "images\\decor\\icones\\100.bmp";
+                        pct20.ImageLocation = "images/decor/icones/100.bmp";
                         pct20.Location = new System.Drawing.Point(5, 65);
                         pct20.Size = new System.Drawing.Size(63, 80);
                         pct20.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -1368,7 +1368,7 @@ namespace FENSARA
                         {
 
                             PictureBox pct20 = new PictureBox();
-                            pct20.ImageLocation = "images\\decor\\icones\\" + Convert.ToInt32(dr1["type"]) + ".bmp";
+                            pct20.ImageLocation = "images/decor/icones/" + Convert.ToInt32(dr1["type"]) + ".bmp";
                             pct20.Location = new System.Drawing.Point(5, 80);
                             pct20.Size = new System.Drawing.Size(60, 80);
                             pct20.SizeMode = PictureBoxSizeMode.StretchImage;

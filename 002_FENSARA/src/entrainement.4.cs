@@ -20,7 +20,7 @@ namespace FENSARA
             try
             {
                 GlacialComponents.Controls.GlacialList list = (GlacialComponents.Controls.GlacialList)sender;
-                e.Graphics.DrawImage(new Bitmap("images\\design\\in game\\colonne.bmp"), -(list.HeaderHeight), 0);
+                e.Graphics.DrawImage(new Bitmap("images/design/in game/colonne.bmp"), -(list.HeaderHeight), 0);
                 Int32 i = 0;
                 SolidBrush sbrush1 = new SolidBrush(Color.White);
                 int position = 0;

@@ -94,7 +94,7 @@ namespace FENSARA
                 {
                     // 100.bmp is the image used for a rest slot. Session slots instead use the
                     // type number as the file name.
-                    PictureBox picturebox = new PictureBox(); picturebox.ImageLocation = "images\\decor\\icones\\100.bmp"; picturebox.Location = new System.Drawing.Point(5, 65);
+                    PictureBox picturebox = new PictureBox(); picturebox.ImageLocation = "images/decor/icones/100.bmp"; picturebox.Location = new System.Drawing.Point(5, 65);
                     picturebox.Size = new System.Drawing.Size(63, 80); picturebox.SizeMode = PictureBoxSizeMode.StretchImage;
                     Label label2 = new Label(); label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft; label2.Location = new System.Drawing.Point(1, 30);
                     label2.Text = frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_REPOS");
@@ -114,7 +114,7 @@ namespace FENSARA
                     {
                         // The icon file name is the type number, for example type 2 loads
                         // images\decor\icones\2.bmp.
-                        PictureBox picturebox = new PictureBox(); picturebox.ImageLocation = "images\\decor\\icones\\" + Convert.ToInt32(rdr["type"]) + ".bmp"; picturebox.Location = new System.Drawing.Point(5, 80);
+                        PictureBox picturebox = new PictureBox(); picturebox.ImageLocation = "images/decor/icones/" + Convert.ToInt32(rdr["type"]) + ".bmp"; picturebox.Location = new System.Drawing.Point(5, 80);
                         picturebox.Size = new System.Drawing.Size(60, 80); picturebox.SizeMode = PictureBoxSizeMode.StretchImage;
                         int heure = Convert.ToInt32(rdr["heure"]);
                         Label label2 = new Label(); label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft; label2.Location = new System.Drawing.Point(1, 30);
@@ -198,7 +198,7 @@ namespace FENSARA
                 // A count of zero shows rest; clicks go to panel2_Click.
                 if (existe1 == 0)
                 {
-                    PictureBox picturebox1 = new PictureBox(); picturebox1.ImageLocation = "images\\decor\\icones\\100.bmp"; picturebox1.Location = new System.Drawing.Point(5, 65);
+                    PictureBox picturebox1 = new PictureBox(); picturebox1.ImageLocation = "images/decor/icones/100.bmp"; picturebox1.Location = new System.Drawing.Point(5, 65);
                     picturebox1.Size = new System.Drawing.Size(63, 80); picturebox1.SizeMode = PictureBoxSizeMode.StretchImage;
                     Label label5 = new Label(); label5.TextAlign = System.Drawing.ContentAlignment.MiddleLeft; label5.Location = new System.Drawing.Point(1, 30);
                     label5.Text = frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_REPOS");
@@ -219,7 +219,7 @@ namespace FENSARA
                     IDataReader rdr1 = cmd6.ExecuteReader();
                     while (rdr1.Read())
                     {
-                        PictureBox picturebox1 = new PictureBox(); picturebox1.ImageLocation = "images\\decor\\icones\\" + Convert.ToInt32(rdr1["type"]) + ".bmp"; picturebox1.Location = new System.Drawing.Point(5, 80);
+                        PictureBox picturebox1 = new PictureBox(); picturebox1.ImageLocation = "images/decor/icones/" + Convert.ToInt32(rdr1["type"]) + ".bmp"; picturebox1.Location = new System.Drawing.Point(5, 80);
                         picturebox1.Size = new System.Drawing.Size(60, 80); picturebox1.SizeMode = PictureBoxSizeMode.StretchImage;
                         int heure = Convert.ToInt32(rdr1["heure"]);
                         Label label5 = new Label(); label5.TextAlign = System.Drawing.ContentAlignment.MiddleLeft; label5.Location = new System.Drawing.Point(1, 30);
@@ -286,7 +286,7 @@ namespace FENSARA
                 // A count of zero shows rest; clicks go to panel3_Click.
                 if (existe10 == 0)
                 {
-                    PictureBox picturebox10 = new PictureBox(); picturebox10.ImageLocation = "images\\decor\\icones\\100.bmp"; picturebox10.Location = new System.Drawing.Point(5, 65);
+                    PictureBox picturebox10 = new PictureBox(); picturebox10.ImageLocation = "images/decor/icones/100.bmp"; picturebox10.Location = new System.Drawing.Point(5, 65);
                     picturebox10.Size = new System.Drawing.Size(63, 80); picturebox10.SizeMode = PictureBoxSizeMode.StretchImage;
                     Label label20 = new Label(); label20.TextAlign = System.Drawing.ContentAlignment.MiddleLeft; label20.Location = new System.Drawing.Point(1, 30);
                     label20.Text = frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_REPOS");
@@ -306,7 +306,7 @@ namespace FENSARA
                     IDataReader rdr10 = cmd11.ExecuteReader();
                     while (rdr10.Read())
                     {
-                        PictureBox picturebox10 = new PictureBox(); picturebox10.ImageLocation = "images\\decor\\icones\\" + Convert.ToInt32(rdr10["type"]) + ".bmp"; picturebox10.Location = new System.Drawing.Point(5, 80);
+                        PictureBox picturebox10 = new PictureBox(); picturebox10.ImageLocation = "images/decor/icones/" + Convert.ToInt32(rdr10["type"]) + ".bmp"; picturebox10.Location = new System.Drawing.Point(5, 80);
                         picturebox10.Size = new System.Drawing.Size(60, 80); picturebox10.SizeMode = PictureBoxSizeMode.StretchImage;
                         int heure = Convert.ToInt32(rdr10["heure"]);
                         Label label20 = new Label(); label20.TextAlign = System.Drawing.ContentAlignment.MiddleLeft; label20.Location = new System.Drawing.Point(1, 30);
@@ -367,7 +367,7 @@ namespace FENSARA
                 // A count of zero shows rest; clicks go to panel4_Click.
                 if (existe15 == 0)
                 {
-                    PictureBox picturebox15 = new PictureBox(); picturebox15.ImageLocation = "images\\decor\\icones\\100.bmp"; picturebox15.Location = new System.Drawing.Point(5, 65);
+                    PictureBox picturebox15 = new PictureBox(); picturebox15.ImageLocation = "images/decor/icones/100.bmp"; picturebox15.Location = new System.Drawing.Point(5, 65);
                     picturebox15.Size = new System.Drawing.Size(63, 80); picturebox15.SizeMode = PictureBoxSizeMode.StretchImage;
                     Label label25 = new Label(); label25.TextAlign = System.Drawing.ContentAlignment.MiddleLeft; label25.Location = new System.Drawing.Point(1, 30);
                     label25.Text = frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_REPOS");
@@ -385,7 +385,7 @@ namespace FENSARA
                     IDataReader rdr15 = cmd16.ExecuteReader();
                     while (rdr15.Read())
                     {
-                        PictureBox picturebox15 = new PictureBox(); picturebox15.ImageLocation = "images\\decor\\icones\\" + Convert.ToInt32(rdr15["type"]) + ".bmp"; picturebox15.Location = new System.Drawing.Point(5, 80);
+                        PictureBox picturebox15 = new PictureBox(); picturebox15.ImageLocation = "images/decor/icones/" + Convert.ToInt32(rdr15["type"]) + ".bmp"; picturebox15.Location = new System.Drawing.Point(5, 80);
                         picturebox15.Size = new System.Drawing.Size(60, 80); picturebox15.SizeMode = PictureBoxSizeMode.StretchImage;
                         int heure = Convert.ToInt32(rdr15["heure"]);
                         Label label25 = new Label(); label25.TextAlign = System.Drawing.ContentAlignment.MiddleLeft; label25.Location = new System.Drawing.Point(1, 30);
@@ -449,7 +449,7 @@ namespace FENSARA
                 // A count of zero shows rest; clicks go to panel5_Click.
                 if (existe20 == 0)
                 {
-                    PictureBox picturebox20 = new PictureBox(); picturebox20.ImageLocation = "images\\decor\\icones\\100.bmp"; picturebox20.Location = new System.Drawing.Point(5, 65);
+                    PictureBox picturebox20 = new PictureBox(); picturebox20.ImageLocation = "images/decor/icones/100.bmp"; picturebox20.Location = new System.Drawing.Point(5, 65);
                     picturebox20.Size = new System.Drawing.Size(63, 80); picturebox20.SizeMode = PictureBoxSizeMode.StretchImage;
                     Label label30 = new Label(); label30.TextAlign = System.Drawing.ContentAlignment.MiddleLeft; label30.Location = new System.Drawing.Point(1, 30);
                     label30.Text = frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_REPOS");
@@ -469,7 +469,7 @@ namespace FENSARA
                     IDataReader rdr20 = cmd21.ExecuteReader();
                     while (rdr20.Read())
                     {
-                        PictureBox picturebox20 = new PictureBox(); picturebox20.ImageLocation = "images\\decor\\icones\\" + Convert.ToInt32(rdr20["type"]) + ".bmp"; picturebox20.Location = new System.Drawing.Point(5, 80);
+                        PictureBox picturebox20 = new PictureBox(); picturebox20.ImageLocation = "images/decor/icones/" + Convert.ToInt32(rdr20["type"]) + ".bmp"; picturebox20.Location = new System.Drawing.Point(5, 80);
                         picturebox20.Size = new System.Drawing.Size(60, 80); picturebox20.SizeMode = PictureBoxSizeMode.StretchImage;
                         int heure = Convert.ToInt32(rdr20["heure"]);
                         Label label30 = new Label(); label30.TextAlign = System.Drawing.ContentAlignment.MiddleLeft; label30.Location = new System.Drawing.Point(1, 30);
@@ -536,7 +536,7 @@ namespace FENSARA
                     // A count of zero shows rest; clicks go to panel6_Click.
                     if (existe30 == 0)
                     {
-                        PictureBox picturebox30 = new PictureBox(); picturebox30.ImageLocation = "images\\decor\\icones\\100.bmp"; picturebox30.Location = new System.Drawing.Point(5, 65);
+                        PictureBox picturebox30 = new PictureBox(); picturebox30.ImageLocation = "images/decor/icones/100.bmp"; picturebox30.Location = new System.Drawing.Point(5, 65);
                         picturebox30.Size = new System.Drawing.Size(63, 80); picturebox30.SizeMode = PictureBoxSizeMode.StretchImage;
                         Label label35 = new Label(); label35.TextAlign = System.Drawing.ContentAlignment.MiddleLeft; label35.Location = new System.Drawing.Point(1, 30);
                         label35.Text = frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_REPOS");
@@ -554,7 +554,7 @@ namespace FENSARA
                         IDataReader rdr30 = cmd31.ExecuteReader();
                         while (rdr30.Read())
                         {
-                            PictureBox picturebox30 = new PictureBox(); picturebox30.ImageLocation = "images\\decor\\icones\\" + Convert.ToInt32(rdr30["type"]) + ".bmp"; picturebox30.Location = new System.Drawing.Point(5, 80);
+                            PictureBox picturebox30 = new PictureBox(); picturebox30.ImageLocation = "images/decor/icones/" + Convert.ToInt32(rdr30["type"]) + ".bmp"; picturebox30.Location = new System.Drawing.Point(5, 80);
                             picturebox30.Size = new System.Drawing.Size(60, 80); picturebox30.SizeMode = PictureBoxSizeMode.StretchImage;
                             picturebox30.Size = new System.Drawing.Size(60, 80); picturebox30.SizeMode = PictureBoxSizeMode.StretchImage;
                             int heure = Convert.ToInt32(rdr30["heure"]);
@@ -626,7 +626,7 @@ namespace FENSARA
                     // A count of zero shows rest; clicks go to panel7_Click.
                     if (existe40 == 0)
                     {
-                        PictureBox picturebox40 = new PictureBox(); picturebox40.ImageLocation = "images\\decor\\icones\\100.bmp"; picturebox40.Location = new System.Drawing.Point(5, 65);
+                        PictureBox picturebox40 = new PictureBox(); picturebox40.ImageLocation = "images/decor/icones/100.bmp"; picturebox40.Location = new System.Drawing.Point(5, 65);
                         picturebox40.Size = new System.Drawing.Size(63, 80); picturebox40.SizeMode = PictureBoxSizeMode.StretchImage;
                         Label label40 = new Label(); label40.TextAlign = System.Drawing.ContentAlignment.MiddleLeft; label40.Location = new System.Drawing.Point(1, 30);
                         label40.Text = frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_REPOS");
@@ -644,7 +644,7 @@ namespace FENSARA
                         IDataReader rdr40 = cmd41.ExecuteReader();
                         while (rdr40.Read())
                         {
-                            PictureBox picturebox40 = new PictureBox(); picturebox40.ImageLocation = "images\\decor\\icones\\" + Convert.ToInt32(rdr40["type"]) + ".bmp"; picturebox40.Location = new System.Drawing.Point(5, 80);
+                            PictureBox picturebox40 = new PictureBox(); picturebox40.ImageLocation = "images/decor/icones/" + Convert.ToInt32(rdr40["type"]) + ".bmp"; picturebox40.Location = new System.Drawing.Point(5, 80);
                             picturebox40.Size = new System.Drawing.Size(60, 80); picturebox40.SizeMode = PictureBoxSizeMode.StretchImage;
                             int heure = Convert.ToInt32(rdr40["heure"]);
                             Label label40 = new Label(); label40.TextAlign = System.Drawing.ContentAlignment.MiddleLeft; label40.Location = new System.Drawing.Point(1, 30);

@@ -43,7 +43,7 @@ namespace FENSARA
                 maConnexion.Open();
                 frmSaisiesBoutons.aujourdhui.ToString(CultureInfo.InvariantCulture);
                 // Reads every calendar date where the team plays at home or away. The loop below
-                // compares those dates with aujourdhui, not with the selected date d.
+                // compares those dates with the selected date d.
                 IDbCommand cmd4 = new SqlCeCommand("SELECT date FROM DYN_calendrier WHERE (equipe_home=" + frmSaisiesBoutons.equipe_id + " OR equipe_away=" + frmSaisiesBoutons.equipe_id + ") ORDER BY match_id ASC", maConnexion);
                 IDataReader rdr4 = cmd4.ExecuteReader();
                 // temp records whether the previous call ended with no match (yes == 0). It must
@@ -56,7 +56,7 @@ namespace FENSARA
                     DateTime jour = rdr4.GetDateTime(0);
                     // Compares year, month and day separately, so the time part of the stored date
                     // never affects the match test.
-                    if (jour.Year == frmSaisiesBoutons.aujourdhui.Year && jour.Month == frmSaisiesBoutons.aujourdhui.Month && jour.Day == frmSaisiesBoutons.aujourdhui.Day)
+                    if (jour.Year == d.Year && jour.Month == d.Month && jour.Day == d.Day)
                     { yes = 1; }
                 }
                 // The click handlers for panels 6 and 7 are attached again only when this call and

@@ -14,5 +14,11 @@ namespace FENSARA
 		public static DateTime aujourdhui;
 		/// <summary>The manager's team.</summary>
 		public static int equipe_id;
+		/// <summary>Grid header skin: font family, size and style of the column titles, and their offset.</summary>
+		public static string DatagridColumnPolice = "Microsoft Sans Serif";
+		public static float DatagridColumnTaille = 8.25F;
+		public static System.Drawing.FontStyle DatagridColumnFontStyle = System.Drawing.FontStyle.Bold;
+		public static int DatagridColumnTextePositionX = 3;
+		public static int DatagridColumnTextePositionY = 4;
 	}
 }

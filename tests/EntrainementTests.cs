@@ -99,4 +99,25 @@ public class EntrainementTests : TestBase
         Assert.Equal(Convert.ToInt32(Scalaire("SELECT session_id" + seance)), Convert.ToInt32(Scalaire("SELECT autre" + ligne)));
         Assert.Contains(Texte("ENTRAINEMENT_INDIV"), Textes(panel2));
     }
+
+    // The evening slots of the team's match day show the match; the day before does not.
+    [Fact]
+    public void Jour_de_match_bloque_les_creneaux_du_soir()
+    {
+        string creneau;
+        entrainement ecran = Ouvrir(out creneau);
+        using (SqlCeConnection c = new SqlCeConnection(connexion_bdd.ConnexionString))
+        {
+            c.Open();
+            SqlCeCommand cmd = new SqlCeCommand("INSERT INTO DYN_calendrier (date, equipe_home, equipe_away) VALUES (@date, @equipe, 0)", c);
+            cmd.Parameters.AddWithValue("@date", new DateTime(2009, 9, 3, 20, 0, 0));
+            cmd.Parameters.AddWithValue("@equipe", frmSaisiesBoutons.equipe_id);
+            cmd.ExecuteNonQuery();
+        }
+        ComboBox jours = Champ<ComboBox>(ecran, "comboBox1");
+        jours.SelectedIndex = 1;
+        Assert.Contains(Texte("ENTRAINEMENT_MATCH"), Textes(Champ<Panel>(ecran, "panel7")));
+        jours.SelectedIndex = 0;
+        Assert.DoesNotContain(Texte("ENTRAINEMENT_MATCH"), Textes(Champ<Panel>(ecran, "panel7")));
+    }
 }

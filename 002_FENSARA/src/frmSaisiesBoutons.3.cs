@@ -326,13 +326,13 @@ namespace FENSARA
                   // whether unread messages exist.
                   if (i11 == 0)
                   {
-                     Non_lu.BackgroundImage = new Bitmap("images\\design\\in game\\lu.bmp");
+                     Non_lu.BackgroundImage = new Bitmap("images/design/in game/lu.bmp");
                      Non_lu.Cursor = System.Windows.Forms.Cursors.Default;
                      Non_lu.Click += new System.EventHandler(afficher_messagerie);
                   }
                   else
                   {
-                     Non_lu.BackgroundImage = new Bitmap(("images\\design\\in game\\non_lu.bmp"));
+                     Non_lu.BackgroundImage = new Bitmap(("images/design/in game/non_lu.bmp"));
                      Non_lu.Cursor = System.Windows.Forms.Cursors.Hand;
                      Non_lu.Click += new System.EventHandler(afficher_messagerie);
                   }
@@ -674,7 +674,7 @@ namespace FENSARA
             {
                // If the background image cannot be loaded, the plain colour set above is used
                // instead.
-               fond_composition.BackgroundImage = new Bitmap("images\\design\\match\\Fond_1.bmp");
+               fond_composition.BackgroundImage = new Bitmap("images/design/match/Fond_1.bmp");
                fond_composition.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             }
             catch { }

@@ -15,8 +15,8 @@ namespace FENSARA {
 		{
 			int erreur=0;
 			// The form stays disabled while the team is being set up. It is re-enabled only when
-			// the input is incomplete or after the game design is loaded, so an exception leaves
-			// it disabled.
+			// the input is incomplete, the birth date rejected or after the game design is loaded,
+			// so an exception leaves it disabled.
 			this.Enabled=false;
 			choose_team.progressBar1.Visible=true;
 			choose_team.progressBar1.Minimum=0;
@@ -131,6 +131,8 @@ namespace FENSARA {
 							else
 							{
 								calculs.Erreur("Erreur lors de la validation de votre profil, veuillez vérifier les données");
+								erreur=1;
+								this.Enabled=true;
 							}
 						}
 						con.Close();
@@ -160,8 +162,7 @@ namespace FENSARA {
 				choose_team.nationalite_new_coach.Text=RM.GetString("NATIONALITE_NEW_COACH");
 				erreur=1;
 			}
-			// erreur is set only for a missing field or a team id of zero. A rejected birth date
-			// does not set it.
+			// erreur is set for a missing field, a team id of zero or a rejected birth date.
 			if(erreur==0)
 			{
 				try

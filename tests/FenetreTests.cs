@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlServerCe;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FENSARA;
+using Xunit;
+
+// The game's window as Program makes it, shown on the test's own database: the new career, the in-game
+// window and the messages. Every message box opened meanwhile is answered and its text kept in boites.
+public class FenetreTests : TestBase
+{
+    readonly frmSaisiesBoutons fenetre;
+    readonly List<string> boites = new List<string>();
+    readonly Timer repondeur = new Timer { Interval = 50 };
+
+    public FenetreTests()
+    {
+        repondeur.Tick += delegate
+        {
+            foreach (Form b in Application.OpenForms)
+                if (b.Modal)
+                {
+                    FieldInfo texte = b.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    boites.Add(texte == null ? b.Text : (string)texte.GetValue(b));
+                    b.DialogResult = DialogResult.OK;
+                    return;
+                }
+        };
+        repondeur.Start();
+        fenetre = new frmSaisiesBoutons();
+        fenetre.Show();
+    }
+
+    public override void Dispose()
+    {
+        repondeur.Dispose();
+        fenetre.Dispose();
+        base.Dispose();
+    }
+
+    static IEnumerable<Control> Tous(Control c)
+    {
+        foreach (Control e in c.Controls)
+        {
+            yield return e;
+            foreach (Control f in Tous(e))
+                yield return f;
+        }
+    }
+
+    T Trouver<T>() where T : Control { return Tous(fenetre).OfType<T>().FirstOrDefault(); }
+
+    Control Nomme(string nom) { return Tous(fenetre).First(c => c.Name == nom); }
+
+    static object Scalaire(string sql)
+    {
+        using (SqlCeConnection c = new SqlCeConnection(connexion_bdd.ConnexionString))
+        {
+            c.Open();
+            return new SqlCeCommand(sql, c).ExecuteScalar();
+        }
+    }
+
+    static int Nombre(string sql) { return Convert.ToInt32(Scalaire(sql)); }
+
+    // Fills the new-career form (the team and league chosen by default, the first nationality) and validates it.
+    choisir_equipe Valider(string nom, int jour, int mois, int annee)
+    {
+        choisir_equipe c = Trouver<choisir_equipe>();
+        c.textbox_nom_new_coach.Text = nom;
+        c.textbox_prenom_new_coach.Text = "Jean";
+        c.date_naissance_jour_new_coach.SelectedItem = jour;
+        c.date_naissance_mois_new_coach.SelectedItem = mois;
+        c.date_naissance_annee_new_coach.SelectedItem = annee;
+        c.comboBox1.SelectedIndex = 0;
+        c.valider.PerformClick();
+        return c;
+    }
+
+    static void Cliquer(Control c, string methode, object argument)
+    {
+        c.GetType().GetMethod(methode, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { argument });
+    }
+
+    [Fact]
+    public void LeJeuSOuvreSurLEcranDeNouvelleCarriere()
+    {
+        choisir_equipe c = Trouver<choisir_equipe>();
+        Assert.Same(Nomme("panel_centre"), c.Parent);
+        Assert.True(c.Visible);
+        Assert.Equal(6, Convert.ToInt32(c.id_equip.Text));
+        Assert.Equal(1, c.PaysId);
+        Assert.Equal(Nombre("SELECT COUNT(*) FROM DYN_pays"), c.comboBox1.Items.Count);
+        Assert.False(Nomme("jour_suivant").Visible);
+    }
+
+    [Fact]
+    public void UnFormulaireRempliDemarreUneCarriere()
+    {
+        Scalaire("UPDATE DYN_joueur SET age=0, joueur_valeur=0, moyenne=0");
+        Scalaire("UPDATE DYN_equipe SET type_jeu=-1");
+        choisir_equipe c = Valider("Dupont", 29, 2, 1988);
+        int id = Convert.ToInt32(c.id_equip.Text);
+
+        Assert.Empty(boites);
+        Assert.Equal(id, Nombre("SELECT equipe_id FROM DYN_coach WHERE attribut_controle_user=1 AND nom='Dupont' AND jour_naissance=29 AND nationalite_id=" + choisir_equipe.Corres[0]));
+        Assert.Equal(0, Nombre("SELECT COUNT(*) FROM DYN_coach WHERE equipe_id=" + id + " AND attribut_controle_user=0"));
+        Assert.Equal(Nombre("SELECT COUNT(*) FROM DYN_championnat WHERE championnat_pays=" + c.PaysId), Nombre("SELECT COUNT(*) FROM DYN_championnat WHERE joue=1"));
+        Assert.Equal(0, Nombre("SELECT COUNT(*) FROM DYN_joueur WHERE age<=0 OR joueur_valeur<=0 OR moyenne<=0"));
+        Assert.Equal(27, Nombre("SELECT age FROM DYN_joueur WHERE joueur_id=1"));
+        Assert.Equal(0, Nombre("SELECT COUNT(*) FROM DYN_equipe WHERE type_jeu=-1 AND id_equipe!=" + id));
+        Assert.Equal(frmSaisiesBoutons.RM.GetString("WELCOME_SUJET"), Scalaire("SELECT sujet FROM DYN_messages WHERE lu=0"));
+        Assert.Equal(Nombre("SELECT COUNT(*) FROM DYN_systemes"), Nombre("SELECT COUNT(*) FROM DYN_equipes_systemes WHERE id_equipe=" + id));
+        Assert.Equal(Nombre("SELECT COUNT(*) FROM DYN_joueur"), Nombre("SELECT COUNT(*) FROM DYN_joueur_forme"));
+
+        Assert.Equal(id, frmSaisiesBoutons.equipe_id);
+        Assert.Equal(new DateTime(2010, 7, 1, 1, 0, 0), frmSaisiesBoutons.aujourdhui);
+        Assert.Null(Trouver<choisir_equipe>());
+        Assert.True(Nomme("jour_suivant").Visible);
+        Assert.Equal("1", Nomme("Non_lu").Controls[0].Text);
+        Assert.True(Tous(fenetre).OfType<Button>().Single(b => b.Text == "Messagerie").Enabled);
+    }
+
+    [Fact]
+    public void UnChampVideRemontreLeFormulaireAvecSesLibelles()
+    {
+        choisir_equipe c = Valider("", 1, 1, 1970);
+
+        Assert.Empty(boites);
+        Assert.True(fenetre.Enabled);
+        Assert.Same(c, Trouver<choisir_equipe>());
+        Assert.Equal(new System.Drawing.Point(0, 25), c.Location);
+        Assert.Equal(frmSaisiesBoutons.RM.GetString("NOM_NEW_COACH"), c.nom_new_coach.Text);
+        Assert.Equal(frmSaisiesBoutons.RM.GetString("NATIONALITE_NEW_COACH"), c.nationalite_new_coach.Text);
+        Assert.Equal(0, Nombre("SELECT COUNT(*) FROM DYN_coach WHERE attribut_controle_user=1"));
+    }
+
+    [Fact]
+    public void LeMessageDeBienvenueSOuvreDuBadgeEtEstLu()
+    {
+        Valider("Dupont", 1, 1, 1970);
+        Cliquer(Nomme("Non_lu").Controls[0], "OnClick", EventArgs.Empty);
+        messagerie m = Trouver<messagerie>();
+        Assert.Equal(1, m.auteur_sujet.Rows.Count);
+        Cliquer(m.auteur_sujet, "OnCellClick", new DataGridViewCellEventArgs(1, 0));
+
+        Assert.Empty(boites);
+        Assert.Equal(frmSaisiesBoutons.RM.GetString("WELCOME_SUJET"), m.label_sujet.Text);
+        Assert.Equal(frmSaisiesBoutons.RM.GetString("TITRE_DIRIGEANT"), m.label_auteur.Text);
+        Assert.Equal(0, Nombre("SELECT COUNT(*) FROM DYN_messages WHERE lu=0"));
+        Assert.Equal("0", Nomme("Non_lu").Controls[0].Text);
+    }
+
+    // Only 30-day months and February are checked; 29 February only in a year that divides by 4.
+    [Fact]
+    public void UneDateDeNaissanceImpossibleEstRefusee()
+    {
+        foreach (int[] date in new[] { new[] { 31, 4, 1970 }, new[] { 29, 2, 1989 } })
+        {
+            boites.Clear();
+            choisir_equipe c = Valider("Dupont", date[0], date[1], date[2]);
+
+            Assert.Single(boites);
+            Assert.Equal(0, Nombre("SELECT COUNT(*) FROM DYN_coach WHERE attribut_controle_user=1"));
+            Assert.True(fenetre.Enabled);
+            Assert.Same(c, Trouver<choisir_equipe>());
+        }
+    }
+}

@@ -297,10 +297,11 @@ namespace FENSARA
 			GetType().GetMethod(nom, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, new object[] { this, EventArgs.Empty });
 		}
 
-		// Appelle la méthode de la messagerie qui porte ce nom sur son premier message
+		// Appelle le gestionnaire de la messagerie qui porte ce nom (celui de la fenêtre, branché sur auteur_sujet.CellClick,
+		// qui tient aussi le badge à jour) sur son premier message
 		private void AppelMessagerie(string nom)
 		{
-			show_messagerie.GetType().GetMethod(nom).Invoke(show_messagerie, new object[] { show_messagerie.auteur_sujet, new DataGridViewCellEventArgs(0, 0) });
+			GetType().GetMethod(nom, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, new object[] { show_messagerie.auteur_sujet, new DataGridViewCellEventArgs(0, 0) });
 		}
 
 		// L'historique grandit quand ActuelArriere arrive au bout

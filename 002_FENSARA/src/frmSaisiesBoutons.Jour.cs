@@ -16,7 +16,7 @@ namespace FENSARA
 	public partial class frmSaisiesBoutons : System.Windows.Forms.Form
 	{
 		private DataGridView classement, stats, calendrier;
-		private Label cal_bas;
+		private Label cal_bas, date_du_jour;
 
 		// Une grille en lecture seule de la colonne de droite, créée au premier appel puis vidée
 		private DataGridView Grille(DataGridView grille, int y, int hauteur, params string[] colonnes)
@@ -89,11 +89,20 @@ namespace FENSARA
 			}
 		}
 
-		// Le calendrier de la saison du manager avec les résultats joués ; refait seulement quand il a changé
+		// Le calendrier de la saison du manager avec les résultats joués, sous la date du jour ; refait seulement quand il a changé
 		private void MAJ_Calendrier(SqlCeConnection connev)
 		{
 			try
 			{
+				if (date_du_jour == null)
+				{
+					date_du_jour = new Label();
+					date_du_jour.Location = new Point(792, 5);
+					date_du_jour.Size = new Size(226, 20);
+					date_du_jour.Font = new Font("Verdana", 9f, FontStyle.Bold);
+					panel_gauche.Controls.Add(date_du_jour);
+				}
+				date_du_jour.Text = aujourdhui.ToString("D", CultureInfo.CurrentCulture);
 				calendrier = Grille(calendrier, 215, 195, "Date", "Match", "Score");
 				foreach (string[] match in Matchs(connev, DateTime.MinValue, 100))
 					calendrier.Rows.Add(match);

@@ -28,7 +28,8 @@ CREATE TABLE DYN_regles (ligue_id int DEFAULT 0, quart_temps int DEFAULT 10, fau
 
 CREATE TABLE DYN_equipe (id_equipe int PRIMARY KEY, nom_court_equipe nvarchar(50) COLLATE NOCASE, abrev_nom nvarchar(10) COLLATE NOCASE,
   abrev_logo nvarchar(50) COLLATE NOCASE, pays_id int DEFAULT 0, championnat_id int DEFAULT 0, joue int DEFAULT 0,
-  type_jeu int DEFAULT 0, budget bigint DEFAULT 0, masse_salariale int DEFAULT 0);
+  type_jeu int DEFAULT 0, budget bigint DEFAULT 0, masse_salariale int DEFAULT 0,
+  capacite_salle int DEFAULT 3000, tribunes_salle nvarchar(200) COLLATE NOCASE);
 CREATE TABLE DYN_coach (id integer PRIMARY KEY, id_coach int DEFAULT 0, nom nvarchar(100) COLLATE NOCASE, prenom nvarchar(100) COLLATE NOCASE,
   jour_naissance int DEFAULT 0, mois_naissance int DEFAULT 0, annee_naissance int DEFAULT 0, age int DEFAULT 0,
   nationalite_id int DEFAULT 0, equipe_id int DEFAULT 0, attribut_mental int DEFAULT 0, attribut_formation int DEFAULT 0,

@@ -35,6 +35,9 @@ namespace FENSARA
                 IDataReader myTrainReader = commandetrain.ExecuteReader();
                 while (myTrainReader.Read())
                 {
+                    // Une étape de la barre de progression par créneau du jour, et une le dimanche (jour_suivant_Click les compte)
+                    frmSaisiesBoutons.Avancement.Value += 1;
+                    System.Windows.Forms.Application.DoEvents();
                     int type = Convert.ToInt32(myTrainReader["type"]);
                     int equipe = Convert.ToInt32(myTrainReader["equipe_id"]);
                     int autre = Convert.ToInt32(myTrainReader["autre"]);
@@ -85,6 +88,7 @@ namespace FENSARA
 
                 if (dimanche == 1)
                 {
+                    frmSaisiesBoutons.Avancement.Value += 1;
                     SqlCeCommand commandeia = new SqlCeCommand("SELECT joueur_id FROM DYN_joueur WHERE team_id<>0 AND team_id<>@equipe AND blesse<2", connev);
                     commandeia.Parameters.AddWithValue("@equipe", frmSaisiesBoutons.equipe_id);
                     IDataReader myIaReader = commandeia.ExecuteReader();

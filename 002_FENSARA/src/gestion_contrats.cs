@@ -130,6 +130,9 @@ namespace FENSARA
                 {
                     int ide = Convert.ToInt32(myEquipeReader["id_equipe"]);
                     long masse = Convert.ToInt64(myEquipeReader["masse_salariale"]);
+                    // Une étape de la barre de progression par équipe (jour_suivant_Click la compte)
+                    frmSaisiesBoutons.Avancement.Value += 1;
+                    System.Windows.Forms.Application.DoEvents();
                     // L'effectif de la saison qui vient (joueurs qui restent, signés, et offres en attente) et ses joueurs par poste
                     int effectif = 0;
                     int[] postes = new int[5];
@@ -561,6 +564,8 @@ namespace FENSARA
                 IDataReader myCentreReader = commandecentres.ExecuteReader();
                 while (myCentreReader.Read())
                 {
+                    frmSaisiesBoutons.Avancement.Value += 1;
+                    System.Windows.Forms.Application.DoEvents();
                     long argent = Convert.ToInt64(myCentreReader["argent"]);
                     int nb = 1 + (int)(argent / 150000);
                     int niveau = 5 + (int)(argent / 100000);

@@ -166,7 +166,7 @@ namespace FENSARA
                         int p = ordre[k];
                         for (int i = 0; i < Joueurs.Count && !envoye; i++)
                         {
-                            if (Prochaine[i] != 0 || AptitudesJoueur(Joueurs[i])[p] < 80 || Offres.Contains(ide + "-" + Joueurs[i].idj))
+                            if (Prochaine[i] != 0 || AptitudesJoueur(Joueurs[i])[p] < 80 || Offres.Contains(ide + "-" + Joueurs[i].idj) || (salaires + Valeurs[i] / 13 / 12) * 12 > masse)
                             {
                                 continue;
                             }

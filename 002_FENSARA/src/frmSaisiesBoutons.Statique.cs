@@ -14,6 +14,8 @@ namespace FENSARA
 		public static DateTime aujourdhui;
 		/// <summary>The manager's team.</summary>
 		public static int equipe_id;
+		/// <summary>The player chosen last in a list (page_transfert's grids) or shown on his card (transfert).</summary>
+		public static int Joueuri;
 		/// <summary>Grid header skin: font family, size and style of the column titles, and their offset.</summary>
 		public static string DatagridColumnPolice = "Microsoft Sans Serif";
 		public static float DatagridColumnTaille = 8.25F;

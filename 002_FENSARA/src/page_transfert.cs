@@ -402,7 +402,7 @@ namespace FENSARA
                     dataGridView1.Rows[i].Cells[0].Value = (string)dr["joueur_nom"] + " " + (string)dr["joueur_prenom"];
                     // The relative path resolves against the process's current directory, not the
                     // assembly folder. Each country abbreviation needs a matching png file.
-                    dataGridView1.Rows[i].Cells[3].Value = new Bitmap("images\\pays\\" + dr["abreviation"] + ".png");
+                    dataGridView1.Rows[i].Cells[3].Value = new Bitmap("images/pays/" + dr["abreviation"] + ".png");
                     // Lists each role whose aptitude is 80 or more, in the fixed order meneur,
                     // arriere, ailier, interieur, pivot, joined by "/". virg records whether
                     // something is already written, so no "/" leads the string. For example,
@@ -523,7 +523,7 @@ namespace FENSARA
                     // every value NbEtoiles can return, or the Bitmap constructor throws and the
                     // catch below ends the fill.
                     int nbetoiles = calculs.NbEtoiles(moye);
-                    dataGridView1.Rows[i].Cells[4].Value = new Bitmap("images\\decor\\icones\\etoile" + nbetoiles.ToString() + ".bmp");
+                    dataGridView1.Rows[i].Cells[4].Value = new Bitmap("images/decor/icones/etoile" + nbetoiles.ToString() + ".bmp");
 
 
                     // DateTime throws on an impossible day, month or year, which aborts the rest
@@ -567,7 +567,7 @@ namespace FENSARA
                 {
                     dataGridView2.Rows.Add();
                     dataGridView2.Rows[i].Cells[0].Value = (string)dr["joueur_nom"] + " " + (string)dr["joueur_prenom"];
-                    dataGridView2.Rows[i].Cells[2].Value = new Bitmap("images\\pays\\" + dr["abreviation"] + ".png");
+                    dataGridView2.Rows[i].Cells[2].Value = new Bitmap("images/pays/" + dr["abreviation"] + ".png");
                     string posName = "";
                     int virg = 0;
                     if ((int)dr["aptitude_meneur"] >= 80)
@@ -678,7 +678,7 @@ namespace FENSARA
                         dataGridView3.Rows[i].DefaultCellStyle.SelectionBackColor = System.Drawing.Color.LightGreen;
                     }
                     dataGridView3.Rows[i].Cells[0].Value = (string)dr["joueur_nom"] + " " + (string)dr["joueur_prenom"];
-                    dataGridView3.Rows[i].Cells[2].Value = new Bitmap("images\\pays\\" + dr["abreviation"] + ".png");
+                    dataGridView3.Rows[i].Cells[2].Value = new Bitmap("images/pays/" + dr["abreviation"] + ".png");
                     string posName = "";
                     int virg = 0;
                     if ((int)dr["aptitude_meneur"] >= 80)
@@ -781,7 +781,7 @@ namespace FENSARA
                     int nbetoiles = calculs.NbEtoiles(moye);
                     // Cell 3 here is the image column headed "Niveau", so it takes a Bitmap like
                     // the star column of dataGridView1.
-                    dataGridView3.Rows[i].Cells[3].Value = new Bitmap("images\\decor\\icones\\etoile" + nbetoiles.ToString() + ".bmp");
+                    dataGridView3.Rows[i].Cells[3].Value = new Bitmap("images/decor/icones/etoile" + nbetoiles.ToString() + ".bmp");
      
                     dataGridView3.Rows[i].Tag = Convert.ToInt32(dr["joueur_id"]);
                     i++;
@@ -995,7 +995,7 @@ namespace FENSARA
             if (e.RowIndex < 0)
             {
                 System.Drawing.SolidBrush drawBrush = new SolidBrush(Color.White);
-                Bitmap b = new Bitmap("images\\design\\in game\\colonne.bmp");
+                Bitmap b = new Bitmap("images/design/in game/colonne.bmp");
                 e.Graphics.DrawImage(b, e.CellBounds);
                 // The top-left corner cell has ColumnIndex -1, so Columns[e.ColumnIndex] throws
                 // there. The empty catch lets that cell still count as handled with just its

@@ -8,6 +8,7 @@ using System.Data.SqlServerCe;
 using System.Media;
 using Microsoft.VisualBasic.PowerPacks;
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 using System.Globalization;
 
 namespace FENSARA
@@ -243,7 +244,7 @@ namespace FENSARA
 
         public void note(int note, int colonne, int row)
         {
-            XPathDocument docNav = new XPathDocument("images\\couleur.xml");
+            XPathDocument docNav = new XPathDocument("images/couleur.xml");
 
             XPathNavigator nav = docNav.CreateNavigator();
             string requete = "";
@@ -341,7 +342,7 @@ namespace FENSARA
             checkBox2.Checked = false;
             // CHARGEMENT DES DONNÉES DU JOUEUR CHOISI
 
-            pictureBox2.ImageLocation = "images\\photos\\" + IdJoueur + ".bmp";
+            pictureBox2.ImageLocation = "images/photos/" + IdJoueur + ".bmp";
             // Set before any query runs, so it holds this id even when the load below fails.
             frmSaisiesBoutons.Joueuri = IdJoueur;
 
@@ -409,14 +410,14 @@ namespace FENSARA
                         Padding = new Padding(0, 4, 0, 0)
                     }, 3, 0);
 
-                    // The flag file is images\pays\ followed by the country's abreviation and
+                    // The flag file is images/pays/ followed by the country's abreviation and
                     // ".png". A missing file leaves the small picture box without an image.
                     SqlCeCommand commande3 = new SqlCeCommand("SELECT abreviation FROM DYN_pays WHERE id=@pays", chaineconnexion52);
                     commande3.Parameters.AddWithValue("@pays", resultat["nationalite"]);
 
                     tableLayoutPanel1.Controls.Add(new PictureBox()
                     {
-                        ImageLocation = "images\\pays\\" + Convert.ToString(commande3.ExecuteScalar()) + ".png",
+                        ImageLocation = "images/pays/" + Convert.ToString(commande3.ExecuteScalar()) + ".png",
                         SizeMode = PictureBoxSizeMode.StretchImage,
                         Size = new Size(20, 20)
                     }, 3, 2);
@@ -548,6 +549,9 @@ namespace FENSARA
                          if (Convert.ToInt32(listeclubs5.ExecuteScalar()) == 1)
                          {
                              Label erreur1 = new Label();
+                             erreur1.Location = new System.Drawing.Point(5, 30);
+                             erreur1.AutoSize = false;
+                             erreur1.Size = new System.Drawing.Size(panel1.Width - 10, 50);
                              erreur1.Text = (string)frmSaisiesBoutons.RM.GetString("ERREUR_CONTRAT_SIGNE");
                              
                              // Joins the accepted offer to its team to get the short name and

@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlServerCe;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FENSARA;
+using Xunit;
+
+// The transfer screens on the seed, run from the application folder (out/, where their images are):
+// the overview, the player's card and the contract offer form. Every message box is answered and kept in boites.
+public class TransfertTests : TestBase
+{
+    readonly string dossierAvant = Directory.GetCurrentDirectory();
+    readonly List<string> boites = new List<string>();
+    readonly Timer repondeur = new Timer { Interval = 50 };
+    readonly Form hote = new Form { Width = 560, Height = 580 };
+
+    public TransfertTests()
+    {
+        Directory.SetCurrentDirectory(Path.Combine(Path.GetDirectoryName(typeof(TestBase).Assembly.Location), "../../out"));
+        repondeur.Tick += delegate
+        {
+            foreach (Form b in Application.OpenForms)
+                if (b.Modal)
+                {
+                    FieldInfo texte = b.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    boites.Add(texte == null ? b.Text : (string)texte.GetValue(b));
+                    b.DialogResult = DialogResult.OK;
+                    return;
+                }
+        };
+        repondeur.Start();
+        frmSaisiesBoutons.equipe_id = 1;
+        frmSaisiesBoutons.aujourdhui = new DateTime(2010, 7, 1, 1, 0, 0);
+        hote.Show();
+    }
+
+    public override void Dispose()
+    {
+        repondeur.Dispose();
+        hote.Dispose();
+        Directory.SetCurrentDirectory(dossierAvant);
+        base.Dispose();
+    }
+
+    static T Champ<T>(object o, string nom)
+    {
+        return (T)o.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+    }
+
+    static IEnumerable<Control> Tous(Control c)
+    {
+        foreach (Control e in c.Controls)
+        {
+            yield return e;
+            foreach (Control f in Tous(e))
+                yield return f;
+        }
+    }
+
+    static int Nombre(string sql)
+    {
+        using (SqlCeConnection c = new SqlCeConnection(connexion_bdd.ConnexionString))
+        {
+            c.Open();
+            return Convert.ToInt32(new SqlCeCommand(sql, c).ExecuteScalar());
+        }
+    }
+
+    static void Offre(int joueur, int equipe, int accepte)
+    {
+        using (SqlCeConnection c = new SqlCeConnection(connexion_bdd.ConnexionString))
+        {
+            c.Open();
+            new SqlCeCommand("INSERT INTO DYN_contrat (id_joueur, id_equipe, duree, debut_jour, debut_mois, debut_annee, fin_jour, fin_mois, fin_annee, salaire, accepte) VALUES ("
+                + joueur + ", " + equipe + ", 24, 2, 7, 2010, 1, 7, 2012, 5000, " + accepte + ")", c).ExecuteNonQuery();
+        }
+    }
+
+    static string Texte(string cle)
+    {
+        return frmSaisiesBoutons.RM.GetString(cle);
+    }
+
+    // The overview, as the transfers entry of the window opens it.
+    page_transfert Ouvrir()
+    {
+        page_transfert ecran = new page_transfert();
+        hote.Controls.Add(ecran);
+        return ecran;
+    }
+
+    // A row clicked in one of the overview's grids, then the menu's item: the player's card.
+    transfert Fiche(page_transfert ecran, string grille, int ligne)
+    {
+        DataGridView dgv = Champ<DataGridView>(ecran, grille);
+        typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dgv, new object[] { new DataGridViewCellEventArgs(0, ligne) });
+        ecran.contextMenuStrip1.Close();
+        transfert fiche = new transfert(frmSaisiesBoutons.Joueuri);
+        hote.Controls.Clear();
+        hote.Controls.Add(fiche);
+        return fiche;
+    }
+
+    static string[] Lignes(page_transfert ecran, string grille)
+    {
+        return Champ<DataGridView>(ecran, grille).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
+    }
+
+    // My pending offer (free agent 124), a signed move to my team (125), an offer refused (126) and one of
+    // another team for my player 3: each in its grid, with the player's flag.
+    [Fact]
+    public void Vue_d_ensemble_des_offres_et_mouvements()
+    {
+        Offre(124, 1, 0);
+        Offre(125, 1, 1);
+        Offre(126, 1, 2);
+        Offre(3, 2, 3);
+        Offre(127, 2, 0);
+        page_transfert ecran = Ouvrir();
+        Assert.Equal(new[] { "Lambert Julien" }, Lignes(ecran, "dataGridView1"));
+        Assert.Equal(new[] { "Leroy Laurent" }, Lignes(ecran, "dataGridView2"));
+        Assert.Equal(2, Lignes(ecran, "dataGridView3").Length);
+        Assert.NotNull(Champ<DataGridView>(ecran, "dataGridView1").Rows[0].Cells[3].Value);
+        Assert.Empty(boites);
+    }
+
+    // A free agent's card from the overview: his details, average in its colour (note 10 of couleur.xml),
+    // free-agent situation and the offer form; the form
+    // sends the offer of my team (accepte 0) and plans his answer 7 days later.
+    [Fact]
+    public void Agent_libre_recoit_une_offre()
+    {
+        Offre(124, 1, 0);
+        transfert fiche = Fiche(Ouvrir(), "dataGridView1", 0);
+        Assert.Equal(124, frmSaisiesBoutons.Joueuri);
+        List<string> textes = Tous(fiche).Select(c => c.Text).ToList();
+        Assert.Contains("Lambert", textes);
+        Assert.Contains(Texte("TRANSFERT_AGENT_LIBRE"), textes);
+        Assert.Contains(Tous(fiche), c => c.Text == "10" && c.ForeColor == Color.FromArgb(0x64, 0x50, 0x00));
+        Envoyer_contrat formulaire = fiche.EnvoyerContrat;
+        Assert.NotNull(formulaire);
+
+        Champ<ComboBox>(formulaire, "duree").SelectedIndex = 1;
+        Champ<ComboBox>(formulaire, "statut").SelectedIndex = 3;
+        Champ<ComboBox>(formulaire, "responsabilite").SelectedIndex = 1;
+        Champ<ComboBox>(formulaire, "promesse").SelectedIndex = 2;
+        foreach (string nom in new[] { "salaire", "prime", "victoire_championnat", "victoire_coupe", "clause_liberatoire", "augmentation_annuelle" })
+            Champ<TextBox>(formulaire, nom).Text = "4000";
+        Champ<Button>(formulaire, "envoyer").PerformClick();
+
+        Assert.Empty(boites);
+        Assert.Equal(2, Nombre("SELECT COUNT(*) FROM DYN_contrat WHERE id_joueur=124 AND id_equipe=1 AND accepte=0"));
+        Assert.Equal(1, Nombre("SELECT COUNT(*) FROM DYN_contrat WHERE id_joueur=124 AND duree=24 AND salaire=4000 AND statut=3 AND debut_jour=2 AND debut_mois=7 AND fin_jour=1 AND fin_mois=7 AND fin_annee=2012"));
+        Assert.Equal(1, Nombre("SELECT COUNT(*) FROM DYN_evenement WHERE fonction='Choisir_contrat' AND arg_id=124 AND date_jour=8 AND date_mois=7 AND date_annee=2010"));
+        Assert.True(fiche.checkBox2.Checked);
+    }
+
+    // An offer with a term left empty is refused with a message; nothing is written.
+    [Fact]
+    public void Offre_incomplete_refusee()
+    {
+        transfert fiche = new transfert(125);
+        hote.Controls.Add(fiche);
+        Champ<ComboBox>(fiche.EnvoyerContrat, "duree").SelectedIndex = 0;
+        Champ<Button>(fiche.EnvoyerContrat, "envoyer").PerformClick();
+        Assert.Single(boites);
+        Assert.Equal(0, Nombre("SELECT COUNT(*) FROM DYN_contrat WHERE id_joueur=125"));
+        Assert.Equal(0, Nombre("SELECT COUNT(*) FROM DYN_evenement WHERE fonction='Choisir_contrat'"));
+    }
+
+    // My player 3, under contract until 30 June 2012 and wanted by team 2: his card says so, with no form.
+    [Fact]
+    public void Joueur_sous_contrat_sans_formulaire()
+    {
+        Offre(3, 2, 3);
+        transfert fiche = Fiche(Ouvrir(), "dataGridView3", 0);
+        Assert.Equal(3, frmSaisiesBoutons.Joueuri);
+        Assert.Equal(2, fiche.TypeContrat);
+        Assert.Null(fiche.EnvoyerContrat);
+        Assert.Contains(Tous(fiche), c => c.Text.StartsWith(Texte("TRANSFERT_SOUS_CONTRAT")));
+        Assert.Empty(boites);
+    }
+
+    // A free agent who signed with my team: his card says with whom and from when, below the heading, and offers no form.
+    [Fact]
+    public void Agent_libre_deja_signe()
+    {
+        Offre(125, 1, 1);
+        transfert fiche = Fiche(Ouvrir(), "dataGridView2", 0);
+        Assert.Null(fiche.EnvoyerContrat);
+        Control signe = Tous(fiche).Single(c => c.Text.StartsWith(Texte("ERREUR_CONTRAT_SIGNE")));
+        Assert.Contains("Paris", signe.Text);
+        Assert.True(signe.Top >= 30);
+        Assert.Empty(boites);
+    }
+}

@@ -2,25 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlServerCe;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using FENSARA;
 using Xunit;
 
-// The transfer screens on the seed, run from the application folder (out/, where their images are):
+// The transfer screens on the seed, opened from the in-game window of a career with team 1 (Paris) on 1 July 2010:
 // the overview, the player's card and the contract offer form. Every message box is answered and kept in boites.
 public class TransfertTests : TestBase
 {
-    readonly string dossierAvant = Directory.GetCurrentDirectory();
+    readonly frmSaisiesBoutons fenetre;
     readonly List<string> boites = new List<string>();
     readonly Timer repondeur = new Timer { Interval = 50 };
-    readonly Form hote = new Form { Width = 560, Height = 580 };
 
     public TransfertTests()
     {
-        Directory.SetCurrentDirectory(Path.Combine(Path.GetDirectoryName(typeof(TestBase).Assembly.Location), "../../out"));
         repondeur.Tick += delegate
         {
             foreach (Form b in Application.OpenForms)
@@ -33,16 +30,16 @@ public class TransfertTests : TestBase
                 }
         };
         repondeur.Start();
-        frmSaisiesBoutons.equipe_id = 1;
-        frmSaisiesBoutons.aujourdhui = new DateTime(2010, 7, 1, 1, 0, 0);
-        hote.Show();
+        Nombre("UPDATE DYN_coach SET attribut_controle_user=1 WHERE equipe_id=1");
+        fenetre = new frmSaisiesBoutons();
+        fenetre.Show();
+        typeof(frmSaisiesBoutons).GetMethod("change_design_to_game", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fenetre, null);
     }
 
     public override void Dispose()
     {
         repondeur.Dispose();
-        hote.Dispose();
-        Directory.SetCurrentDirectory(dossierAvant);
+        fenetre.Dispose();
         base.Dispose();
     }
 
@@ -70,14 +67,11 @@ public class TransfertTests : TestBase
         }
     }
 
+    // An offer of the team to the player, from 2 July 2010 to 1 July 2012, in the state accepte.
     static void Offre(int joueur, int equipe, int accepte)
     {
-        using (SqlCeConnection c = new SqlCeConnection(connexion_bdd.ConnexionString))
-        {
-            c.Open();
-            new SqlCeCommand("INSERT INTO DYN_contrat (id_joueur, id_equipe, duree, debut_jour, debut_mois, debut_annee, fin_jour, fin_mois, fin_annee, salaire, accepte) VALUES ("
-                + joueur + ", " + equipe + ", 24, 2, 7, 2010, 1, 7, 2012, 5000, " + accepte + ")", c).ExecuteNonQuery();
-        }
+        Nombre("INSERT INTO DYN_contrat (id_joueur, id_equipe, duree, debut_jour, debut_mois, debut_annee, fin_jour, fin_mois, fin_annee, salaire, accepte) VALUES ("
+            + joueur + ", " + equipe + ", 24, 2, 7, 2010, 1, 7, 2012, 5000, " + accepte + ")");
     }
 
     static string Texte(string cle)
@@ -85,24 +79,21 @@ public class TransfertTests : TestBase
         return frmSaisiesBoutons.RM.GetString(cle);
     }
 
-    // The overview, as the transfers entry of the window opens it.
+    // The overview, from the window's transfers entry.
     page_transfert Ouvrir()
     {
-        page_transfert ecran = new page_transfert();
-        hote.Controls.Add(ecran);
-        return ecran;
+        Tous(fenetre).OfType<Button>().Single(b => b.Text == "Transferts").PerformClick();
+        return Tous(fenetre).OfType<page_transfert>().Single();
     }
 
-    // A row clicked in one of the overview's grids, then the menu's item: the player's card.
+    // A row clicked in one of the overview's lists, then the item of the menu it opens: the player's card.
     transfert Fiche(page_transfert ecran, string grille, int ligne)
     {
         DataGridView dgv = Champ<DataGridView>(ecran, grille);
         typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dgv, new object[] { new DataGridViewCellEventArgs(0, ligne) });
+        ecran.contextMenuStrip1.Items[0].PerformClick();
         ecran.contextMenuStrip1.Close();
-        transfert fiche = new transfert(frmSaisiesBoutons.Joueuri);
-        hote.Controls.Clear();
-        hote.Controls.Add(fiche);
-        return fiche;
+        return Tous(fenetre).OfType<transfert>().Single();
     }
 
     static string[] Lignes(page_transfert ecran, string grille)
@@ -129,8 +120,8 @@ public class TransfertTests : TestBase
     }
 
     // A free agent's card from the overview: his details, average in its colour (note 10 of couleur.xml),
-    // free-agent situation and the offer form; the form
-    // sends the offer of my team (accepte 0) and plans his answer 7 days later.
+    // free-agent situation and the offer form; the form sends the offer of my team (accepte 0) and plans
+    // his answer 7 days later.
     [Fact]
     public void Agent_libre_recoit_une_offre()
     {
@@ -163,13 +154,14 @@ public class TransfertTests : TestBase
     [Fact]
     public void Offre_incomplete_refusee()
     {
-        transfert fiche = new transfert(125);
-        hote.Controls.Add(fiche);
+        Offre(124, 1, 0);
+        transfert fiche = Fiche(Ouvrir(), "dataGridView1", 0);
         Champ<ComboBox>(fiche.EnvoyerContrat, "duree").SelectedIndex = 0;
         Champ<Button>(fiche.EnvoyerContrat, "envoyer").PerformClick();
         Assert.Single(boites);
-        Assert.Equal(0, Nombre("SELECT COUNT(*) FROM DYN_contrat WHERE id_joueur=125"));
+        Assert.Equal(1, Nombre("SELECT COUNT(*) FROM DYN_contrat WHERE id_joueur=124"));
         Assert.Equal(0, Nombre("SELECT COUNT(*) FROM DYN_evenement WHERE fonction='Choisir_contrat'"));
+        Assert.False(fiche.checkBox2.Checked);
     }
 
     // My player 3, under contract until 30 June 2012 and wanted by team 2: his card says so, with no form.

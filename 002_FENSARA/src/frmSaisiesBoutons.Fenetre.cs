@@ -215,7 +215,7 @@ namespace FENSARA
 			ecrans.Add(new string[] { "Infos de la ligue", null });
 			if (EntrainementOn)
 				ecrans.Add(new string[] { "Entraînement", null });
-			ecrans.Add(new string[] { "Transferts", null });
+			ecrans.Add(new string[] { "Transferts", "afficher_transferts" });
 			ecrans.Add(new string[] { "Tactiques", null });
 
 			panel1.Controls.Clear();

@@ -129,7 +129,7 @@ namespace FENSARA
                         
                         // The path is relative, so the file is looked up under the current working
                         // directory and named exactly as the system.
-                        System.Xml.XPath.XPathDocument docNav = new System.Xml.XPath.XPathDocument("tactiques\\systemes\\" + this.NomNouveauSysteme + ".xml");
+                        System.Xml.XPath.XPathDocument docNav = new System.Xml.XPath.XPathDocument("tactiques/systemes/" + this.NomNouveauSysteme + ".xml");
 
                         String COLOR_DEFENSEURS = frmSaisiesBoutons.RM.GetString("POSTE_1");
                         String COLOR_ATTAQUANT = frmSaisiesBoutons.RM.GetString("POSTE_2");
@@ -607,7 +607,7 @@ namespace FENSARA
 
 
 
-                string[] fileArray = System.IO.Directory.GetFiles("tactiques\\systemes", "*.xml");
+                string[] fileArray = System.IO.Directory.GetFiles("tactiques/systemes", "*.xml");
 
                 int nombre = fileArray.Length;
                 SqlCeCommand commande2 = new SqlCeCommand("SELECT COUNT(*) FROM DYN_systemes", connexion);
@@ -622,23 +622,21 @@ namespace FENSARA
                     contextMenuStrip1.Items.Clear();
                     for (int i = 0; i < fileArray.Length; i++)
                     {
-                        // Splitting "tactiques\systemes\name.xml" on backslash and dot gives
-                        // "tactiques", "systemes", "name" and "xml", so index 2 is the system
-                        // name. A file named "a.b.xml" yields "a".
-                        string[] tableauChar = fileArray[i].Split(new Char[] { '\\', '.' });
+                        // The file's name without folder and extension is the system's name.
+                        string nomFichier = System.IO.Path.GetFileNameWithoutExtension(fileArray[i]);
 
                         SqlCeCommand commande = new SqlCeCommand("SELECT COUNT(*) FROM DYN_systemes WHERE nom=@nom", connexion);
                         SqlCeParameter nom = new SqlCeParameter("@nom", SqlDbType.NVarChar, 200);
-                        nom.Value = tableauChar[2];
+                        nom.Value = nomFichier;
                         commande.Parameters.Add(nom);
 
                         int ligne = Convert.ToInt32(commande.ExecuteScalar());
                         // Files already registered under that name, and the file named base, are
                         // not offered.
-                        if ((ligne == 0) && (tableauChar[2] != "base"))
+                        if ((ligne == 0) && (nomFichier != "base"))
                         {
                             ToolStripMenuItem element = new ToolStripMenuItem();
-                            element.Text = tableauChar[2];
+                            element.Text = nomFichier;
                             element.Click += new EventHandler(GetSystemeImport);
                             this.contextMenuStrip1.Items.Add(element);
                         }
@@ -683,7 +681,7 @@ namespace FENSARA
                 try
                 {
                     System.Xml.XmlDocument doc1 = new System.Xml.XmlDocument();
-                    doc1.Load("tactiques\\systemes\\" + affiche.Text.ToString() + ".xml");
+                    doc1.Load("tactiques/systemes/" + affiche.Text.ToString() + ".xml");
 
                     System.Xml.XPath.XPathNavigator XmlNavigator = doc1.CreateNavigator();
                     string XPathExpr = "//information[@id='1']";

@@ -288,13 +288,13 @@ namespace FENSARA
 				{
 					//vérifie que le dossier existe
 
-					if (!System.IO.Directory.Exists(System.IO.Path.GetFullPath("tactiques\\systemes")))
+					if (!System.IO.Directory.Exists(System.IO.Path.GetFullPath("tactiques/systemes")))
 					{
-						System.IO.Directory.CreateDirectory(System.IO.Path.GetFullPath("tactiques\\systemes"));
+						System.IO.Directory.CreateDirectory(System.IO.Path.GetFullPath("tactiques/systemes"));
 					}
 
 					//on récupère et compte les systemes contenus dans \tactiques\systemes
-					string[] fichier = System.IO.Directory.GetFiles("tactiques\\systemes", "*.xml");
+					string[] fichier = System.IO.Directory.GetFiles("tactiques/systemes", "*.xml");
 					int nb = fichier.Length;
 					int i = 0;
 					Conseil.Visible = false;
@@ -316,7 +316,7 @@ namespace FENSARA
 							NomCopie = NomNouveauSysteme + i;
 						}
 
-						String chaine1 = "tactiques\\systemes\\" + NomCopie + ".xml";
+						String chaine1 = "tactiques/systemes/" + NomCopie + ".xml";
 						if (fichier[a].ToLower() == chaine1.ToLower())
 						{
 							//si fichier existe, on indique le nouveau nom
@@ -329,10 +329,10 @@ namespace FENSARA
 					//nom de départ
 					//emplacement
 					//emplacement de base créer
-					string DossierDemande = System.IO.Path.GetFullPath("tactiques\\systemes");
+					string DossierDemande = System.IO.Path.GetFullPath("tactiques/systemes");
 
-					string final = DossierDemande + "\\base.xml";
-					string NomNouv = DossierDemande + "\\" + NomCopie + ".xml";
+					string final = DossierDemande + "/base.xml";
+					string NomNouv = DossierDemande + "/" + NomCopie + ".xml";
 					// File.Copy does not overwrite, so this throws if the target already exists.
 					// That is why the unique name must be found first. base.xml must be present in
 					// the same folder as the template.
@@ -370,7 +370,7 @@ namespace FENSARA
 				{
 					//modification du fichier XML pour y rajouter le nom et la face associés au nouveau système
 					XmlDocument xmlDoc = new XmlDocument();
-					xmlDoc.Load("tactiques\\systemes\\" + NomCopie + ".xml");
+					xmlDoc.Load("tactiques/systemes/" + NomCopie + ".xml");
 
 					XPathNavigator XPath_NAV = xmlDoc.CreateNavigator();
 					string str_requete = "//information[@id='1']";
@@ -397,7 +397,7 @@ namespace FENSARA
 						Xiter_node.Current.MoveToNext();
 						Xiter_node.Current.SetValue(Convert.ToString(Facea));
 
-						xmlDoc.Save("tactiques\\systemes\\" + NomCopie + ".xml");
+						xmlDoc.Save("tactiques/systemes/" + NomCopie + ".xml");
 					}
 				}
 				catch (Exception eee)
@@ -413,7 +413,7 @@ namespace FENSARA
 
 						db.Open();
 						XmlDocument xmlDocMili = new XmlDocument();
-						xmlDocMili.Load("tactiques\\systemes\\" + NomCopie + ".xml");
+						xmlDocMili.Load("tactiques/systemes/" + NomCopie + ".xml");
 
 						XPathNavigator XPath_NAVMili = xmlDocMili.CreateNavigator();
 						XPathNodeIterator Xiter_nodeMili;
@@ -612,7 +612,7 @@ namespace FENSARA
 									Xiter_nodeMili.Current.SetValue(Convert.ToString(Zone_1_3_1_y(5, 200, 100)));
 								}
 
-								xmlDocMili.Save("tactiques\\systemes\\" + NomCopie + ".xml");
+								xmlDocMili.Save("tactiques/systemes/" + NomCopie + ".xml");
 							}
 						}
 						// The reader is closed before the insert runs on the same connection.

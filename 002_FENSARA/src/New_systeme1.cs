@@ -26,7 +26,7 @@ namespace FENSARA
                 {
                     if (canvas != null)
                     {
-                        canvas.Controls.Clear();
+                        canvas.Dispose();
                     }
                     this.panel_actions.Visible = false;
                     this.Joueurs[1].Affichage.Text = "";
@@ -522,7 +522,7 @@ namespace FENSARA
 
         /// <summary>
         /// Loads the system picked in the menu under a new painted header 35 px high, placed just
-        /// above groupBox_action, which is then moved to one pixel below the header.
+        /// above groupBox_action, which is then moved to just below the header.
         /// </summary>
         private void GetSysteme(object sender, EventArgs e)
         {
@@ -537,7 +537,7 @@ namespace FENSARA
             this.Texx.Paint += new PaintEventHandler(this.label1_Paint);
             this.Controls.Add(this.Texx);
             this.Texx.BringToFront();
-            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Texx.Height + this.Texx.Location.Y + 1);
+            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Texx.Height + this.Texx.Location.Y);
 
 
 
@@ -737,7 +737,7 @@ namespace FENSARA
             this.Texx.Paint += new PaintEventHandler(this.label1_Paint);
             this.Controls.Add(this.Texx);
             this.Texx.BringToFront();
-            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Texx.Height + this.Texx.Location.Y + 1);
+            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Texx.Height + this.Texx.Location.Y);
 
             // Charger_Systeme reads the protection level from the file's information node, which
             // replaces the 0 just inserted for this screen.

@@ -349,14 +349,14 @@ namespace FENSARA
 
 					// The banner sits just above the action group, and then the group is moved to
 					// just below it. With the group at Y=100, the banner goes to 65 and the group
-					// ends at 65+35+1=101.
+					// stays at 65+35=100.
 					Texx.Location = new Point(0, groupBox_action.Location.Y - Texx.Height);
 
 					Texx.Paint += this.label1_Paint;
 					this.Controls.Add(Texx);
 					Texx.BringToFront();
 
-					groupBox_action.Location = new Point(groupBox_action.Location.X, Texx.Height + Texx.Location.Y + 1);
+					groupBox_action.Location = new Point(groupBox_action.Location.X, Texx.Height + Texx.Location.Y);
 
 					// Set only when the copy and the banner setup have succeeded.
 					XML_On = 1;

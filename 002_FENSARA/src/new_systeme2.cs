@@ -560,8 +560,8 @@ namespace FENSARA
                 }
 
 
-                Debut_x = Convert.ToInt32(System.Math.Round(xd, 0));
-                Debut_y = Convert.ToInt32(System.Math.Round(yd, 0));
+                Debut_x = Joueurs[JoueurChoisi].X[Joueurs[JoueurChoisi].encours];
+                Debut_y = Joueurs[JoueurChoisi].Y[Joueurs[JoueurChoisi].encours];
 
                 Fin_x = 34;
                 // Size.Height / 2 is integer division, so the decimal rounding changes nothing.

@@ -216,7 +216,7 @@ namespace FENSARA
 			if (EntrainementOn)
 				ecrans.Add(new string[] { "Entraînement", null });
 			ecrans.Add(new string[] { "Transferts", "afficher_transferts" });
-			ecrans.Add(new string[] { "Tactiques", null });
+			ecrans.Add(new string[] { "Tactiques", "afficher_tactiques" });
 
 			panel1.Controls.Clear();
 			for (int i = 0; i < ecrans.Count; i++)

@@ -1,0 +1,203 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using FENSARA;
+using Mono.Data.Sqlite;
+using Xunit;
+
+// The play-system editor opened from the window's Tactiques entry (a career with team 1), in a folder of its own
+// (the current directory once the window is up) holding the systems shipped in out/tactiques/systemes. Message boxes are answered and kept in boites.
+public class TactiqueTests : TestBase
+{
+    readonly string Avant = Directory.GetCurrentDirectory();
+    readonly frmSaisiesBoutons fenetre;
+    readonly new_systeme Editeur;
+    readonly List<string> boites = new List<string>();
+    readonly Timer repondeur = new Timer { Interval = 50 };
+
+    public TactiqueTests()
+    {
+        string livres = Path.Combine(Path.GetDirectoryName(typeof(TestBase).Assembly.Location), "../../out/tactiques/systemes");
+        Directory.CreateDirectory(Path.Combine(Dossier, "tactiques/systemes"));
+        foreach (string f in Directory.GetFiles(livres))
+            File.Copy(f, Path.Combine(Dossier, "tactiques/systemes", Path.GetFileName(f)));
+        repondeur.Tick += delegate
+        {
+            foreach (Form b in Application.OpenForms)
+                if (b.Modal)
+                {
+                    FieldInfo texte = b.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    boites.Add(texte == null ? b.Text : (string)texte.GetValue(b));
+                    b.DialogResult = DialogResult.OK;
+                    return;
+                }
+        };
+        repondeur.Start();
+        Valeur("UPDATE DYN_coach SET attribut_controle_user=1 WHERE equipe_id=1");
+        fenetre = new frmSaisiesBoutons();
+        fenetre.Show();
+        typeof(frmSaisiesBoutons).GetMethod("change_design_to_game", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fenetre, null);
+        Directory.SetCurrentDirectory(Dossier);
+        Tous(fenetre).OfType<Button>().Single(b => b.Text == "Tactiques").PerformClick();
+        Editeur = Tous(fenetre).OfType<new_systeme>().Single();
+    }
+
+    public override void Dispose()
+    {
+        repondeur.Dispose();
+        fenetre.Dispose();
+        Directory.SetCurrentDirectory(Avant);
+        base.Dispose();
+    }
+
+    static IEnumerable<Control> Tous(Control c)
+    {
+        foreach (Control e in c.Controls)
+        {
+            yield return e;
+            foreach (Control f in Tous(e))
+                yield return f;
+        }
+    }
+
+    T Champ<T>(string nom) => (T)typeof(new_systeme).GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Editeur);
+
+    static void Evenement(Control c, string methode, EventArgs e) =>
+        c.GetType().GetMethod(methode, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+
+    // The menu that the button (Charger, Importer) shows on a left press, its item 'nom' clicked.
+    void Menu(string bouton, string nom)
+    {
+        Evenement(Champ<Button>(bouton), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+        ContextMenuStrip menu = Champ<ContextMenuStrip>("contextMenuStrip1");
+        menu.Items.Cast<ToolStripItem>().Single(i => i.Text == nom).PerformClick();
+        menu.Close();
+    }
+
+    // Créer: the entry form filled in and validated.
+    void Creer(string nom, int formation, int defense)
+    {
+        Champ<Button>("button_creer").PerformClick();
+        Panel saisie = Champ<Panel>("panel_systeme");
+        saisie.Controls.OfType<TextBox>().Single().Text = nom;
+        ComboBox[] listes = saisie.Controls.OfType<ComboBox>().ToArray();
+        listes[0].SelectedIndex = formation;
+        listes[1].SelectedIndex = defense;
+        saisie.Controls.OfType<Button>().Single(b => b.Text == frmSaisiesBoutons.RM.GetString("NEWSYS_VALIDER")).PerformClick();
+    }
+
+    // The player clicked (his caption), then the action of panel_actions, then the choice 'duree' of its list if it has one.
+    void Action(int joueur, string action, int duree = -1)
+    {
+        Evenement(Editeur.Joueurs[joueur].Affichage, "OnClick", EventArgs.Empty);
+        Champ<Panel>("panel_actions").Controls.OfType<Button>().Single(b => b.Text == frmSaisiesBoutons.RM.GetString(action)).PerformClick();
+        if (duree >= 0)
+            Champ<Panel>("panel_bonus").Controls.OfType<ComboBox>().Single().SelectedIndex = duree;
+    }
+
+    object Valeur(string sql)
+    {
+        using (SqliteConnection c = new SqliteConnection(connexion_bdd.ConnexionString))
+        {
+            c.Open();
+            return new SqliteCommand(sql, c).ExecuteScalar();
+        }
+    }
+
+    // Child 'enfant' of the element 'chemin' of the system's file.
+    static string Lire(string systeme, string chemin, int enfant)
+    {
+        XmlDocument doc = new XmlDocument();
+        doc.Load("tactiques/systemes/" + systeme + ".xml");
+        return doc.SelectSingleNode(chemin).ChildNodes[enfant].InnerText;
+    }
+
+    [Fact]
+    public void CreerEcritLeFichierEtLaLigneEtPlaceLesJoueurs()
+    {
+        Creer("Flex", 1, 0);
+        Assert.Equal("1|0|0", Valeur("SELECT formation_depart || '|' || defense || '|' || protection FROM DYN_systemes WHERE nom='Flex'"));
+        // STA_tactiques id 2: arrière at (150, 30), defender 1 at (205, 141).
+        Assert.Equal("150", Lire("Flex", "//milliseconde[@id='1']", 4));
+        Assert.Equal(new Point(150, 30), Editeur.Joueurs[2].j.Location);
+        Assert.Equal(new Point(205, 141), Editeur.Joueurs[1].jD.Location);
+        Assert.True(Champ<Button>("button_modifier").Enabled);
+        Assert.Empty(boites);
+    }
+
+    [Fact]
+    public void LesActionsSuiventDansLeFichierEtLeTableau()
+    {
+        Creer("Pick", 0, 0);
+        Action(2, "NEWSYS_ECRAN", 1);          // 1 s: 17 frames of screen
+        Action(1, "NEWSYS_ATTENTE", 0);        // 0.5 s: 9 frames waiting with the ball
+        Action(1, "NEWSYS_PENETRATION");
+        Assert.Equal(3, Champ<DataGridView>("dataGridView1").Rows.Count);
+        // The shot starts where the drive ended.
+        Assert.Equal(Convert.ToString(Editeur.Joueurs[1].X[Editeur.Joueurs[1].encours]), Lire("Pick", "//Fin[@id='1']", 0));
+        Action(3, "NEWSYS_TIR");
+        Assert.Equal("12", Lire("Pick", "//milliseconde[@id='2']", 6));
+        Assert.Equal("5", Lire("Pick", "//milliseconde[@id='10']", 2));
+        Assert.Equal("6", Lire("Pick", "//milliseconde[@id='11']", 2));
+        Assert.Equal("4", Lire("Pick", "//milliseconde[@id='2']", 10));
+        Assert.Equal("34", Lire("Pick", "//Fin[@id='1']", 2));
+        int maximum = Editeur.Maximum;
+        Assert.Equal(Convert.ToString(maximum), Lire("Pick", "//information[@id='1']", 6));
+
+        // Loaded again from the Charger menu, as it was saved.
+        Menu("button_charger", "Pick");
+        Assert.Equal(maximum, Editeur.Maximum);
+        Assert.Equal(17, Editeur.Joueurs[2].encours);
+        Assert.Equal(6, Editeur.Joueurs[1].Action[Editeur.Joueurs[1].encours]);
+        Assert.Empty(boites);
+    }
+
+    [Fact]
+    public void TesterJoueLesImagesPuisLeTir()
+    {
+        Creer("Drive", 0, 2);
+        Action(1, "NEWSYS_PENETRATION");
+        Champ<Button>("button_tester").PerformClick();
+        // The timer's ticks, one after the other, until it stops.
+        Timer minuterie = Champ<Timer>("timer1");
+        MethodInfo tic = typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance);
+        for (int i = 0; minuterie.Enabled && i < 1000; i++)
+            tic.Invoke(minuterie, new object[] { EventArgs.Empty });
+        Assert.False(minuterie.Enabled);
+        Assert.Equal(Editeur.Maximum, Champ<TrackBar>("trackBar1").Value);
+        Assert.Equal(new Point(Editeur.Fin_x, Editeur.Fin_y), Editeur.Joueurs[0].j.Location);
+    }
+
+    [Fact]
+    public void ImporterAjouteLaLigneDuFichier()
+    {
+        XmlDocument doc = new XmlDocument();
+        doc.Load("tactiques/systemes/base.xml");
+        doc.SelectSingleNode("//information[@id='1']").ChildNodes[2].InnerText = "1";
+        doc.SelectSingleNode("//information[@id='1']").ChildNodes[3].InnerText = "3";
+        doc.Save("tactiques/systemes/Isolation.xml");
+        Menu("button_importer", "Isolation");
+        Assert.Equal("1|3|0", Valeur("SELECT formation_depart || '|' || defense || '|' || protection FROM DYN_systemes WHERE nom='Isolation'"));
+        Assert.Equal(frmSaisiesBoutons.RM.GetString("NEWSYS_ZONE_32"), Champ<Label>("defense").Text);
+        Assert.Empty(boites);
+    }
+
+    [Fact]
+    public void UnSystemeProtegeRefuseLesModifications()
+    {
+        Menu("button_charger", "Jeu interieur");
+        Menu("button_charger", "Attaque placee");
+        // A click on the meneur's disc, in the canvas the second load drew.
+        Point disque = Editeur.Joueurs[1].j.Location + new Size(11, 11);
+        Control dessous = Editeur.pictureBox1.GetChildAtPoint(disque);
+        Evenement(dessous, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, disque.X, disque.Y, 0));
+        Assert.Equal(new[] { frmSaisiesBoutons.RM.GetString("ERREUR_PROTECTION") }, boites);
+        Assert.False(Champ<Panel>("panel_actions").Visible);
+        Assert.False(Champ<Button>("button_modifier").Enabled);
+    }
+}

@@ -151,6 +151,7 @@ public class TactiqueTests : TestBase
 
         // Loaded again from the Charger menu, as it was saved.
         Menu("button_charger", "Pick");
+        Assert.Equal(0, Champ<DataGridView>("dataGridView1").Rows.Count);
         Assert.Equal(maximum, Editeur.Maximum);
         Assert.Equal(17, Editeur.Joueurs[2].encours);
         Assert.Equal(6, Editeur.Joueurs[1].Action[Editeur.Joueurs[1].encours]);

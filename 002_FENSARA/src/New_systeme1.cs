@@ -29,6 +29,7 @@ namespace FENSARA
                         canvas.Dispose();
                     }
                     this.panel_actions.Visible = false;
+                    this.dataGridView1.Rows.Clear();
                     this.Joueurs[1].Affichage.Text = "";
                     this.Joueurs[2].Affichage.Text = "";
                     this.Joueurs[3].Affichage.Text = "";

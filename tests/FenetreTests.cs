@@ -7,83 +7,9 @@ using System.Windows.Forms;
 using FENSARA;
 using Xunit;
 
-// The game's window as Program makes it, shown on the test's own database: the new career, the in-game
-// window and the messages. Every message box opened meanwhile is answered and its text kept in boites.
-public class FenetreTests : TestBase
+// The new career, the in-game window and the messages, through the window as Program makes it.
+public class FenetreTests : JeuTestBase
 {
-    readonly frmSaisiesBoutons fenetre;
-    readonly List<string> boites = new List<string>();
-    readonly Timer repondeur = new Timer { Interval = 50 };
-
-    public FenetreTests()
-    {
-        repondeur.Tick += delegate
-        {
-            foreach (Form b in Application.OpenForms)
-                if (b.Modal)
-                {
-                    FieldInfo texte = b.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    boites.Add(texte == null ? b.Text : (string)texte.GetValue(b));
-                    b.DialogResult = DialogResult.OK;
-                    return;
-                }
-        };
-        repondeur.Start();
-        fenetre = new frmSaisiesBoutons();
-        fenetre.Show();
-    }
-
-    public override void Dispose()
-    {
-        repondeur.Dispose();
-        fenetre.Dispose();
-        base.Dispose();
-    }
-
-    static IEnumerable<Control> Tous(Control c)
-    {
-        foreach (Control e in c.Controls)
-        {
-            yield return e;
-            foreach (Control f in Tous(e))
-                yield return f;
-        }
-    }
-
-    T Trouver<T>() where T : Control { return Tous(fenetre).OfType<T>().FirstOrDefault(); }
-
-    Control Nomme(string nom) { return Tous(fenetre).First(c => c.Name == nom); }
-
-    static object Scalaire(string sql)
-    {
-        using (SqlCeConnection c = new SqlCeConnection(connexion_bdd.ConnexionString))
-        {
-            c.Open();
-            return new SqlCeCommand(sql, c).ExecuteScalar();
-        }
-    }
-
-    static int Nombre(string sql) { return Convert.ToInt32(Scalaire(sql)); }
-
-    // Fills the new-career form (the team and league chosen by default, the first nationality) and validates it.
-    choisir_equipe Valider(string nom, int jour, int mois, int annee)
-    {
-        choisir_equipe c = Trouver<choisir_equipe>();
-        c.textbox_nom_new_coach.Text = nom;
-        c.textbox_prenom_new_coach.Text = "Jean";
-        c.date_naissance_jour_new_coach.SelectedItem = jour;
-        c.date_naissance_mois_new_coach.SelectedItem = mois;
-        c.date_naissance_annee_new_coach.SelectedItem = annee;
-        c.comboBox1.SelectedIndex = 0;
-        c.valider.PerformClick();
-        return c;
-    }
-
-    static void Cliquer(Control c, string methode, object argument)
-    {
-        c.GetType().GetMethod(methode, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { argument });
-    }
-
     [Fact]
     public void LeJeuSOuvreSurLEcranDeNouvelleCarriere()
     {

@@ -236,10 +236,10 @@ namespace FENSARA
 
             // Relative paths resolve against the process working directory. These loads sit
             // outside the try, so a missing file makes the constructor throw.
-            this.panel_dom.BackgroundImage = new Bitmap(@"images\decor\calendrier\domicile.bmp");
+            this.panel_dom.BackgroundImage = new Bitmap(@"images/decor/calendrier/domicile.bmp");
             this.panel_dom.BackgroundImageLayout = ImageLayout.Zoom;
             this.panel_aw.BackgroundImageLayout = ImageLayout.Zoom;
-            this.panel_aw.BackgroundImage = new Bitmap(@"images\decor\calendrier\exterieur.bmp");
+            this.panel_aw.BackgroundImage = new Bitmap(@"images/decor/calendrier/exterieur.bmp");
             this.panel_aw.BackColor = Color.Transparent;
             this.panel_dom.BackColor = Color.Transparent;
             this.panel_dom.BorderStyle = BorderStyle.None;
@@ -321,7 +321,7 @@ namespace FENSARA
                         // abbreviation.
                         try
                         {
-                            dates[x].BackgroundImage = new Bitmap(@"images\decor\calendrier\domicile.bmp");
+                            dates[x].BackgroundImage = new Bitmap(@"images/decor/calendrier/domicile.bmp");
                         }
                         catch
                         {
@@ -364,7 +364,7 @@ namespace FENSARA
                         
                         try
                         {
-                            dates2[x2].BackgroundImage = new Bitmap(@"images\decor\calendrier\exterieur.bmp");
+                            dates2[x2].BackgroundImage = new Bitmap(@"images/decor/calendrier/exterieur.bmp");
                         }
                         catch
                         {

@@ -211,10 +211,10 @@ namespace FENSARA
 			// Une méthode null : l'écran n'est pas encore joint à la fenêtre, son bouton reste inactif.
 			List<string[]> ecrans = new List<string[]>();
 			ecrans.Add(new string[] { "Messagerie", "afficher_messagerie" });
-			ecrans.Add(new string[] { "Calendrier", null });
-			ecrans.Add(new string[] { "Infos de la ligue", null });
+			ecrans.Add(new string[] { "Calendrier", "afficher_calendrier" });
+			ecrans.Add(new string[] { "Infos de la ligue", "afficher_info_ligue" });
 			if (EntrainementOn)
-				ecrans.Add(new string[] { "Entraînement", null });
+				ecrans.Add(new string[] { "Entraînement", "afficher_entrainement" });
 			ecrans.Add(new string[] { "Transferts", null });
 			ecrans.Add(new string[] { "Tactiques", null });
 

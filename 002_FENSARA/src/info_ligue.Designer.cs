@@ -267,7 +267,7 @@ namespace FENSARA
                 item.Text = frmSaisiesBoutons.RM.GetString("SCOUT_TOUS");
                 item.Tag = 0;
                 item.Click += new EventHandler(mi2_Click);
-                item.Image = new Bitmap("images\\pays\\Globe.png");
+                item.Image = new Bitmap("images/pays/Globe.png");
                 contextMenuStrip1.Items.Add(item);
                 
                 for (Int32 j = 0; j < frmSaisiesBoutons.CorrespondancePays.Length; j++)
@@ -282,7 +282,7 @@ namespace FENSARA
                         ss.Text = frmSaisiesBoutons.RM.GetString("PAYS_" + frmSaisiesBoutons.ListePays[frmSaisiesBoutons.CorrespondancePays[j]].Abrev);
                         try
                         {
-                            ss.Image = new Bitmap("images\\pays\\" + frmSaisiesBoutons.ListePays[frmSaisiesBoutons.CorrespondancePays[j]].Abrev + ".png");
+                            ss.Image = new Bitmap("images/pays/" + frmSaisiesBoutons.ListePays[frmSaisiesBoutons.CorrespondancePays[j]].Abrev + ".png");
                         }
                         catch { }
 
@@ -403,7 +403,7 @@ namespace FENSARA
                         if (frmSaisiesBoutons.Arraye[Convert.ToInt32(reader["type"])] == 1)
                         {
                             auteur_sujet.Rows.Add();
-                            auteur_sujet.Rows[vv].Cells[1].Value = new Bitmap("images\\\\pays\\\\" + reader["abreviation"].ToString() + ".png");
+                            auteur_sujet.Rows[vv].Cells[1].Value = new Bitmap("images/pays/" + reader["abreviation"].ToString() + ".png");
 
                             Int32 IDequipe = 0;
                             Int32 joueur_id = 0;
@@ -600,7 +600,7 @@ namespace FENSARA
             if (e.RowIndex < 0)
             {
                 SolidBrush couleur = new SolidBrush(Color.White);
-                e.Graphics.DrawImage(new Bitmap("images\\design\\in game\\colonne.bmp"), e.CellBounds);
+                e.Graphics.DrawImage(new Bitmap("images/design/in game/colonne.bmp"), e.CellBounds);
                 try
                 {
                     e.Graphics.DrawString(auteur_sujet.Columns[e.ColumnIndex].HeaderText, new System.Drawing.Font(frmSaisiesBoutons.DatagridColumnPolice, frmSaisiesBoutons.DatagridColumnTaille, frmSaisiesBoutons.DatagridColumnFontStyle), couleur, new Point(e.CellBounds.X +frmSaisiesBoutons.DatagridColumnTextePositionX, frmSaisiesBoutons.DatagridColumnTextePositionY));

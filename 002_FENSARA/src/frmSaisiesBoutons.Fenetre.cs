@@ -215,8 +215,8 @@ namespace FENSARA
 			ecrans.Add(new string[] { "Infos de la ligue", "afficher_info_ligue" });
 			if (EntrainementOn)
 				ecrans.Add(new string[] { "Entraînement", "afficher_entrainement" });
-			ecrans.Add(new string[] { "Transferts", null });
-			ecrans.Add(new string[] { "Tactiques", null });
+			ecrans.Add(new string[] { "Transferts", "afficher_transferts" });
+			ecrans.Add(new string[] { "Tactiques", "afficher_tactiques" });
 
 			panel1.Controls.Clear();
 			for (int i = 0; i < ecrans.Count; i++)

@@ -6,9 +6,9 @@ using System.Windows.Forms;
 namespace FENSARA
 {
 	/// <summary>
-	/// A tactical system (DYN_systemes) with its scenarios (Infos_scenarios of the systems database):
-	/// in each scenario the player of poste Tireur (1 meneur .. 5 pivot) ends the play with TypeAction
-	/// (4 shot, 6 drive), a Points-point shot, after Duree milliseconds.
+	/// A tactical system (DYN_systemes) with its scenarios (Infos_scenarios of the systems database), each drawn
+	/// for the defence DefenseScenario: the attacker of poste Tireur (1 meneur .. 5 pivot) ends the play with
+	/// TypeAction (4 shot, 6 drive), a Points-point shot, after Duree milliseconds (one image = 60 ms).
 	/// </summary>
 	public class Systèmes
 	{
@@ -23,6 +23,7 @@ namespace FENSARA
 		public int[] TypeAction = new int[0];
 		public int[] Points = new int[0];
 		public int[] Duree = new int[0];
+		public int[] DefenseScenario = new int[0];
 
 		public void Create(int id, string nom, string description, int defense, int protection, int formation_depart)
 		{
@@ -43,17 +44,38 @@ namespace FENSARA
 				TypeAction = new int[NbScenario];
 				Points = new int[NbScenario];
 				Duree = new int[NbScenario];
+				DefenseScenario = new int[NbScenario];
 				barre.Maximum = NbScenario + 1;
-				IDbCommand cmd = new SqlCeCommand("SELECT * FROM Infos_scenarios WHERE id_systeme=@id ORDER BY id_scenario", connev);
+				IDbCommand cmd = new SqlCeCommand("SELECT * FROM Infos_scenarios WHERE id_systeme=@id ORDER BY numero", connev);
 				cmd.Parameters.Add(new SqlCeParameter("@id", Id));
 				IDataReader reader = cmd.ExecuteReader();
 				int i = 0;
 				while (reader.Read() && i < NbScenario)
 				{
-					Tireur[i] = Convert.ToInt32(reader["joueur"]);
-					TypeAction[i] = Convert.ToInt32(reader["action"]);
-					Points[i] = Convert.ToInt32(reader["points"]);
-					Duree[i] = Convert.ToInt32(reader["duree"]);
+					DefenseScenario[i] = Convert.ToInt32(reader["defense"]);
+					Duree[i] = Convert.ToInt32(reader["maximum"]) * 60;
+					// Beyond the three-point line (95 pixels from the basket) the shot is worth 3.
+					double dx = Convert.ToInt32(reader["debut_x"]) - Convert.ToInt32(reader["fin_x"]);
+					double dy = Convert.ToInt32(reader["debut_y"]) - Convert.ToInt32(reader["fin_y"]);
+					Points[i] = Math.Sqrt(dx * dx + dy * dy) > 95 ? 3 : 2;
+					// The shooter is the attacker whose action is a shot (4) or a drive (6) in the latest image
+					// (images: 38 integers each, x, y, action, info of attackers 1 to 5 first).
+					Tireur[i] = 1;
+					TypeAction[i] = 4;
+					string[] images = Convert.ToString(reader["images"]).Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+					for (int im = 0; im < images.Length; im++)
+					{
+						string[] v = images[im].Split(',');
+						for (int a = 0; a < 5 && a * 4 + 2 < v.Length; a++)
+						{
+							int action = Convert.ToInt32(v[a * 4 + 2]);
+							if (action == 4 || action == 6)
+							{
+								Tireur[i] = a + 1;
+								TypeAction[i] = action;
+							}
+						}
+					}
 					i++;
 					barre.Value += 1;
 				}

@@ -101,21 +101,21 @@ namespace FENSARA
                 p.Id = Convert.ToInt32(r["joueur_id"]);
                 p.Nom = Convert.ToString(r["joueur_nom"]);
                 p.Moyenne = Convert.ToDouble(r["moyenne"]);
-                p.Tir3 = Convert.ToInt32(r["attribut_3_points"]);
-                p.Tir2 = Convert.ToInt32(r["attribut_2_ponts"]);
-                p.TirInterieur = Convert.ToInt32(r["attribut_tir_interieur"]);
-                p.Penetration = Convert.ToInt32(r["attribut_penetration"]);
-                p.Passe = Convert.ToInt32(r["attribut_passe"]);
-                p.Dribble = Convert.ToInt32(r["attribut_dribble"]);
-                p.LancerFranc = Convert.ToInt32(r["attribut_lancer_franc"]);
-                p.RebondDef = Convert.ToInt32(r["attribut_rebond_def"]);
-                p.RebondOff = Convert.ToInt32(r["attribut_rebond_off"]);
-                p.Contre = Convert.ToInt32(r["attribut_contre"]);
-                p.Interception = Convert.ToInt32(r["attribut_interception"]);
-                p.DefenseExt = Convert.ToInt32(r["attribut_defense_ext"]);
-                p.DefenseInt = Convert.ToInt32(r["attribut_defense_int"]);
-                p.Endurance = Convert.ToInt32(r["attribut_endurance"]);
-                p.CreationShoot = Convert.ToInt32(r["attribut_creation_shoot"]);
+                p.Tir3 = Attribut(r, "attribut_3_points");
+                p.Tir2 = Attribut(r, "attribut_2_ponts");
+                p.TirInterieur = Attribut(r, "attribut_tir_interieur");
+                p.Penetration = Attribut(r, "attribut_penetration");
+                p.Passe = Attribut(r, "attribut_passe");
+                p.Dribble = Attribut(r, "attribut_dribble");
+                p.LancerFranc = Attribut(r, "attribut_lancer_franc");
+                p.RebondDef = Attribut(r, "attribut_rebond_def");
+                p.RebondOff = Attribut(r, "attribut_rebond_off");
+                p.Contre = Attribut(r, "attribut_contre");
+                p.Interception = Attribut(r, "attribut_interception");
+                p.DefenseExt = Attribut(r, "attribut_defense_ext");
+                p.DefenseInt = Attribut(r, "attribut_defense_int");
+                p.Endurance = Attribut(r, "attribut_endurance");
+                p.CreationShoot = Attribut(r, "attribut_creation_shoot");
                 p.Taille = Convert.ToInt32(r["taille"]);
                 p.Aptitude[0] = Convert.ToInt32(r["aptitude_meneur"]);
                 p.Aptitude[1] = Convert.ToInt32(r["aptitude_arriere"]);
@@ -158,6 +158,12 @@ namespace FENSARA
             e.j = Liste.ToArray();
             e.NbJoueurs = e.j.Length;
             return e;
+        }
+
+        // The attributes run from 1 to 20; the engine reads them on 0..100, like the aptitudes.
+        private static int Attribut(IDataReader r, string colonne)
+        {
+            return 5 * Convert.ToInt32(r[colonne]);
         }
 
         private void Commenter(int equipe, int duree, string cle, params object[] valeurs)
@@ -333,11 +339,19 @@ namespace FENSARA
             int restant = FinQuart - Score.TempsEcoule;
             // The play: one of the team's scenarios (a known system) or the players' own choice.
             joueur_match tireur = null;
-            int action = 0, duree = hasard.Next(5000, 22000);
+            int action = 0, duree = hasard.Next(4000, 19000);
             if (Attaque.Count > 0 && T[o].Systemes.Count > 0)
             {
                 Systèmes s = T[o].Systemes[hasard.Next(0, T[o].Systemes.Count)];
-                int n = hasard.Next(0, s.NbScenario);
+                // A scenario drawn for the defence of the other side's first system, when the system has one.
+                int defenseAdverse = T[d].Systemes.Count > 0 ? T[d].Systemes[0].Defense : 0;
+                List<int> Adaptes = new List<int>();
+                for (int i = 0; i < s.NbScenario; i++)
+                {
+                    if (s.DefenseScenario[i] == defenseAdverse)
+                        Adaptes.Add(i);
+                }
+                int n = Adaptes.Count > 0 ? Adaptes[hasard.Next(0, Adaptes.Count)] : hasard.Next(0, s.NbScenario);
                 int poste = Math.Max(1, Math.Min(5, s.Tireur[n])) - 1;
                 tireur = Attaque[0];
                 for (int i = 1; i < Attaque.Count; i++)
@@ -378,7 +392,7 @@ namespace FENSARA
             int k = Math.Min(Attaque.IndexOf(tireur), Defense.Count - 1);
             joueur_match def = k >= 0 ? Defense[k] : null;
             // Turnover: a bad pass or dribble, often stolen by the defender.
-            if (hasard.NextDouble() < 0.10 + (100 - (tireur.Dribble + tireur.Passe) / 2) * 0.0008)
+            if (hasard.NextDouble() < 0.08 + (100 - (tireur.Dribble + tireur.Passe) / 2) * 0.0008)
             {
                 tireur.Stat.BallePerdue++;
                 if (def != null && hasard.NextDouble() < 0.4 + def.Interception / 200.0)

@@ -9,7 +9,6 @@ using System.Media;
 using System.Collections.Generic;
 using Microsoft.VisualBasic.PowerPacks;
 using System.Security.Cryptography;
-using M3u8;
 using Microsoft.DirectX.AudioVideoPlayback;
 using Microsoft.VisualBasic.CompilerServices;
 

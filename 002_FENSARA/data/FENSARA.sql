@@ -93,9 +93,9 @@ CREATE TABLE DYN_stat (match_id int DEFAULT 0, joueur_id int DEFAULT 0, equipe_i
   rebond_off int DEFAULT 0, contre int DEFAULT 0, passe_decisive int DEFAULT 0, interception int DEFAULT 0, faute int DEFAULT 0,
   faute_provoquee int DEFAULT 0, balle_perdue int DEFAULT 0, eval int DEFAULT 0);
 CREATE TABLE DYN_classement (id_equipe int DEFAULT 0, id_champ int DEFAULT 0, victoire int DEFAULT 0, defaite int DEFAULT 0,
-  points int DEFAULT 0);
+  points int DEFAULT 0, rang int DEFAULT 0);
 CREATE TABLE DYN_classement_divisions (idt int DEFAULT 0, idl int DEFAULT 0, victoire int DEFAULT 0, defaite int DEFAULT 0,
-  points int DEFAULT 0);
+  points int DEFAULT 0, rang int DEFAULT 0);
 CREATE TABLE DYN_playoff_correspondance (id_championnat int DEFAULT 0, tour int DEFAULT 0, idm int DEFAULT 0, match_id int DEFAULT 0,
   conference int DEFAULT 0);
 

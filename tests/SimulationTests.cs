@@ -10,10 +10,11 @@ using Xunit;
 // The AI matches (issue D): the engine, the path SimulerMatch takes, the standings, the injury table, the two threads.
 public class SimulationTests : TestBase
 {
-    readonly SqlCeConnection conn = new SqlCeConnection(connexion_bdd.ConnexionString);
+    readonly SqlCeConnection conn;
 
     public SimulationTests()
     {
+        conn = new SqlCeConnection(connexion_bdd.ConnexionString);
         conn.Open();
         frmSaisiesBoutons.SimulationChampionnat = new int[3];
         frmSaisiesBoutons.ClassementChamp = new int[3];

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlServerCe;
 using System.Reflection;
-using System.Runtime.Serialization;
 using System.Threading;
 using FENSARA;
 using Xunit;
@@ -11,11 +10,13 @@ using Xunit;
 public class SimulationTests : TestBase
 {
     readonly SqlCeConnection conn;
+    readonly frmSaisiesBoutons fenetre;
 
     public SimulationTests()
     {
         conn = new SqlCeConnection(connexion_bdd.ConnexionString);
         conn.Open();
+        fenetre = new frmSaisiesBoutons();
         frmSaisiesBoutons.SimulationChampionnat = new int[3];
         frmSaisiesBoutons.ClassementChamp = new int[3];
         memoire_service.Charger(conn);
@@ -24,6 +25,7 @@ public class SimulationTests : TestBase
     public override void Dispose()
     {
         conn.Close();
+        fenetre.Dispose();
         base.Dispose();
     }
 
@@ -45,10 +47,30 @@ public class SimulationTests : TestBase
         return Convert.ToInt32(Sql(texte));
     }
 
-    static void Appeler(string methode, params object[] arguments)
+    void Appeler(string methode, params object[] arguments)
     {
-        object fenetre = FormatterServices.GetUninitializedObject(typeof(frmSaisiesBoutons));
         typeof(frmSaisiesBoutons).GetMethod(methode, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fenetre, arguments);
+    }
+
+    [Fact]
+    public void LaPartieChargeSonEtatEtRattrapeLesMatchsDHier()
+    {
+        Sql("INSERT INTO DYN_calendrier (match_id, date, equipe_home, equipe_away, competition_id, pays_id, coupe, archives) VALUES (1, '2010-06-30 00:00:00', 1, 2, 1, 1, 0, 0)");
+        Sql("UPDATE DYN_systemes SET scenario=1 WHERE id=1");
+        using (SqlCeConnection s = new SqlCeConnection(connexion_bdd.ConnexionSysteme))
+        {
+            s.Open();
+            new SqlCeCommand("INSERT INTO Infos_scenarios (id_systeme, numero, defense, maximum, debut_x, debut_y, fin_x, fin_y, images) VALUES (1, 1, 0, 50, 200, 141, 34, 141, '0,0,1,0,0,0,4,0,0,0,10,0,0,0,10,0,0,0,10,0')", s).ExecuteNonQuery();
+        }
+        fenetre.Show();
+        Appeler("change_design_to_game");
+        Assert.Equal(2, frmSaisiesBoutons.LChamp.Length);
+        Assert.Equal(8, frmSaisiesBoutons.Blessures.ListeBlessures.Length);
+        Assert.NotNull(frmSaisiesBoutons.ListePays[1]);
+        Assert.Equal(1, frmSaisiesBoutons.SystemesMemoire.Length);
+        Assert.Equal(2, frmSaisiesBoutons.SystemesMemoire[0].Tireur[0]);
+        Assert.Equal(3, frmSaisiesBoutons.SystemesMemoire[0].Points[0]);
+        Assert.Equal(1, Nombre("SELECT COUNT(*) FROM DYN_resultat WHERE id_match=1"));
     }
 
     [Fact]
@@ -121,6 +143,23 @@ public class SimulationTests : TestBase
             blessures b = c.ListeBlessures[c.RetournerUneblessure(tirage)];
             Assert.InRange(tirage, b.JourMini, b.JourMax);
         }
+    }
+
+    [Fact]
+    public void UnContratFiniLaisseLaPlaceAuContratSigne()
+    {
+        Sql("UPDATE DYN_contrat SET fin_jour=5, fin_mois=7, fin_annee=2010 WHERE id_joueur IN (1, 2)");
+        Sql("INSERT INTO DYN_contrat (id_joueur, id_equipe, debut_jour, debut_mois, debut_annee, fin_jour, fin_mois, fin_annee, salaire, accepte) VALUES (1, 3, 6, 7, 2010, 30, 6, 2011, 7000, 1)");
+        memoire_service.Charger(conn);
+        frmSaisiesBoutons.aujourdhui = new DateTime(2010, 7, 5, 1, 0, 0);
+        memoire_service.MettreLesContratsFinissants(conn);
+        Assert.Equal(1, Nombre("SELECT team_id FROM DYN_joueur WHERE joueur_id=1"));
+        frmSaisiesBoutons.aujourdhui = new DateTime(2010, 7, 6, 1, 0, 0);
+        memoire_service.MettreLesContratsFinissants(conn);
+        Assert.Equal(3, Nombre("SELECT team_id FROM DYN_joueur WHERE joueur_id=1"));
+        Assert.Equal(4, Nombre("SELECT accepte FROM DYN_contrat WHERE id_joueur=1"));
+        Assert.Equal(0, Nombre("SELECT team_id FROM DYN_joueur WHERE joueur_id=2"));
+        Assert.Contains(memoire_service.RechercherEquipeParId(3).Listej, j => j.joueur_id == 1);
     }
 
     [Fact]

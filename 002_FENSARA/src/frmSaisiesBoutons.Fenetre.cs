@@ -197,8 +197,9 @@ namespace FENSARA
 				equipe_id = Convert.ToInt32(cmd.ExecuteScalar());
 				cmd.Dispose();
 				LireDate(connev);
-				// The start-up loaders of frmSaisiesBoutons.2.cs (ChargerParams, RemplirTableauChampionnatsAutorises,
-				// RemplirSystemes, in that order) are called here once that file is in the build.
+				ChargerParams(connev);
+				RemplirTableauChampionnatsAutorises(connev);
+				RemplirSystemes(connev);
 				MAJ_Non_lu(connev);
 				connev.Close();
 			}

@@ -223,9 +223,9 @@ namespace FENSARA
 		}
 
 		/// <summary>
-		/// Each running contract that has come to its end (on or before the game's date) takes effect on its player:
-		/// he joins the team of the contract he has signed since (accepte=1), which becomes his running contract,
-		/// or else becomes a free agent (team_id 0). The ended contract is removed.
+		/// The contracts take effect on their players on the game's date: a running contract whose last day (fin_*) has passed
+		/// is removed and its player becomes a free agent (team_id 0); a signed contract (accepte=1) whose start has come
+		/// makes its free player join that team and becomes his running contract (accepte 4).
 		/// </summary>
 		public static void MettreLesContratsFinissants(SqlCeConnection connev)
 		{
@@ -234,51 +234,55 @@ namespace FENSARA
 				try
 				{
 					DateTime jour = frmSaisiesBoutons.aujourdhui.Date;
+					List<memoire_joueur> Changes = new List<memoire_joueur>();
+					IDbCommand cmd = new SqlCeCommand("DELETE FROM DYN_contrat WHERE id_joueur=@idj AND id_equipe=@ide AND accepte!=1", connev);
+					cmd.Parameters.Add(new SqlCeParameter("@idj", 0));
+					cmd.Parameters.Add(new SqlCeParameter("@ide", 0));
 					for (int i = 0; i < Joueurs.Count; i++)
 					{
 						memoire_joueur j = Joueurs[i];
-						if (j.contrat == null || j.team_id == 0)
+						if (j.contrat == null || j.team_id == 0 || new DateTime(j.contrat.fin_annee, j.contrat.fin_mois, j.contrat.fin_jour) >= jour)
 							continue;
-						if (new DateTime(j.contrat.fin_annee, j.contrat.fin_mois, j.contrat.fin_jour) > jour)
-							continue;
-						IDbCommand cmd = new SqlCeCommand("DELETE FROM DYN_contrat WHERE id_joueur=@idj AND id_equipe=@ide AND accepte!=1", connev);
-						cmd.Parameters.Add(new SqlCeParameter("@idj", j.joueur_id));
-						cmd.Parameters.Add(new SqlCeParameter("@ide", j.team_id));
-						cmd.ExecuteNonQuery();
-						memoire_contrat nouveau = null;
-						IDbCommand cmd2 = new SqlCeCommand("SELECT * FROM DYN_contrat WHERE id_joueur=@idj AND accepte=1", connev);
-						cmd2.Parameters.Add(new SqlCeParameter("@idj", j.joueur_id));
-						IDataReader reader = cmd2.ExecuteReader();
-						while (reader.Read())
-						{
-							nouveau = new memoire_contrat(reader, j.contrat.accepte);
-						}
-						reader.Dispose();
-						memoire_equipe ancienne = Equipe(j.team_id);
-						if (ancienne != null)
-							ancienne.Listej.Remove(j);
-						if (nouveau != null)
-						{
-							// The signed contract is now the running one and carries the ended one's accepte value.
-							cmd2.CommandText = "UPDATE DYN_contrat SET accepte=@acc WHERE id_joueur=@idj AND accepte=1";
-							cmd2.Parameters.Add(new SqlCeParameter("@acc", j.contrat.accepte));
-							cmd2.ExecuteNonQuery();
-							j.team_id = nouveau.id_equipe;
-							memoire_equipe e = Equipe(j.team_id);
-							if (e != null)
-								e.Listej.Add(j);
-						}
-						else
-						{
-							j.team_id = 0;
-						}
-						j.contrat = nouveau;
-						cmd.CommandText = "UPDATE DYN_joueur SET team_id=@ide WHERE joueur_id=@idj";
+						((SqlCeParameter)cmd.Parameters[0]).Value = j.joueur_id;
 						((SqlCeParameter)cmd.Parameters[1]).Value = j.team_id;
 						cmd.ExecuteNonQuery();
-						cmd.Dispose();
-						cmd2.Dispose();
+						memoire_equipe e = Equipe(j.team_id);
+						if (e != null)
+							e.Listej.Remove(j);
+						j.team_id = 0;
+						j.contrat = null;
+						Changes.Add(j);
 					}
+					IDbCommand cmd2 = new SqlCeCommand("SELECT * FROM DYN_contrat WHERE accepte=1", connev);
+					IDataReader reader = cmd2.ExecuteReader();
+					while (reader.Read())
+					{
+						memoire_joueur j = Joueur(Convert.ToInt32(reader["id_joueur"]));
+						if (j == null || j.contrat != null || new DateTime(Convert.ToInt32(reader["debut_annee"]), Convert.ToInt32(reader["debut_mois"]), Convert.ToInt32(reader["debut_jour"])) > jour)
+							continue;
+						j.contrat = new memoire_contrat(reader, 4);
+						j.team_id = j.contrat.id_equipe;
+						memoire_equipe e = Equipe(j.team_id);
+						if (e != null)
+							e.Listej.Add(j);
+						if (!Changes.Contains(j))
+							Changes.Add(j);
+						IDbCommand cmd3 = new SqlCeCommand("UPDATE DYN_contrat SET accepte=4 WHERE id_joueur=@idj AND id_equipe=@ide AND accepte=1", connev);
+						cmd3.Parameters.Add(new SqlCeParameter("@idj", j.joueur_id));
+						cmd3.Parameters.Add(new SqlCeParameter("@ide", j.team_id));
+						cmd3.ExecuteNonQuery();
+						cmd3.Dispose();
+					}
+					reader.Dispose();
+					cmd.CommandText = "UPDATE DYN_joueur SET team_id=@ide WHERE joueur_id=@idj";
+					for (int i = 0; i < Changes.Count; i++)
+					{
+						((SqlCeParameter)cmd.Parameters[0]).Value = Changes[i].joueur_id;
+						((SqlCeParameter)cmd.Parameters[1]).Value = Changes[i].team_id;
+						cmd.ExecuteNonQuery();
+					}
+					cmd.Dispose();
+					cmd2.Dispose();
 				}
 				catch (Exception ex)
 				{

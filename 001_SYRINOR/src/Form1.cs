@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Net;
 using System.IO;
 using System.Net.Sockets;
+using System.Configuration;
 
 namespace SYRINOR
 {
@@ -19,7 +20,7 @@ namespace SYRINOR
 
         //Variable pour le mot de passe utilisateur, l'IP du FTP et le nom d'utilisateur
         public string ftpPassword = "YOUR_FTP_PASSWORD";
-        public string ftpServerIP = "203.0.113.10";
+        public string ftpServerIP = ConfigurationManager.AppSettings["ftpServerIP"] ?? "203.0.113.10";
         public string ftpUserID = "YOUR_FTP_USER";
 
         //Recherche le répertoire de l'application
@@ -50,7 +51,7 @@ namespace SYRINOR
 
                 if (!Directory.Exists(programFiles) || (!Directory.Exists(programFilesx86) && Environment.Is64BitOperatingSystem == true))
                 {
-                    string nomApplication = Application.StartupPath + "\\SQL\\Installation.exe";
+                    string nomApplication = Application.StartupPath + "/SQL/Installation.exe";
 
                     Process p = new Process();
 
@@ -62,7 +63,7 @@ namespace SYRINOR
                 }
                 else
                 {
-                    string nomApplication = Application.StartupPath + "\\FENSARA.exe";
+                    string nomApplication = Application.StartupPath + "/FENSARA.exe";
 
                     Process p = new Process();
 
@@ -86,7 +87,7 @@ namespace SYRINOR
             if (VerifierConnexion())
             {
                 //Prend la version dans le FENSARA.exe
-                FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(Application.StartupPath + "\\FENSARA.exe");
+                FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(Application.StartupPath + "/FENSARA.exe");
                 this.VersionJeu = fileVersionInfo.FileVersion;
 
                 //Appel la fonction pour lire la version sur le fichier TXT
@@ -103,7 +104,7 @@ namespace SYRINOR
             try
             {
                 //Ping Google.com
-                TcpClient clientDeTest = new TcpClient("www.google.com", 80);
+                TcpClient clientDeTest = new TcpClient(ConfigurationManager.AppSettings["HoteConnexion"] ?? "www.google.com", 80);
                 clientDeTest.Close();
 
                 return true;

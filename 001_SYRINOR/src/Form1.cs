@@ -224,10 +224,10 @@ namespace SYRINOR
             }
             else
             {
-                //Télécharge le fichier suivant
-                DownloadAsyn();
+                //Télécharge le fichier suivant, après DoEvents : sous Mono, un DoEvents qui finit le dernier fichier perd l'Application.Exit
                 this.progressBar1.Value += 1;
                 Application.DoEvents();
+                DownloadAsyn();
             }
         }
 

@@ -83,4 +83,16 @@ public abstract class JeuTestBase : TestBase
     {
         c.GetType().GetMethod(methode, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { argument });
     }
+
+    // A career of that team without the new-career form: its coach becomes the user's, then the in-game window.
+    protected void Carriere(int equipe)
+    {
+        Nombre("UPDATE DYN_coach SET attribut_controle_user=1 WHERE equipe_id=" + equipe);
+        typeof(frmSaisiesBoutons).GetMethod("change_design_to_game", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fenetre, null);
+    }
+
+    protected static T Champ<T>(object o, string nom)
+    {
+        return (T)o.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+    }
 }

@@ -7,18 +7,14 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using FENSARA;
-using Mono.Data.Sqlite;
 using Xunit;
 
 // The play-system editor opened from the window's Tactiques entry (a career with team 1), in a folder of its own
 // (the current directory once the window is up) holding the systems shipped in out/tactiques/systemes. Message boxes are answered and kept in boites.
-public class TactiqueTests : TestBase
+public class TactiqueTests : JeuTestBase
 {
     readonly string Avant = Directory.GetCurrentDirectory();
-    readonly frmSaisiesBoutons fenetre;
     readonly new_systeme Editeur;
-    readonly List<string> boites = new List<string>();
-    readonly Timer repondeur = new Timer { Interval = 50 };
 
     public TactiqueTests()
     {
@@ -26,22 +22,7 @@ public class TactiqueTests : TestBase
         Directory.CreateDirectory(Path.Combine(Dossier, "tactiques/systemes"));
         foreach (string f in Directory.GetFiles(livres))
             File.Copy(f, Path.Combine(Dossier, "tactiques/systemes", Path.GetFileName(f)));
-        repondeur.Tick += delegate
-        {
-            foreach (Form b in Application.OpenForms)
-                if (b.Modal)
-                {
-                    FieldInfo texte = b.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    boites.Add(texte == null ? b.Text : (string)texte.GetValue(b));
-                    b.DialogResult = DialogResult.OK;
-                    return;
-                }
-        };
-        repondeur.Start();
-        Valeur("UPDATE DYN_coach SET attribut_controle_user=1 WHERE equipe_id=1");
-        fenetre = new frmSaisiesBoutons();
-        fenetre.Show();
-        typeof(frmSaisiesBoutons).GetMethod("change_design_to_game", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fenetre, null);
+        Carriere(1);
         Directory.SetCurrentDirectory(Dossier);
         Tous(fenetre).OfType<Button>().Single(b => b.Text == "Tactiques").PerformClick();
         Editeur = Tous(fenetre).OfType<new_systeme>().Single();
@@ -49,20 +30,8 @@ public class TactiqueTests : TestBase
 
     public override void Dispose()
     {
-        repondeur.Dispose();
-        fenetre.Dispose();
-        Directory.SetCurrentDirectory(Avant);
         base.Dispose();
-    }
-
-    static IEnumerable<Control> Tous(Control c)
-    {
-        foreach (Control e in c.Controls)
-        {
-            yield return e;
-            foreach (Control f in Tous(e))
-                yield return f;
-        }
+        Directory.SetCurrentDirectory(Avant);
     }
 
     T Champ<T>(string nom) => (T)typeof(new_systeme).GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Editeur);
@@ -100,15 +69,6 @@ public class TactiqueTests : TestBase
             Champ<Panel>("panel_bonus").Controls.OfType<ComboBox>().Single().SelectedIndex = duree;
     }
 
-    object Valeur(string sql)
-    {
-        using (SqliteConnection c = new SqliteConnection(connexion_bdd.ConnexionString))
-        {
-            c.Open();
-            return new SqliteCommand(sql, c).ExecuteScalar();
-        }
-    }
-
     // Child 'enfant' of the element 'chemin' of the system's file.
     static string Lire(string systeme, string chemin, int enfant)
     {
@@ -121,7 +81,7 @@ public class TactiqueTests : TestBase
     public void CreerEcritLeFichierEtLaLigneEtPlaceLesJoueurs()
     {
         Creer("Flex", 1, 0);
-        Assert.Equal("1|0|0", Valeur("SELECT formation_depart || '|' || defense || '|' || protection FROM DYN_systemes WHERE nom='Flex'"));
+        Assert.Equal("1|0|0", Scalaire("SELECT formation_depart || '|' || defense || '|' || protection FROM DYN_systemes WHERE nom='Flex'"));
         // STA_tactiques id 2: arrière at (150, 30), defender 1 at (205, 141).
         Assert.Equal("150", Lire("Flex", "//milliseconde[@id='1']", 4));
         Assert.Equal(new Point(150, 30), Editeur.Joueurs[2].j.Location);
@@ -183,7 +143,7 @@ public class TactiqueTests : TestBase
         doc.SelectSingleNode("//information[@id='1']").ChildNodes[3].InnerText = "3";
         doc.Save("tactiques/systemes/Isolation.xml");
         Menu("button_importer", "Isolation");
-        Assert.Equal("1|3|0", Valeur("SELECT formation_depart || '|' || defense || '|' || protection FROM DYN_systemes WHERE nom='Isolation'"));
+        Assert.Equal("1|3|0", Scalaire("SELECT formation_depart || '|' || defense || '|' || protection FROM DYN_systemes WHERE nom='Isolation'"));
         Assert.Equal(frmSaisiesBoutons.RM.GetString("NEWSYS_ZONE_32"), Champ<Label>("defense").Text);
         Assert.Empty(boites);
     }

@@ -7,35 +7,19 @@ using System.Windows.Forms;
 using FENSARA;
 using Xunit;
 
-// The game's window as Program makes it, shown on the test's own database. Every message box opened
-// meanwhile is answered and its text kept in boites.
+// The game's window as Program makes it, shown on the test's own database.
 public abstract class JeuTestBase : TestBase
 {
     protected readonly frmSaisiesBoutons fenetre;
-    protected readonly List<string> boites = new List<string>();
-    readonly Timer repondeur = new Timer { Interval = 50 };
 
     protected JeuTestBase()
     {
-        repondeur.Tick += delegate
-        {
-            foreach (Form b in Application.OpenForms)
-                if (b.Modal)
-                {
-                    FieldInfo texte = b.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    boites.Add(texte == null ? b.Text : (string)texte.GetValue(b));
-                    b.DialogResult = DialogResult.OK;
-                    return;
-                }
-        };
-        repondeur.Start();
         fenetre = new frmSaisiesBoutons();
         fenetre.Show();
     }
 
     public override void Dispose()
     {
-        repondeur.Dispose();
         fenetre.Dispose();
         base.Dispose();
     }

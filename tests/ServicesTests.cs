@@ -11,23 +11,9 @@ using Xunit;
 public class ServicesTests : TestBase
 {
     readonly SqlCeConnection c;
-    readonly List<string> erreurs = new List<string>();
-    readonly Timer repondeur = new Timer { Interval = 50 };
 
     public ServicesTests()
     {
-        repondeur.Tick += delegate
-        {
-            foreach (Form b in Application.OpenForms)
-                if (b.Modal)
-                {
-                    FieldInfo texte = b.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    erreurs.Add(texte == null ? b.Text : (string)texte.GetValue(b));
-                    b.DialogResult = DialogResult.OK;
-                    return;
-                }
-        };
-        repondeur.Start();
         c = new SqlCeConnection(connexion_bdd.ConnexionString);
         c.Open();
         frmSaisiesBoutons.aujourdhui = new DateTime(2010, 7, 1, 1, 0, 0);
@@ -38,10 +24,9 @@ public class ServicesTests : TestBase
 
     public override void Dispose()
     {
-        repondeur.Dispose();
         c.Close();
         base.Dispose();
-        Assert.Empty(erreurs);
+        Assert.Empty(boites);
     }
 
     object Valeur(string sql)

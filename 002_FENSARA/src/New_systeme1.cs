@@ -26,9 +26,10 @@ namespace FENSARA
                 {
                     if (canvas != null)
                     {
-                        canvas.Controls.Clear();
+                        canvas.Dispose();
                     }
                     this.panel_actions.Visible = false;
+                    this.dataGridView1.Rows.Clear();
                     this.Joueurs[1].Affichage.Text = "";
                     this.Joueurs[2].Affichage.Text = "";
                     this.Joueurs[3].Affichage.Text = "";
@@ -129,7 +130,7 @@ namespace FENSARA
                         
                         // The path is relative, so the file is looked up under the current working
                         // directory and named exactly as the system.
-                        System.Xml.XPath.XPathDocument docNav = new System.Xml.XPath.XPathDocument("tactiques\\systemes\\" + this.NomNouveauSysteme + ".xml");
+                        System.Xml.XPath.XPathDocument docNav = new System.Xml.XPath.XPathDocument("tactiques/systemes/" + this.NomNouveauSysteme + ".xml");
 
                         String COLOR_DEFENSEURS = frmSaisiesBoutons.RM.GetString("POSTE_1");
                         String COLOR_ATTAQUANT = frmSaisiesBoutons.RM.GetString("POSTE_2");
@@ -522,7 +523,7 @@ namespace FENSARA
 
         /// <summary>
         /// Loads the system picked in the menu under a new painted header 35 px high, placed just
-        /// above groupBox_action, which is then moved to one pixel below the header.
+        /// above groupBox_action, which is then moved to just below the header.
         /// </summary>
         private void GetSysteme(object sender, EventArgs e)
         {
@@ -537,7 +538,7 @@ namespace FENSARA
             this.Texx.Paint += new PaintEventHandler(this.label1_Paint);
             this.Controls.Add(this.Texx);
             this.Texx.BringToFront();
-            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Texx.Height + this.Texx.Location.Y + 1);
+            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Texx.Height + this.Texx.Location.Y);
 
 
 
@@ -607,7 +608,7 @@ namespace FENSARA
 
 
 
-                string[] fileArray = System.IO.Directory.GetFiles("tactiques\\systemes", "*.xml");
+                string[] fileArray = System.IO.Directory.GetFiles("tactiques/systemes", "*.xml");
 
                 int nombre = fileArray.Length;
                 SqlCeCommand commande2 = new SqlCeCommand("SELECT COUNT(*) FROM DYN_systemes", connexion);
@@ -622,23 +623,21 @@ namespace FENSARA
                     contextMenuStrip1.Items.Clear();
                     for (int i = 0; i < fileArray.Length; i++)
                     {
-                        // Splitting "tactiques\systemes\name.xml" on backslash and dot gives
-                        // "tactiques", "systemes", "name" and "xml", so index 2 is the system
-                        // name. A file named "a.b.xml" yields "a".
-                        string[] tableauChar = fileArray[i].Split(new Char[] { '\\', '.' });
+                        // The file's name without folder and extension is the system's name.
+                        string nomFichier = System.IO.Path.GetFileNameWithoutExtension(fileArray[i]);
 
                         SqlCeCommand commande = new SqlCeCommand("SELECT COUNT(*) FROM DYN_systemes WHERE nom=@nom", connexion);
                         SqlCeParameter nom = new SqlCeParameter("@nom", SqlDbType.NVarChar, 200);
-                        nom.Value = tableauChar[2];
+                        nom.Value = nomFichier;
                         commande.Parameters.Add(nom);
 
                         int ligne = Convert.ToInt32(commande.ExecuteScalar());
                         // Files already registered under that name, and the file named base, are
                         // not offered.
-                        if ((ligne == 0) && (tableauChar[2] != "base"))
+                        if ((ligne == 0) && (nomFichier != "base"))
                         {
                             ToolStripMenuItem element = new ToolStripMenuItem();
-                            element.Text = tableauChar[2];
+                            element.Text = nomFichier;
                             element.Click += new EventHandler(GetSystemeImport);
                             this.contextMenuStrip1.Items.Add(element);
                         }
@@ -683,7 +682,7 @@ namespace FENSARA
                 try
                 {
                     System.Xml.XmlDocument doc1 = new System.Xml.XmlDocument();
-                    doc1.Load("tactiques\\systemes\\" + affiche.Text.ToString() + ".xml");
+                    doc1.Load("tactiques/systemes/" + affiche.Text.ToString() + ".xml");
 
                     System.Xml.XPath.XPathNavigator XmlNavigator = doc1.CreateNavigator();
                     string XPathExpr = "//information[@id='1']";
@@ -739,7 +738,7 @@ namespace FENSARA
             this.Texx.Paint += new PaintEventHandler(this.label1_Paint);
             this.Controls.Add(this.Texx);
             this.Texx.BringToFront();
-            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Texx.Height + this.Texx.Location.Y + 1);
+            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Texx.Height + this.Texx.Location.Y);
 
             // Charger_Systeme reads the protection level from the file's information node, which
             // replaces the 0 just inserted for this screen.

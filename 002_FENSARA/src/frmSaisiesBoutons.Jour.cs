@@ -45,18 +45,18 @@ namespace FENSARA
 			return grille;
 		}
 
-		// Le classement du championnat du manager, dans l'ordre (rang) que tient evenements.ListeClassement
+		// Le classement du championnat du manager, dans l'ordre de evenements.ListeClassement
 		private void MAJ_Classement(SqlCeConnection connev)
 		{
 			try
 			{
 				classement = Grille(classement, 30, 175, "#", "Equipe", "V", "D", "Pts");
-				SqlCeCommand cmd = new SqlCeCommand("SELECT DYN_classement.id_equipe, rang, nom_court_equipe, victoire, defaite, points FROM DYN_classement INNER JOIN DYN_equipe ON DYN_equipe.id_equipe=DYN_classement.id_equipe WHERE id_champ=(SELECT championnat_id FROM DYN_equipe WHERE id_equipe=@equipe) ORDER BY rang", connev);
+				SqlCeCommand cmd = new SqlCeCommand("SELECT DYN_classement.id_equipe, nom_court_equipe, victoire, defaite, points FROM DYN_classement INNER JOIN DYN_equipe ON DYN_equipe.id_equipe=DYN_classement.id_equipe WHERE id_champ=(SELECT championnat_id FROM DYN_equipe WHERE id_equipe=@equipe) ORDER BY points DESC, victoire DESC, defaite ASC", connev);
 				cmd.Parameters.AddWithValue("@equipe", equipe_id);
 				IDataReader reader = cmd.ExecuteReader();
 				while (reader.Read())
 				{
-					int i = classement.Rows.Add(reader["rang"], reader["nom_court_equipe"], reader["victoire"], reader["defaite"], reader["points"]);
+					int i = classement.Rows.Add(classement.Rows.Count + 1, reader["nom_court_equipe"], reader["victoire"], reader["defaite"], reader["points"]);
 					if (Convert.ToInt32(reader["id_equipe"]) == equipe_id)
 						classement.Rows[i].DefaultCellStyle.Font = new Font(classement.Font, FontStyle.Bold);
 				}

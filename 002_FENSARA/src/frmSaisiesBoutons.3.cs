@@ -209,7 +209,7 @@ namespace FENSARA
                   // Banking runs on the first of every month, except for July 2010.
                   if (dateSimuleeFindeEntrai.Day == 1 && (dateSimuleeFindeEntrai.Month != 7 || dateSimuleeFindeEntrai.Year != 2010))
                   {
-                     FaireBanque(dateSimuleeFindeEntrai);
+                     evenements.FaireBanque(dateSimuleeFindeEntrai);
                   }
                   if (aujourdhui.Month == 6 && aujourdhui.Day == 15)
                   {

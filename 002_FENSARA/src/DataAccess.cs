@@ -12,13 +12,20 @@ namespace FENSARA
         {
             try
             {
+                // A season whose matches are not yet archived (the first one, whose calendar
+                // the new game makes on its first day) has already begun.
+                IDbCommand commandeencours = new SqlCeCommand("SELECT COUNT(*) FROM DYN_calendrier WHERE archives=0", connev);
+                if (Convert.ToInt32(commandeencours.ExecuteScalar()) > 0)
+                {
+                    return;
+                }
                 int saison = frmSaisiesBoutons.aujourdhui.Year;
 
                 // Standings start again from zero, with the leagues the teams are in after the
                 // promotions and relegations of 28 June.
                 IDbCommand commandeclassement = new SqlCeCommand("DELETE FROM DYN_classement", connev);
                 commandeclassement.ExecuteNonQuery();
-                commandeclassement.CommandText = "INSERT INTO DYN_classement (id_equipe, id_champ, victoire, defaite, points) SELECT id_equipe, championnat_id, 0, 0, 0 FROM DYN_equipe WHERE championnat_id<>44 AND championnat_id IN (SELECT id FROM DYN_championnat WHERE division>0)";
+                commandeclassement.CommandText = "INSERT INTO DYN_classement (id_equipe, id_champ, victoire, defaite, points) SELECT id_equipe, championnat_id, 0, 0, 0 FROM DYN_equipe WHERE championnat_id<>44 AND championnat_id IN (SELECT id FROM DYN_championnat)";
                 commandeclassement.ExecuteNonQuery();
                 commandeclassement.CommandText = "UPDATE DYN_classement_divisions SET victoire=0, defaite=0, points=0";
                 commandeclassement.ExecuteNonQuery();

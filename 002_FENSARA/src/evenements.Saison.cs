@@ -29,53 +29,55 @@ namespace FENSARA
                 DateTime fin = new DateTime(saison + 1, 4, 15);
                 Random hasard = new Random((int)DateTime.Now.Ticks);
 
-                IDbCommand commandechamp = new SqlCeCommand("SELECT id, championnat_pays, division FROM DYN_championnat ORDER BY id", connev);
+                // Each cup (DYN_coupe) takes the teams of its country's leagues. The draw needs a
+                // power of two, so the last teams of the lowest division are left out when the
+                // count is not one; the kept teams are then drawn at random. Cup rounds are played
+                // on Wednesdays from late October, four weeks apart.
+                DateTime datecoupe = new DateTime(saison, 10, 20);
+                while (datecoupe.DayOfWeek != DayOfWeek.Wednesday)
+                {
+                    datecoupe = datecoupe.AddDays(1);
+                }
+                IDbCommand commandecoupes = new SqlCeCommand("SELECT id, pays_id FROM DYN_coupe ORDER BY id", connev);
+                IDataReader myCoupeReader = commandecoupes.ExecuteReader();
+                while (myCoupeReader.Read())
+                {
+                    int idcoupe = Convert.ToInt32(myCoupeReader["id"]);
+                    int payscoupe = Convert.ToInt32(myCoupeReader["pays_id"]);
+                    SqlCeCommand commandecoupe = new SqlCeCommand("SELECT DYN_equipe.id_equipe FROM DYN_equipe, DYN_championnat WHERE DYN_equipe.championnat_id=DYN_championnat.id AND DYN_championnat.championnat_pays=@pays ORDER BY DYN_championnat.division, DYN_equipe.id_equipe", connev);
+                    commandecoupe.Parameters.AddWithValue("@pays", payscoupe);
+                    List<int> equipescoupe = ListerEquipes(commandecoupe);
+                    if (equipescoupe.Count < 2)
+                    {
+                        continue;
+                    }
+                    int nbcoupe = 2;
+                    while (nbcoupe * 2 <= equipescoupe.Count)
+                    {
+                        nbcoupe = nbcoupe * 2;
+                    }
+                    equipescoupe.RemoveRange(nbcoupe, equipescoupe.Count - nbcoupe);
+                    for (int i = equipescoupe.Count - 1; i > 0; i--)
+                    {
+                        int j = hasard.Next(0, i + 1);
+                        int tmp = equipescoupe[i];
+                        equipescoupe[i] = equipescoupe[j];
+                        equipescoupe[j] = tmp;
+                    }
+                    for (int i = 0; i < equipescoupe.Count; i = i + 2)
+                    {
+                        AjouterMatch(connev, datecoupe, equipescoupe[i], equipescoupe[i + 1], idcoupe, payscoupe, idcoupe);
+                    }
+                    AjouterEvenement(connev, datecoupe.AddDays(1), "simuler_coupe_tour", 0, idcoupe, 0, 0, 0);
+                }
+                myCoupeReader.Dispose();
+
+                IDbCommand commandechamp = new SqlCeCommand("SELECT id, championnat_pays FROM DYN_championnat ORDER BY id", connev);
                 IDataReader myChampReader = commandechamp.ExecuteReader();
                 while (myChampReader.Read())
                 {
                     int idchamp = Convert.ToInt32(myChampReader["id"]);
                     int idpays = Convert.ToInt32(myChampReader["championnat_pays"]);
-
-                    // A cup (division 0) takes every team of its country's leagues.
-                    if (Convert.ToInt32(myChampReader["division"]) == 0)
-                    {
-                        SqlCeCommand commandecoupe = new SqlCeCommand("SELECT DYN_equipe.id_equipe FROM DYN_equipe, DYN_championnat WHERE DYN_equipe.championnat_id=DYN_championnat.id AND DYN_championnat.championnat_pays=@pays AND DYN_championnat.division>0 ORDER BY DYN_championnat.division, DYN_equipe.id_equipe", connev);
-                        commandecoupe.Parameters.AddWithValue("@pays", idpays);
-                        List<int> equipescoupe = ListerEquipes(commandecoupe);
-                        // The draw needs a power of two; the last teams of the lowest division
-                        // are left out when the count is not one. The kept teams are then drawn
-                        // at random.
-                        int nbcoupe = 1;
-                        while (nbcoupe * 2 <= equipescoupe.Count)
-                        {
-                            nbcoupe = nbcoupe * 2;
-                        }
-                        if (equipescoupe.Count < 2)
-                        {
-                            continue;
-                        }
-                        equipescoupe.RemoveRange(nbcoupe, equipescoupe.Count - nbcoupe);
-                        for (int i = equipescoupe.Count - 1; i > 0; i--)
-                        {
-                            int j = hasard.Next(0, i + 1);
-                            int tmp = equipescoupe[i];
-                            equipescoupe[i] = equipescoupe[j];
-                            equipescoupe[j] = tmp;
-                        }
-                        // Cup rounds are played on Wednesdays from late October, four weeks apart.
-                        DateTime datecoupe = new DateTime(saison, 10, 20);
-                        while (datecoupe.DayOfWeek != DayOfWeek.Wednesday)
-                        {
-                            datecoupe = datecoupe.AddDays(1);
-                        }
-                        for (int i = 0; i < equipescoupe.Count; i = i + 2)
-                        {
-                            AjouterMatch(connev, datecoupe, equipescoupe[i], equipescoupe[i + 1], idchamp, idpays, 1);
-                        }
-                        AjouterEvenement(connev, datecoupe.AddDays(1), "simuler_coupe_tour", idchamp, 1, 0, 0, 0);
-                        continue;
-                    }
-
                     SqlCeCommand commandeequipes = new SqlCeCommand("SELECT id_equipe FROM DYN_equipe WHERE championnat_id=@champ ORDER BY id_equipe", connev);
                     commandeequipes.Parameters.AddWithValue("@champ", idchamp);
                     List<int> equipes = ListerEquipes(commandeequipes);
@@ -92,7 +94,7 @@ namespace FENSARA
                     int nbjournees = 2 * (n - 1);
                     // The days are spread up to 15 April, in whole weeks when they are a week
                     // or more apart, so that they stay on Saturdays.
-                    int ecart = Math.Max(1, (fin - debut).Days / nbjournees);
+                    int ecart = Math.Max(1, (fin - debut).Days / (nbjournees - 1));
                     if (ecart >= 7)
                     {
                         ecart = ecart / 7 * 7;
@@ -141,19 +143,20 @@ namespace FENSARA
         {
             try
             {
-                IDbCommand commandechamp = new SqlCeCommand("SELECT playoff_match FROM DYN_regles WHERE ligue_id=" + id_champ, connev);
+                SqlCeCommand commandechamp = new SqlCeCommand("SELECT playoff_match FROM DYN_regles WHERE ligue_id=@champ", connev);
+                commandechamp.Parameters.AddWithValue("@champ", id_champ);
                 int nbm = Convert.ToInt32(commandechamp.ExecuteScalar());
                 if (nbm < 1)
                 {
                     nbm = 1;
                 }
-                commandechamp.CommandText = "SELECT championnat_pays FROM DYN_championnat WHERE id=" + id_champ;
+                commandechamp.CommandText = "SELECT championnat_pays FROM DYN_championnat WHERE id=@champ";
                 int idpays = Convert.ToInt32(commandechamp.ExecuteScalar());
 
                 List<int> qualifies = new List<int>();
                 if (tour == 0)
                 {
-                    // The best half of the standings, cut to a power of two, is seeded so that
+                    // The largest power of two below the league's size qualifies, seeded so that
                     // 1 meets the last qualified team, and the two best can only meet in the final.
                     SqlCeCommand commandeclassement;
                     if (id_champ == 44)
@@ -167,7 +170,7 @@ namespace FENSARA
                     commandeclassement.Parameters.AddWithValue("@champ", id_champ);
                     List<int> classement = ListerEquipes(commandeclassement);
                     int nbq = 2;
-                    while (nbq * 4 <= classement.Count)
+                    while (nbq * 2 < classement.Count)
                     {
                         nbq = nbq * 2;
                     }
@@ -304,61 +307,65 @@ namespace FENSARA
             return equipe[0];
         }//fin fonction vainqueur série
 
-        //Les vainqueurs d'un tour de coupe se rencontrent au tour suivant, jusqu'à la finale
-        public static void simuler_coupe_tour(SqlCeConnection connev, int tour)
+        //Les vainqueurs du dernier tour joué de la coupe se rencontrent au tour suivant, jusqu'à la finale
+        public static void simuler_coupe_tour(SqlCeConnection connev, int idcoupe)
         {
             try
             {
-                SqlCeCommand commandecoupes = new SqlCeCommand("SELECT DISTINCT competition_id FROM DYN_calendrier WHERE coupe=@tour AND archives=0", connev);
-                commandecoupes.Parameters.AddWithValue("@tour", tour);
-                IDataReader myCoupeReader = commandecoupes.ExecuteReader();
-                while (myCoupeReader.Read())
+                // The round just played is the cup's last match day up to today. A round that
+                // already has a next one is not drawn twice.
+                SqlCeCommand commandetour = new SqlCeCommand("SELECT MAX(date) FROM DYN_calendrier WHERE coupe=@coupe AND archives=0 AND date<@demain", connev);
+                commandetour.Parameters.AddWithValue("@coupe", idcoupe);
+                commandetour.Parameters.AddWithValue("@demain", frmSaisiesBoutons.aujourdhui.Date.AddDays(1));
+                object dernier = commandetour.ExecuteScalar();
+                if (dernier == null || dernier == DBNull.Value)
                 {
-                    int idcoupe = Convert.ToInt32(myCoupeReader["competition_id"]);
-                    // A round already drawn is not drawn twice.
-                    SqlCeCommand commandesuivant = new SqlCeCommand("SELECT COUNT(*) FROM DYN_calendrier WHERE coupe=@tour AND competition_id=@coupe AND archives=0", connev);
-                    commandesuivant.Parameters.AddWithValue("@tour", tour + 1);
-                    commandesuivant.Parameters.AddWithValue("@coupe", idcoupe);
-                    if (Convert.ToInt32(commandesuivant.ExecuteScalar()) > 0)
-                    {
-                        continue;
-                    }
-
-                    SqlCeCommand commandematchs = new SqlCeCommand("SELECT DYN_calendrier.match_id, equipe_home, equipe_away, pays_id, DYN_calendrier.date, home_score, away_score FROM DYN_calendrier LEFT JOIN DYN_resultat ON DYN_resultat.id_match=DYN_calendrier.match_id WHERE coupe=@tour AND competition_id=@coupe AND archives=0 ORDER BY DYN_calendrier.match_id", connev);
-                    commandematchs.Parameters.AddWithValue("@tour", tour);
-                    commandematchs.Parameters.AddWithValue("@coupe", idcoupe);
-                    IDataReader myMatchReader = commandematchs.ExecuteReader();
-                    List<int> vainqueurs = new List<int>();
-                    DateTime datetour = DateTime.MinValue;
-                    int idpays = 0;
-                    while (myMatchReader.Read())
-                    {
-                        datetour = Convert.ToDateTime(myMatchReader["date"]);
-                        idpays = Convert.ToInt32(myMatchReader["pays_id"]);
-                        // A match without a result sends its home team on.
-                        int gagnant = Convert.ToInt32(myMatchReader["equipe_home"]);
-                        if (!myMatchReader.IsDBNull(5) && Convert.ToInt32(myMatchReader["away_score"]) >= Convert.ToInt32(myMatchReader["home_score"]))
-                        {
-                            gagnant = Convert.ToInt32(myMatchReader["equipe_away"]);
-                        }
-                        vainqueurs.Add(gagnant);
-                    }
-                    myMatchReader.Dispose();
-
-                    if (vainqueurs.Count == 1)
-                    {
-                        // The final's winner takes the cup.
-                        AjouterInfoLigue(connev, idcoupe, 7, vainqueurs[0], 2);
-                        continue;
-                    }
-                    DateTime datesuivant = datetour.Date.AddDays(28);
-                    for (int i = 0; i + 1 < vainqueurs.Count; i = i + 2)
-                    {
-                        AjouterMatch(connev, datesuivant, vainqueurs[i], vainqueurs[i + 1], idcoupe, idpays, tour + 1);
-                    }
-                    AjouterEvenement(connev, datesuivant.AddDays(1), "simuler_coupe_tour", idcoupe, tour + 1, 0, 0, 0);
+                    return;
                 }
-                myCoupeReader.Dispose();
+                DateTime datetour = Convert.ToDateTime(dernier).Date;
+                SqlCeCommand commandesuivant = new SqlCeCommand("SELECT COUNT(*) FROM DYN_calendrier WHERE coupe=@coupe AND archives=0 AND date>=@lendemain", connev);
+                commandesuivant.Parameters.AddWithValue("@coupe", idcoupe);
+                commandesuivant.Parameters.AddWithValue("@lendemain", datetour.AddDays(1));
+                if (Convert.ToInt32(commandesuivant.ExecuteScalar()) > 0)
+                {
+                    return;
+                }
+
+                SqlCeCommand commandematchs = new SqlCeCommand("SELECT DYN_calendrier.match_id, equipe_home, equipe_away, pays_id, home_score, away_score FROM DYN_calendrier LEFT JOIN DYN_resultat ON DYN_resultat.id_match=DYN_calendrier.match_id WHERE coupe=@coupe AND archives=0 AND DYN_calendrier.date>=@jour AND DYN_calendrier.date<@lendemain ORDER BY DYN_calendrier.match_id", connev);
+                commandematchs.Parameters.AddWithValue("@coupe", idcoupe);
+                commandematchs.Parameters.AddWithValue("@jour", datetour);
+                commandematchs.Parameters.AddWithValue("@lendemain", datetour.AddDays(1));
+                IDataReader myMatchReader = commandematchs.ExecuteReader();
+                List<int> vainqueurs = new List<int>();
+                int idpays = 0;
+                while (myMatchReader.Read())
+                {
+                    idpays = Convert.ToInt32(myMatchReader["pays_id"]);
+                    // As in VerifierPlay, anything but a home win goes to the away team; a match
+                    // without a result sends its home team on.
+                    int gagnant = Convert.ToInt32(myMatchReader["equipe_home"]);
+                    if (!myMatchReader.IsDBNull(4) && Convert.ToInt32(myMatchReader["away_score"]) >= Convert.ToInt32(myMatchReader["home_score"]))
+                    {
+                        gagnant = Convert.ToInt32(myMatchReader["equipe_away"]);
+                    }
+                    vainqueurs.Add(gagnant);
+                }
+                myMatchReader.Dispose();
+
+                if (vainqueurs.Count == 1)
+                {
+                    // The final's winner takes the cup; the news goes to its league.
+                    SqlCeCommand commandeligue = new SqlCeCommand("SELECT championnat_id FROM DYN_equipe WHERE id_equipe=@equipe", connev);
+                    commandeligue.Parameters.AddWithValue("@equipe", vainqueurs[0]);
+                    AjouterInfoLigue(connev, Convert.ToInt32(commandeligue.ExecuteScalar()), 7, vainqueurs[0], 2);
+                    return;
+                }
+                DateTime datesuivant = datetour.AddDays(28);
+                for (int i = 0; i + 1 < vainqueurs.Count; i = i + 2)
+                {
+                    AjouterMatch(connev, datesuivant, vainqueurs[i], vainqueurs[i + 1], idcoupe, idpays, idcoupe);
+                }
+                AjouterEvenement(connev, datesuivant.AddDays(1), "simuler_coupe_tour", 0, idcoupe, 0, 0, 0);
             }
             catch (Exception e)
             {
@@ -389,12 +396,12 @@ namespace FENSARA
         {
             try
             {
-                SqlCeCommand commandejoueur = new SqlCeCommand("SELECT joueur_nom, age, moyenne, joueur_valeur, team_id FROM DYN_joueur WHERE joueur_id=@idj", connev);
+                SqlCeCommand commandejoueur = new SqlCeCommand("SELECT joueur_prenom, joueur_nom, age, moyenne, joueur_valeur FROM DYN_joueur WHERE joueur_id=@idj", connev);
                 commandejoueur.Parameters.AddWithValue("@idj", idj);
                 IDataReader myJoueurReader = commandejoueur.ExecuteReader();
                 while (myJoueurReader.Read())
                 {
-                    string rapport = String.Format(frmSaisiesBoutons.RM.GetString("MESSAGE_RAPPORT_OBSERVATION"), Convert.ToString(myJoueurReader["joueur_nom"]), jours, Convert.ToInt32(myJoueurReader["age"]), Math.Round(Convert.ToDouble(myJoueurReader["moyenne"]), 1), Convert.ToInt64(myJoueurReader["joueur_valeur"]));
+                    string rapport = String.Format(frmSaisiesBoutons.RM.GetString("MESSAGE_RAPPORT_OBSERVATION"), Convert.ToString(myJoueurReader["joueur_prenom"]) + " " + Convert.ToString(myJoueurReader["joueur_nom"]), jours, Convert.ToInt32(myJoueurReader["age"]), Math.Round(Convert.ToDouble(myJoueurReader["moyenne"]), 1), Convert.ToInt64(myJoueurReader["joueur_valeur"]));
                     EnvoyerMessage(connev, "EMAIL_RECRUTEUR", "SUJET_RAPPORT_OBSERVATION", rapport, 31, idj);
                 }
                 myJoueurReader.Dispose();
@@ -405,17 +412,27 @@ namespace FENSARA
             }
         }//fin fonction fin rapport
 
-        //Le rapport de fin d'année sur un espoir du centre de formation
+        //Le rapport de fin d'année sur un espoir du centre de formation : son année, son âge et la moyenne de ses attributs
         public static void Rapport_Fin_espoir(SqlCeConnection connev, int idespoir)
         {
             try
             {
-                SqlCeCommand commandeespoir = new SqlCeCommand("SELECT joueur_nom, age, moyenne, annee FROM DYN_centre_formation2, DYN_joueur WHERE DYN_centre_formation2.espoir_id=DYN_joueur.joueur_id AND espoir_id=@id", connev);
+                SqlCeCommand commandeespoir = new SqlCeCommand("SELECT * FROM DYN_centre_formation2 WHERE espoir_id=@id", connev);
                 commandeespoir.Parameters.AddWithValue("@id", idespoir);
                 IDataReader myEspoirReader = commandeespoir.ExecuteReader();
                 while (myEspoirReader.Read())
                 {
-                    string rapport = String.Format(frmSaisiesBoutons.RM.GetString("MESSAGE_RAPPORT_ESPOIR"), Convert.ToString(myEspoirReader["joueur_nom"]), Convert.ToInt32(myEspoirReader["annee"]), Convert.ToInt32(myEspoirReader["age"]), Math.Round(Convert.ToDouble(myEspoirReader["moyenne"]), 1));
+                    double somme = 0;
+                    int nbattributs = 0;
+                    for (int i = 0; i < myEspoirReader.FieldCount; i++)
+                    {
+                        if (myEspoirReader.GetName(i).StartsWith("attribut_"))
+                        {
+                            somme += Convert.ToDouble(myEspoirReader[i]);
+                            nbattributs++;
+                        }
+                    }
+                    string rapport = String.Format(frmSaisiesBoutons.RM.GetString("MESSAGE_RAPPORT_ESPOIR"), Convert.ToString(myEspoirReader["joueur_prenom"]) + " " + Convert.ToString(myEspoirReader["joueur_nom"]), Convert.ToInt32(myEspoirReader["annee"]), Convert.ToInt32(myEspoirReader["age"]), Math.Round(somme / nbattributs, 1));
                     EnvoyerMessage(connev, "TITRE_DIRIGEANT", "SUJET_RAPPORT_ESPOIR", rapport, 32, idespoir);
                 }
                 myEspoirReader.Dispose();
@@ -527,7 +544,7 @@ namespace FENSARA
                     {
                         EnvoyerMessage(connev, "TITRE_DIRIGEANT", "SUJET_RETRAITE", String.Format(frmSaisiesBoutons.RM.GetString("MESSAGE_RETRAITE"), Convert.ToString(myVieuxReader["joueur_nom"]), Convert.ToInt32(myVieuxReader["age"])), 34, idj);
                     }
-                    string[] tables = { "DYN_contrat WHERE id_joueur", "DYN_joueur_forme WHERE idj", "DYN_joueur_fatigue WHERE id_joueur", "DYN_joueur WHERE joueur_id" };
+                    string[] tables = { "DYN_contrat WHERE id_joueur", "DYN_joueur_forme WHERE idj", "DYN_joueur_fatigue WHERE id_joueur", "DYN_joueur_moral WHERE id_joueur", "DYN_joueur WHERE joueur_id" };
                     for (int i = 0; i < tables.Length; i++)
                     {
                         SqlCeCommand commanderetraite = new SqlCeCommand("DELETE FROM " + tables[i] + "=@idj", connev);
@@ -571,7 +588,7 @@ namespace FENSARA
         {
             try
             {
-                IDbCommand commandedivisions = new SqlCeCommand("SELECT haut.id AS idhaut, bas.id AS idbas FROM DYN_championnat AS haut, DYN_championnat AS bas WHERE haut.championnat_pays=bas.championnat_pays AND haut.division>0 AND bas.division=haut.division+1", connev);
+                IDbCommand commandedivisions = new SqlCeCommand("SELECT haut.id AS idhaut, bas.id AS idbas FROM DYN_championnat AS haut, DYN_championnat AS bas WHERE haut.championnat_pays=bas.championnat_pays AND bas.division=haut.division+1", connev);
                 IDataReader myDivReader = commandedivisions.ExecuteReader();
                 List<int[]> echanges = new List<int[]>();
                 while (myDivReader.Read())
@@ -678,9 +695,16 @@ namespace FENSARA
 
         private static string NomJoueur(SqlCeConnection connev, int idj)
         {
-            SqlCeCommand commandenom = new SqlCeCommand("SELECT joueur_nom FROM DYN_joueur WHERE joueur_id=@idj", connev);
+            SqlCeCommand commandenom = new SqlCeCommand("SELECT joueur_prenom, joueur_nom FROM DYN_joueur WHERE joueur_id=@idj", connev);
             commandenom.Parameters.AddWithValue("@idj", idj);
-            return Convert.ToString(commandenom.ExecuteScalar());
+            IDataReader myNomReader = commandenom.ExecuteReader();
+            string nom = "";
+            while (myNomReader.Read())
+            {
+                nom = Convert.ToString(myNomReader["joueur_prenom"]) + " " + Convert.ToString(myNomReader["joueur_nom"]);
+            }
+            myNomReader.Dispose();
+            return nom;
         }
 
         private static List<int> ListerEquipes(SqlCeCommand commande)

@@ -34,7 +34,8 @@ CREATE TABLE DYN_coach (id integer PRIMARY KEY, id_coach int DEFAULT 0, nom nvar
   nationalite_id int DEFAULT 0, equipe_id int DEFAULT 0, attribut_mental int DEFAULT 0, attribut_formation int DEFAULT 0,
   attribut_experience int DEFAULT 0, attribut_coaching int DEFAULT 0, attribut_entrainement int DEFAULT 0,
   attribut_sang_froid int DEFAULT 0, attribut_controle_user int DEFAULT 0, type_jeu int);
-CREATE TABLE DYN_staff (id_equipe int DEFAULT 0, preparateur_physique int DEFAULT 0);
+-- duree: saisons qui restent au contrat du staff (renouvelé le 28 juin quand il finit).
+CREATE TABLE DYN_staff (id_equipe int DEFAULT 0, preparateur_physique int DEFAULT 0, duree int DEFAULT 1);
 CREATE TABLE DYN_budget (saison int DEFAULT 0, id_equipe int DEFAULT 0, sponsoring bigint DEFAULT 0,
   sponsoring_collectivite bigint DEFAULT 0, subventions bigint DEFAULT 0, droits_tv bigint DEFAULT 0);
 CREATE TABLE DYN_budget_mois (id_equipe int DEFAULT 0, budget bigint DEFAULT 0, mois int DEFAULT 0, annee int DEFAULT 0);
@@ -92,6 +93,9 @@ CREATE TABLE DYN_stat (match_id int DEFAULT 0, joueur_id int DEFAULT 0, equipe_i
   trois_pts_reussi int DEFAULT 0, lf_tente int DEFAULT 0, lf_reussi int DEFAULT 0, rebond_def int DEFAULT 0,
   rebond_off int DEFAULT 0, contre int DEFAULT 0, passe_decisive int DEFAULT 0, interception int DEFAULT 0, faute int DEFAULT 0,
   faute_provoquee int DEFAULT 0, balle_perdue int DEFAULT 0, eval int DEFAULT 0);
+-- Moyennes de chaque joueur sur une saison (saison = année de son début en juillet), faites le 1er juillet.
+CREATE TABLE DYN_stat_moyenne (joueur_id int DEFAULT 0, saison int DEFAULT 0, matchs int DEFAULT 0, minute float, points float,
+  rebonds float, passe_decisive float, interception float, contre float, eval float);
 CREATE TABLE DYN_classement (id_equipe int DEFAULT 0, id_champ int DEFAULT 0, victoire int DEFAULT 0, defaite int DEFAULT 0,
   points int DEFAULT 0);
 CREATE TABLE DYN_classement_divisions (idt int DEFAULT 0, idl int DEFAULT 0, victoire int DEFAULT 0, defaite int DEFAULT 0,

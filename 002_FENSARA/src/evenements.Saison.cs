@@ -66,9 +66,9 @@ namespace FENSARA
                     }
                     for (int i = 0; i < equipescoupe.Count; i = i + 2)
                     {
-                        AjouterMatch(connev, datecoupe, equipescoupe[i], equipescoupe[i + 1], idcoupe, payscoupe, idcoupe);
+                        AjouterMatch(connev, datecoupe, equipescoupe[i], equipescoupe[i + 1], idcoupe, payscoupe, 1);
                     }
-                    AjouterEvenement(connev, datecoupe.AddDays(1), "simuler_coupe_tour", 0, idcoupe, 0, 0, 0);
+                    AjouterEvenement(connev, datecoupe.AddDays(1), "simuler_coupe_tour", idcoupe, 1, 0, 0, 0);
                 }
                 myCoupeReader.Dispose();
 
@@ -307,65 +307,64 @@ namespace FENSARA
             return equipe[0];
         }//fin fonction vainqueur série
 
-        //Les vainqueurs du dernier tour joué de la coupe se rencontrent au tour suivant, jusqu'à la finale
-        public static void simuler_coupe_tour(SqlCeConnection connev, int idcoupe)
+        //Les vainqueurs d'un tour de coupe se rencontrent au tour suivant, jusqu'à la finale
+        public static void simuler_coupe_tour(SqlCeConnection connev, int tour)
         {
             try
             {
-                // The round just played is the cup's last match day up to today. A round that
-                // already has a next one is not drawn twice.
-                SqlCeCommand commandetour = new SqlCeCommand("SELECT MAX(date) FROM DYN_calendrier WHERE coupe=@coupe AND archives=0 AND date<@demain", connev);
-                commandetour.Parameters.AddWithValue("@coupe", idcoupe);
-                commandetour.Parameters.AddWithValue("@demain", frmSaisiesBoutons.aujourdhui.Date.AddDays(1));
-                object dernier = commandetour.ExecuteScalar();
-                if (dernier == null || dernier == DBNull.Value)
+                SqlCeCommand commandecoupes = new SqlCeCommand("SELECT DISTINCT competition_id FROM DYN_calendrier WHERE coupe=@tour AND archives=0", connev);
+                commandecoupes.Parameters.AddWithValue("@tour", tour);
+                IDataReader myCoupeReader = commandecoupes.ExecuteReader();
+                while (myCoupeReader.Read())
                 {
-                    return;
-                }
-                DateTime datetour = Convert.ToDateTime(dernier).Date;
-                SqlCeCommand commandesuivant = new SqlCeCommand("SELECT COUNT(*) FROM DYN_calendrier WHERE coupe=@coupe AND archives=0 AND date>=@lendemain", connev);
-                commandesuivant.Parameters.AddWithValue("@coupe", idcoupe);
-                commandesuivant.Parameters.AddWithValue("@lendemain", datetour.AddDays(1));
-                if (Convert.ToInt32(commandesuivant.ExecuteScalar()) > 0)
-                {
-                    return;
-                }
-
-                SqlCeCommand commandematchs = new SqlCeCommand("SELECT DYN_calendrier.match_id, equipe_home, equipe_away, pays_id, home_score, away_score FROM DYN_calendrier LEFT JOIN DYN_resultat ON DYN_resultat.id_match=DYN_calendrier.match_id WHERE coupe=@coupe AND archives=0 AND DYN_calendrier.date>=@jour AND DYN_calendrier.date<@lendemain ORDER BY DYN_calendrier.match_id", connev);
-                commandematchs.Parameters.AddWithValue("@coupe", idcoupe);
-                commandematchs.Parameters.AddWithValue("@jour", datetour);
-                commandematchs.Parameters.AddWithValue("@lendemain", datetour.AddDays(1));
-                IDataReader myMatchReader = commandematchs.ExecuteReader();
-                List<int> vainqueurs = new List<int>();
-                int idpays = 0;
-                while (myMatchReader.Read())
-                {
-                    idpays = Convert.ToInt32(myMatchReader["pays_id"]);
-                    // As in VerifierPlay, anything but a home win goes to the away team; a match
-                    // without a result sends its home team on.
-                    int gagnant = Convert.ToInt32(myMatchReader["equipe_home"]);
-                    if (!myMatchReader.IsDBNull(4) && Convert.ToInt32(myMatchReader["away_score"]) >= Convert.ToInt32(myMatchReader["home_score"]))
+                    int idcoupe = Convert.ToInt32(myCoupeReader["competition_id"]);
+                    // A round already drawn is not drawn twice.
+                    SqlCeCommand commandesuivant = new SqlCeCommand("SELECT COUNT(*) FROM DYN_calendrier WHERE coupe=@tour AND competition_id=@coupe AND archives=0", connev);
+                    commandesuivant.Parameters.AddWithValue("@tour", tour + 1);
+                    commandesuivant.Parameters.AddWithValue("@coupe", idcoupe);
+                    if (Convert.ToInt32(commandesuivant.ExecuteScalar()) > 0)
                     {
-                        gagnant = Convert.ToInt32(myMatchReader["equipe_away"]);
+                        continue;
                     }
-                    vainqueurs.Add(gagnant);
-                }
-                myMatchReader.Dispose();
 
-                if (vainqueurs.Count == 1)
-                {
-                    // The final's winner takes the cup; the news goes to its league.
-                    SqlCeCommand commandeligue = new SqlCeCommand("SELECT championnat_id FROM DYN_equipe WHERE id_equipe=@equipe", connev);
-                    commandeligue.Parameters.AddWithValue("@equipe", vainqueurs[0]);
-                    AjouterInfoLigue(connev, Convert.ToInt32(commandeligue.ExecuteScalar()), 7, vainqueurs[0], 2);
-                    return;
+                    SqlCeCommand commandematchs = new SqlCeCommand("SELECT DYN_calendrier.match_id, equipe_home, equipe_away, pays_id, DYN_calendrier.date, home_score, away_score FROM DYN_calendrier LEFT JOIN DYN_resultat ON DYN_resultat.id_match=DYN_calendrier.match_id WHERE coupe=@tour AND competition_id=@coupe AND archives=0 ORDER BY DYN_calendrier.match_id", connev);
+                    commandematchs.Parameters.AddWithValue("@tour", tour);
+                    commandematchs.Parameters.AddWithValue("@coupe", idcoupe);
+                    IDataReader myMatchReader = commandematchs.ExecuteReader();
+                    List<int> vainqueurs = new List<int>();
+                    DateTime datetour = DateTime.MinValue;
+                    int idpays = 0;
+                    while (myMatchReader.Read())
+                    {
+                        datetour = Convert.ToDateTime(myMatchReader["date"]);
+                        idpays = Convert.ToInt32(myMatchReader["pays_id"]);
+                        // As in VerifierPlay, anything but a home win goes to the away team; a match
+                        // without a result sends its home team on.
+                        int gagnant = Convert.ToInt32(myMatchReader["equipe_home"]);
+                        if (!myMatchReader.IsDBNull(5) && Convert.ToInt32(myMatchReader["away_score"]) >= Convert.ToInt32(myMatchReader["home_score"]))
+                        {
+                            gagnant = Convert.ToInt32(myMatchReader["equipe_away"]);
+                        }
+                        vainqueurs.Add(gagnant);
+                    }
+                    myMatchReader.Dispose();
+
+                    if (vainqueurs.Count == 1)
+                    {
+                        // The final's winner takes the cup; the news goes to its league.
+                        SqlCeCommand commandeligue = new SqlCeCommand("SELECT championnat_id FROM DYN_equipe WHERE id_equipe=@equipe", connev);
+                        commandeligue.Parameters.AddWithValue("@equipe", vainqueurs[0]);
+                        AjouterInfoLigue(connev, Convert.ToInt32(commandeligue.ExecuteScalar()), 7, vainqueurs[0], 2);
+                        continue;
+                    }
+                    DateTime datesuivant = datetour.Date.AddDays(28);
+                    for (int i = 0; i + 1 < vainqueurs.Count; i = i + 2)
+                    {
+                        AjouterMatch(connev, datesuivant, vainqueurs[i], vainqueurs[i + 1], idcoupe, idpays, tour + 1);
+                    }
+                    AjouterEvenement(connev, datesuivant.AddDays(1), "simuler_coupe_tour", idcoupe, tour + 1, 0, 0, 0);
                 }
-                DateTime datesuivant = datetour.AddDays(28);
-                for (int i = 0; i + 1 < vainqueurs.Count; i = i + 2)
-                {
-                    AjouterMatch(connev, datesuivant, vainqueurs[i], vainqueurs[i + 1], idcoupe, idpays, idcoupe);
-                }
-                AjouterEvenement(connev, datesuivant.AddDays(1), "simuler_coupe_tour", 0, idcoupe, 0, 0, 0);
+                myCoupeReader.Dispose();
             }
             catch (Exception e)
             {

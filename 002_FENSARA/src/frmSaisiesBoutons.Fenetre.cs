@@ -197,8 +197,9 @@ namespace FENSARA
 				equipe_id = Convert.ToInt32(cmd.ExecuteScalar());
 				cmd.Dispose();
 				LireDate(connev);
-				// The start-up loaders of frmSaisiesBoutons.2.cs (ChargerParams, RemplirTableauChampionnatsAutorises,
-				// RemplirSystemes, in that order) are called here once that file is in the build.
+				ChargerParams(connev);
+				RemplirTableauChampionnatsAutorises(connev);
+				RemplirSystemes(connev);
 				MAJ_Non_lu(connev);
 				connev.Close();
 			}
@@ -211,10 +212,10 @@ namespace FENSARA
 			// Une méthode null : l'écran n'est pas encore joint à la fenêtre, son bouton reste inactif.
 			List<string[]> ecrans = new List<string[]>();
 			ecrans.Add(new string[] { "Messagerie", "afficher_messagerie" });
-			ecrans.Add(new string[] { "Calendrier", null });
-			ecrans.Add(new string[] { "Infos de la ligue", null });
+			ecrans.Add(new string[] { "Calendrier", "afficher_calendrier" });
+			ecrans.Add(new string[] { "Infos de la ligue", "afficher_info_ligue" });
 			if (EntrainementOn)
-				ecrans.Add(new string[] { "Entraînement", null });
+				ecrans.Add(new string[] { "Entraînement", "afficher_entrainement" });
 			ecrans.Add(new string[] { "Transferts", "afficher_transferts" });
 			ecrans.Add(new string[] { "Tactiques", "afficher_tactiques" });
 

@@ -432,7 +432,7 @@ namespace FENSARA
                         }
                     }
                     string rapport = String.Format(frmSaisiesBoutons.RM.GetString("MESSAGE_RAPPORT_ESPOIR"), Convert.ToString(myEspoirReader["joueur_prenom"]) + " " + Convert.ToString(myEspoirReader["joueur_nom"]), Convert.ToInt32(myEspoirReader["annee"]), Convert.ToInt32(myEspoirReader["age"]), Math.Round(somme / nbattributs, 1));
-                    EnvoyerMessage(connev, "TITRE_DIRIGEANT", "SUJET_RAPPORT_ESPOIR", rapport, 32, idespoir);
+                    EnvoyerMessage(connev, "EMAIL_CENTRE_FORMATION", "SUJET_RAPPORT_ESPOIR", rapport, 32, idespoir);
                 }
                 myEspoirReader.Dispose();
             }

@@ -148,7 +148,7 @@ namespace FENSARA
 			IDataReader reader = cmd.ExecuteReader();
 			while (reader.Read() && matchs.Count < nombre)
 			{
-				string score = reader.IsDBNull(3) ? "" : reader["home_score"] + " - " + reader["away_score"];
+				string score = reader.IsDBNull(3) ? "" : reader["home_score"] + "-" + reader["away_score"];
 				matchs.Add(new string[] { Convert.ToDateTime(reader["date"]).ToString("dd/MM", CultureInfo.CurrentCulture), reader["home"] + " - " + reader["away"], score });
 			}
 			reader.Dispose();

@@ -221,9 +221,10 @@ namespace FENSARA
 			Sim.Score.TempsMortDemande = Sim.Score.UserId;
 			Sim.Score.TempsMortOk = 0;
 			Tm = new TempsMort(1, Info);
-			Tm.Location = new Point(Decalage + 4, 457);
 			Tm.checkBox1.CheckedChanged += new EventHandler(FinTempsMort);
 			Fenetre.Add(Tm);
+			// En bas du match, sur les commentaires
+			Tm.Location = new Point(Decalage + 4, Bottom - Tm.Height);
 			Tm.BringToFront();
 			Tm.ActiverTm();
 		}

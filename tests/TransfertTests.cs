@@ -10,61 +10,11 @@ using Xunit;
 
 // The transfer screens on the seed, opened from the in-game window of a career with team 1 (Paris) on 1 July 2010:
 // the overview, the player's card and the contract offer form. Every message box is answered and kept in boites.
-public class TransfertTests : TestBase
+public class TransfertTests : JeuTestBase
 {
-    readonly frmSaisiesBoutons fenetre;
-    readonly List<string> boites = new List<string>();
-    readonly Timer repondeur = new Timer { Interval = 50 };
-
     public TransfertTests()
     {
-        repondeur.Tick += delegate
-        {
-            foreach (Form b in Application.OpenForms)
-                if (b.Modal)
-                {
-                    FieldInfo texte = b.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    boites.Add(texte == null ? b.Text : (string)texte.GetValue(b));
-                    b.DialogResult = DialogResult.OK;
-                    return;
-                }
-        };
-        repondeur.Start();
-        Nombre("UPDATE DYN_coach SET attribut_controle_user=1 WHERE equipe_id=1");
-        fenetre = new frmSaisiesBoutons();
-        fenetre.Show();
-        typeof(frmSaisiesBoutons).GetMethod("change_design_to_game", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fenetre, null);
-    }
-
-    public override void Dispose()
-    {
-        repondeur.Dispose();
-        fenetre.Dispose();
-        base.Dispose();
-    }
-
-    static T Champ<T>(object o, string nom)
-    {
-        return (T)o.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
-    }
-
-    static IEnumerable<Control> Tous(Control c)
-    {
-        foreach (Control e in c.Controls)
-        {
-            yield return e;
-            foreach (Control f in Tous(e))
-                yield return f;
-        }
-    }
-
-    static int Nombre(string sql)
-    {
-        using (SqlCeConnection c = new SqlCeConnection(connexion_bdd.ConnexionString))
-        {
-            c.Open();
-            return Convert.ToInt32(new SqlCeCommand(sql, c).ExecuteScalar());
-        }
+        Carriere(1);
     }
 
     // An offer of the team to the player, from 2 July 2010 to 1 July 2012, in the state accepte.

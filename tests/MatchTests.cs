@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Data.SqlServerCe;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -8,44 +6,14 @@ using FENSARA;
 using Xunit;
 
 // The manager's live match (Bordeaux, team 6, at home to Nantes, team 5, in Pro A) on the test's own database,
-// shown in a window of its own.
-public class MatchTests : TestBase
+// in the game's window.
+public class MatchTests : JeuTestBase
 {
-    readonly Form hote = new Form { Width = 1100, Height = 800 };
-
     public MatchTests()
     {
-        Sql("INSERT INTO DYN_calendrier (match_id, date, equipe_home, equipe_away, competition_id, pays_id, coupe) VALUES (1, '2010-07-02 00:00:00', 6, 5, 1, 1, 0)");
+        Nombre("INSERT INTO DYN_calendrier (match_id, date, equipe_home, equipe_away, competition_id, pays_id, coupe) VALUES (1, '2010-07-02 00:00:00', 6, 5, 1, 1, 0)");
         frmSaisiesBoutons.equipe_id = 6;
         frmSaisiesBoutons.ClassementChamp = new int[10];
-        hote.Show();
-    }
-
-    public override void Dispose()
-    {
-        hote.Dispose();
-        base.Dispose();
-    }
-
-    static object Sql(string sql)
-    {
-        using (SqlCeConnection c = new SqlCeConnection(connexion_bdd.ConnexionString))
-        {
-            c.Open();
-            return new SqlCeCommand(sql, c).ExecuteScalar();
-        }
-    }
-
-    static int Nombre(string sql) { return Convert.ToInt32(Sql(sql)); }
-
-    static IEnumerable<Control> Tous(Control c)
-    {
-        foreach (Control e in c.Controls)
-        {
-            yield return e;
-            foreach (Control f in Tous(e))
-                yield return f;
-        }
     }
 
     static Control Nomme(Control c, string nom) { return Tous(c).First(e => e.Name == nom); }
@@ -63,8 +31,9 @@ public class MatchTests : TestBase
 
     match Match()
     {
-        match m = new match(1, hote.Controls, 0);
-        hote.Controls.Add(m);
+        match m = new match(1, fenetre.Controls, 0);
+        fenetre.Controls.Add(m);
+        m.BringToFront();
         return m;
     }
 
@@ -107,14 +76,14 @@ public class MatchTests : TestBase
             joueur_match[] cinq = m.Sim.T[0].j.Take(5).ToArray();
             int[] avant = cinq.Select(p => p.Mental).ToArray();
             ((Button)Nomme(m, "button_tm")).PerformClick();
-            TempsMort tm = hote.Controls.OfType<TempsMort>().Single();
+            TempsMort tm = fenetre.Controls.OfType<TempsMort>().Single();
             Assert.Same(m.Info, tm.M);
             ((ComboBox)Nomme(tm, "comboBox1")).SelectedIndex = 3;
             ((Button)Nomme(tm, "button1")).PerformClick();
 
             Assert.Single(boites);
             boites.Clear();
-            Assert.Empty(hote.Controls.OfType<TempsMort>());
+            Assert.Empty(fenetre.Controls.OfType<TempsMort>());
             for (int i = 0; i < 5; i++)
                 Assert.InRange(cinq[i].Mental - avant[i], cas[2], cas[3]);
         }
@@ -128,7 +97,7 @@ public class MatchTests : TestBase
         m.Sim.Score.TempsmortHome = 0;
         ((Button)Nomme(m, "button_tm")).PerformClick();
 
-        Assert.Empty(hote.Controls.OfType<TempsMort>());
+        Assert.Empty(fenetre.Controls.OfType<TempsMort>());
         Assert.Equal(-1, m.Sim.Score.TempsMortDemande);
         Assert.Equal(2, m.Sim.Score.TempsmortAway);
     }

@@ -7,12 +7,14 @@ using Mono.Data.Sqlite;
 
 // Gives each test its own fresh copy of the game database and of the systems database, made from the
 // scripts of 002_FENSARA/data, points connexion_bdd at them, and deletes them afterwards. Every message box
-// opened meanwhile is answered and its text kept in boites.
+// opened meanwhile is answered (reponse) and its text kept in boites.
 public abstract class TestBase : IDisposable
 {
     protected readonly string Dossier = Path.Combine(Path.GetTempPath(), "fensara-" + Guid.NewGuid().ToString("N"));
 
     protected readonly List<string> boites = new List<string>();
+    // The answer given to every box (OK unless a test asks otherwise)
+    protected DialogResult reponse = DialogResult.OK;
     readonly Timer repondeur = new Timer { Interval = 50 };
 
     protected TestBase()
@@ -24,7 +26,7 @@ public abstract class TestBase : IDisposable
                 {
                     FieldInfo texte = b.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     boites.Add(texte == null ? b.Text : (string)texte.GetValue(b));
-                    b.DialogResult = DialogResult.OK;
+                    b.DialogResult = reponse;
                     return;
                 }
         };

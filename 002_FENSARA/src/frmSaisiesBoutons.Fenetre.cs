@@ -144,6 +144,7 @@ namespace FENSARA
 			this.jour_suivant.Size = new System.Drawing.Size(200, 40);
 			this.jour_suivant.Text = "Jour suivant";
 			this.jour_suivant.Visible = false;
+			this.jour_suivant.Click += new System.EventHandler(this.jour_suivant_Click);
 			// 
 			// panel_gauche
 			// 
@@ -201,6 +202,10 @@ namespace FENSARA
 				RemplirTableauChampionnatsAutorises(connev);
 				RemplirSystemes(connev);
 				MAJ_Non_lu(connev);
+				// Les vues du jeu que chaque jour rafraîchit (frmSaisiesBoutons.Jour.cs), dès l'entrée dans la partie
+				Calendrier_a_change = 1;
+				MAJ_TOUT(connev);
+				MAJ_cal_bas(connev, 0);
 				connev.Close();
 			}
 			catch (Exception ex)

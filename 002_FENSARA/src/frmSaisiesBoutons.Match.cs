@@ -28,6 +28,9 @@ namespace FENSARA
 				SqlCeConnection myConnection = new SqlCeConnection(connexion_bdd.ConnexionString);
 				myConnection.Open();
 				evenements.ListeClassement(myConnection, 0);
+				Calendrier_a_change = 1;
+				MAJ_TOUT(myConnection);
+				MAJ_cal_bas(myConnection, -1);
 				MAJ_Non_lu(myConnection);
 				myConnection.Close();
 				afficher_messagerie(this, EventArgs.Empty);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlServerCe;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using FENSARA;
 using Xunit;
@@ -78,5 +79,17 @@ public abstract class JeuTestBase : TestBase
     protected static T Champ<T>(object o, string nom)
     {
         return (T)o.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+    }
+
+    // A click on next day, then the wait for the two match threads
+    protected void JourSuivant()
+    {
+        ((Button)Tous(fenetre).First(b => b.Name == "jour_suivant")).PerformClick();
+        foreach (string nom in new[] { "thread1", "thread2" })
+        {
+            Thread t = (Thread)typeof(frmSaisiesBoutons).GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fenetre);
+            if (t != null && t.IsAlive)
+                t.Join();
+        }
     }
 }

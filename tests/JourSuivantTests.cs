@@ -25,18 +25,6 @@ public class JourSuivantTests : JeuTestBase
         frmSaisiesBoutons.aujourdhui = new DateTime(annee, mois, jour, 1, 0, 0);
     }
 
-    // A click on next day, then the wait for the two match threads
-    void JourSuivant()
-    {
-        ((Button)Tous(fenetre).First(b => b.Name == "jour_suivant")).PerformClick();
-        foreach (string nom in new[] { "thread1", "thread2" })
-        {
-            Thread t = (Thread)typeof(frmSaisiesBoutons).GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fenetre);
-            if (t != null && t.IsAlive)
-                t.Join();
-        }
-    }
-
     const string Jour = "SELECT COUNT(*) FROM DYN_calendrier WHERE date>='2010-10-20' AND date<'2010-10-21'";
 
     // 1 July 2010: the day's event makes the calendar; 20 October: the cup's first round, without the manager's

@@ -98,6 +98,12 @@ public class TransfertTests : JeuTestBase
         Assert.Equal(1, Nombre("SELECT COUNT(*) FROM DYN_contrat WHERE id_joueur=124 AND duree=24 AND salaire=4000 AND statut=3 AND debut_jour=2 AND debut_mois=7 AND fin_jour=1 AND fin_mois=7 AND fin_annee=2012"));
         Assert.Equal(1, Nombre("SELECT COUNT(*) FROM DYN_evenement WHERE fonction='Choisir_contrat' AND arg_id=124 AND date_jour=8 AND date_mois=7 AND date_annee=2010"));
         Assert.True(fiche.checkBox2.Checked);
+
+        // On the event's day the player settles both offers and the manager is told of each by message.
+        for (int i = 0; i < 8; i++)
+            JourSuivant();
+        Assert.Equal(0, Nombre("SELECT COUNT(*) FROM DYN_contrat WHERE id_joueur=124 AND accepte=0"));
+        Assert.Equal(2, Nombre("SELECT COUNT(*) FROM DYN_messages WHERE type IN (50, 51) AND info_comple=124"));
     }
 
     // An offer with a term left empty is refused with a message; nothing is written.

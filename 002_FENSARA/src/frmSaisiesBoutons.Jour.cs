@@ -37,7 +37,7 @@ namespace FENSARA
 				for (int i = 0; i < colonnes.Length; i++)
 				{
 					grille.Columns.Add("c" + i, colonnes[i]);
-					grille.Columns[i].FillWeight = i == 1 ? 300 : 100;
+					grille.Columns[i].FillWeight = i == 1 ? 200 : 100;
 				}
 				panel_gauche.Controls.Add(grille);
 			}

@@ -353,12 +353,8 @@ namespace FENSARA
                 }
                 int n = Adaptes.Count > 0 ? Adaptes[hasard.Next(0, Adaptes.Count)] : hasard.Next(0, s.NbScenario);
                 int poste = Math.Max(1, Math.Min(5, s.Tireur[n])) - 1;
-                tireur = Attaque[0];
-                for (int i = 1; i < Attaque.Count; i++)
-                {
-                    if (Attaque[i].Aptitude[poste] > tireur.Aptitude[poste])
-                        tireur = Attaque[i];
-                }
+                // The scenario's shooting position goes, more often than not, to the player most apt for it.
+                tireur = Tirer(Attaque, p => p.Aptitude[poste]);
                 action = s.TypeAction[n] == 6 ? 4 : (s.Points[n] == 3 ? 1 : 2);
                 if (s.Duree[n] > 0)
                     duree = Math.Min(24000, s.Duree[n]);

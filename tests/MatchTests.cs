@@ -37,30 +37,37 @@ public class MatchTests : JeuTestBase
         return m;
     }
 
+    // The day after the manager's match day (1 July 2010 for a match on 30 June): the pre-match screen over the
+    // window, its button, the live match to its end, then the window back with the result saved and shown.
     [Fact]
-    public void LeMatchSeJoueJusquAuResultatEnregistre()
+    public void LeMatchDuJourSeJoueDeLAvantMatchAuResultat()
     {
-        match m = Match();
+        Carriere(6);
+        Nombre("INSERT INTO DYN_calendrier (match_id, date, equipe_home, equipe_away, competition_id, pays_id, coupe) VALUES (2, '2010-06-30 00:00:00', 5, 6, 1, 1, 0)");
+        fenetre.lancer_match_click(fenetre, EventArgs.Empty);
+        prematch p = Trouver<prematch>();
+        Assert.Equal(new[] { "Nantes", "Bordeaux" }, new[] { p.TableLayoutPanel1.GetControlFromPosition(0, 0).Text, p.TableLayoutPanel1.GetControlFromPosition(7, 0).Text });
+        p.button1.PerformClick();
+        match m = Trouver<match>();
+        Assert.Null(Trouver<prematch>());
+        Assert.Equal(1, m.Sim.Score.UserId);
         m.Vitesse = 100000;
         Attendre(() => Nomme(m, "button_fin").Enabled);
+        ((Button)Nomme(m, "button_fin")).PerformClick();
 
         Assert.Empty(boites);
-        Assert.Equal(1, m.Sim.Score.MatchFin);
-        int home = Nombre("SELECT home_score FROM DYN_resultat WHERE id_match=1");
-        int away = Nombre("SELECT away_score FROM DYN_resultat WHERE id_match=1");
-        Assert.NotEqual(home, away);
-        Assert.Equal(home, Nombre("SELECT SUM(points) FROM DYN_stat WHERE match_id=1 AND equipe_id=6"));
-        Assert.Equal(away, Nombre("SELECT SUM(points) FROM DYN_stat WHERE match_id=1 AND equipe_id=5"));
-        Assert.Equal(home.ToString(), Nomme(m, "label_score_home").Text);
-        Assert.Equal(away.ToString(), Nomme(m, "label_score_away").Text);
-        int gagnant = home > away ? 6 : 5;
-        Assert.Equal(2, Nombre("SELECT points FROM DYN_classement WHERE id_champ=1 AND victoire=1 AND id_equipe=" + gagnant));
-        Assert.Equal(1, Nombre("SELECT points FROM DYN_classement WHERE id_champ=1 AND defaite=1 AND id_equipe=" + (11 - gagnant)));
-        Assert.Equal(1, frmSaisiesBoutons.ClassementChamp[1]);
-        Assert.Equal(m.Sim.Score.LastCommentaire, ((ListBox)Nomme(m, "commentaires")).Items.Count);
-
-        ((Button)Nomme(m, "button_fin")).PerformClick();
-        Assert.True(m.checkBox1.Checked);
+        Assert.Null(Trouver<match>());
+        Assert.NotNull(Trouver<messagerie>());
+        int home = Nombre("SELECT home_score FROM DYN_resultat WHERE id_match=2");
+        int away = Nombre("SELECT away_score FROM DYN_resultat WHERE id_match=2");
+        Assert.Equal(Nomme(m, "label_score_home").Text + "-" + Nomme(m, "label_score_away").Text, home + "-" + away);
+        Assert.Equal(home, Nombre("SELECT SUM(points) FROM DYN_stat WHERE match_id=2 AND equipe_id=5"));
+        Assert.Equal(away, Nombre("SELECT SUM(points) FROM DYN_stat WHERE match_id=2 AND equipe_id=6"));
+        int gagnant = home > away ? 5 : 6;
+        Assert.Equal(1, Nombre("SELECT rang FROM DYN_classement WHERE victoire=1 AND points=2 AND id_equipe=" + gagnant));
+        Assert.Equal(1, Nombre("SELECT defaite FROM DYN_classement WHERE points=1 AND id_equipe=" + (11 - gagnant)));
+        DataGridView classement = Tous(fenetre).OfType<DataGridView>().First(g => g.Columns.Count == 5 && g.Columns[4].HeaderText == "Pts");
+        Assert.Equal(2, Convert.ToInt32(classement.Rows[0].Cells[4].Value));
     }
 
     // A time-out's talk (the 4th, TM_RIEN / TM_PAS_GRAND_CHOSE, in the first quarters) lifts the five on court

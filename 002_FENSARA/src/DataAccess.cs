@@ -44,11 +44,7 @@ namespace FENSARA
 
                 // The calendar is made tomorrow: today's events have already been read.
                 DateTime demain = frmSaisiesBoutons.aujourdhui.AddDays(1);
-                SqlCeCommand commandeevt = new SqlCeCommand("INSERT INTO DYN_evenement (date_jour, date_mois, date_annee, fonction, arg_id, arg_id2, arg_id3, arg_id4, arg_id5, arg_id6, arg_id7, arg_id8, arg_id9) VALUES (@jour, @mois, @annee, 'calendrier', 0, 0, 0, 0, 0, 0, 0, 0, 0)", connev);
-                commandeevt.Parameters.AddWithValue("@jour", demain.Day);
-                commandeevt.Parameters.AddWithValue("@mois", demain.Month);
-                commandeevt.Parameters.AddWithValue("@annee", demain.Year);
-                commandeevt.ExecuteNonQuery();
+                evenements.AjouterEvenement(connev, demain, "calendrier", 0, 0, 0, 0, 0);
             }
             catch (Exception e)
             {

@@ -14,8 +14,6 @@ namespace FENSARA
     /// </summary>
     public class Envoyer_contrat : UserControl
     {
-        // Délai de réponse du joueur à ses offres, en jours
-        const int DelaiReponse = 7;
         private int IdJoueur;
         public CheckBox checkBox1;
         private ComboBox duree, statut, responsabilite, promesse;
@@ -150,22 +148,8 @@ namespace FENSARA
                 commandeoffre.ExecuteNonQuery();
                 commandeoffre.Dispose();
 
-                // Le joueur répondra à toutes ses offres le jour de son événement, sauf si sa réponse est déjà prévue
-                SqlCeCommand commandeevt = new SqlCeCommand("SELECT COUNT(*) FROM DYN_evenement WHERE fonction='Choisir_contrat' AND arg_id=@joueur AND date_annee*10000+date_mois*100+date_jour>@jour", connev);
-                commandeevt.Parameters.AddWithValue("@joueur", IdJoueur);
-                commandeevt.Parameters.AddWithValue("@jour", aujourdhui.Year * 10000 + aujourdhui.Month * 100 + aujourdhui.Day);
-                if (Convert.ToInt32(commandeevt.ExecuteScalar()) == 0)
-                {
-                    DateTime quand = aujourdhui.AddDays(DelaiReponse);
-                    SqlCeCommand commandechoix = new SqlCeCommand("INSERT INTO DYN_evenement (date_jour, date_mois, date_annee, fonction, arg_id, arg_id2, arg_id3, arg_id4, arg_id5, arg_id6, arg_id7, arg_id8, arg_id9) VALUES (@jour, @mois, @annee, 'Choisir_contrat', @joueur, 0, 0, 0, 0, 0, 0, 0, 0)", connev);
-                    commandechoix.Parameters.AddWithValue("@jour", quand.Day);
-                    commandechoix.Parameters.AddWithValue("@mois", quand.Month);
-                    commandechoix.Parameters.AddWithValue("@annee", quand.Year);
-                    commandechoix.Parameters.AddWithValue("@joueur", IdJoueur);
-                    commandechoix.ExecuteNonQuery();
-                    commandechoix.Dispose();
-                }
-                commandeevt.Dispose();
+                // Le joueur répondra à toutes ses offres le jour de son événement, comme aux offres des autres clubs
+                gestion_contrats.PlanifierChoix(connev, IdJoueur);
                 connev.Close();
                 checkBox1.Checked = true;
             }

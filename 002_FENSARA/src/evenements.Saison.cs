@@ -382,7 +382,7 @@ namespace FENSARA
                     jours = 1;
                 }
                 AjouterEvenement(connev, frmSaisiesBoutons.aujourdhui.Date.AddDays(jours), "Fin_Rapport_observation", idj, jours, 0, 0, 0);
-                EnvoyerMessage(connev, "EMAIL_RECRUTEUR", "SUJET_OBSERVATION", String.Format(frmSaisiesBoutons.RM.GetString("MESSAGE_OBSERVATION"), NomJoueur(connev, idj), jours), 30, idj);
+                gestion_contrats.EnvoyerMessage(connev, "EMAIL_RECRUTEUR", "SUJET_OBSERVATION", String.Format(frmSaisiesBoutons.RM.GetString("MESSAGE_OBSERVATION"), gestion_contrats.NomJoueur(connev, idj), jours), 30, idj, 0);
             }
             catch (Exception e)
             {
@@ -401,7 +401,7 @@ namespace FENSARA
                 while (myJoueurReader.Read())
                 {
                     string rapport = String.Format(frmSaisiesBoutons.RM.GetString("MESSAGE_RAPPORT_OBSERVATION"), Convert.ToString(myJoueurReader["joueur_prenom"]) + " " + Convert.ToString(myJoueurReader["joueur_nom"]), jours, Convert.ToInt32(myJoueurReader["age"]), Math.Round(Convert.ToDouble(myJoueurReader["moyenne"]), 1), Convert.ToInt64(myJoueurReader["joueur_valeur"]));
-                    EnvoyerMessage(connev, "EMAIL_RECRUTEUR", "SUJET_RAPPORT_OBSERVATION", rapport, 31, idj);
+                    gestion_contrats.EnvoyerMessage(connev, "EMAIL_RECRUTEUR", "SUJET_RAPPORT_OBSERVATION", rapport, 31, idj, 0);
                 }
                 myJoueurReader.Dispose();
             }
@@ -432,7 +432,7 @@ namespace FENSARA
                         }
                     }
                     string rapport = String.Format(frmSaisiesBoutons.RM.GetString("MESSAGE_RAPPORT_ESPOIR"), Convert.ToString(myEspoirReader["joueur_prenom"]) + " " + Convert.ToString(myEspoirReader["joueur_nom"]), Convert.ToInt32(myEspoirReader["annee"]), Convert.ToInt32(myEspoirReader["age"]), Math.Round(somme / nbattributs, 1));
-                    EnvoyerMessage(connev, "EMAIL_CENTRE_FORMATION", "SUJET_RAPPORT_ESPOIR", rapport, 32, idespoir);
+                    gestion_contrats.EnvoyerMessage(connev, "EMAIL_CENTRE_FORMATION", "SUJET_RAPPORT_ESPOIR", rapport, 32, idespoir, 0);
                 }
                 myEspoirReader.Dispose();
             }
@@ -513,7 +513,7 @@ namespace FENSARA
                 commandestaff.Parameters.AddWithValue("@equipe", frmSaisiesBoutons.equipe_id);
                 if (Convert.ToInt32(commandestaff.ExecuteScalar()) > 0)
                 {
-                    EnvoyerMessage(connev, "TITRE_DIRIGEANT", "SUJET_RENOUVELLEMENT_STAFF", frmSaisiesBoutons.RM.GetString("MESSAGE_RENOUVELLEMENT_STAFF"), 33, 0);
+                    gestion_contrats.EnvoyerMessage(connev, "TITRE_DIRIGEANT", "SUJET_RENOUVELLEMENT_STAFF", frmSaisiesBoutons.RM.GetString("MESSAGE_RENOUVELLEMENT_STAFF"), 33, 0, 0);
                 }
             }
             catch (Exception e)
@@ -541,7 +541,7 @@ namespace FENSARA
                     }
                     if (Convert.ToInt32(myVieuxReader["team_id"]) == frmSaisiesBoutons.equipe_id)
                     {
-                        EnvoyerMessage(connev, "TITRE_DIRIGEANT", "SUJET_RETRAITE", String.Format(frmSaisiesBoutons.RM.GetString("MESSAGE_RETRAITE"), Convert.ToString(myVieuxReader["joueur_nom"]), Convert.ToInt32(myVieuxReader["age"])), 34, idj);
+                        gestion_contrats.EnvoyerMessage(connev, "TITRE_DIRIGEANT", "SUJET_RETRAITE", String.Format(frmSaisiesBoutons.RM.GetString("MESSAGE_RETRAITE"), Convert.ToString(myVieuxReader["joueur_nom"]), Convert.ToInt32(myVieuxReader["age"])), 34, idj, 0);
                     }
                     string[] tables = { "DYN_contrat WHERE id_joueur", "DYN_joueur_forme WHERE idj", "DYN_joueur_fatigue WHERE id_joueur", "DYN_joueur_moral WHERE id_joueur", "DYN_joueur WHERE joueur_id" };
                     for (int i = 0; i < tables.Length; i++)
@@ -619,7 +619,7 @@ namespace FENSARA
                     if (echanges[i][0] == frmSaisiesBoutons.equipe_id)
                     {
                         string cle = echanges[i][2] == 35 ? "DESCENTE" : "MONTEE";
-                        EnvoyerMessage(connev, "TITRE_DIRIGEANT", "SUJET_" + cle, frmSaisiesBoutons.RM.GetString("MESSAGE_" + cle), echanges[i][2], 0);
+                        gestion_contrats.EnvoyerMessage(connev, "TITRE_DIRIGEANT", "SUJET_" + cle, frmSaisiesBoutons.RM.GetString("MESSAGE_" + cle), echanges[i][2], 0, 0);
                     }
                 }
             }
@@ -652,7 +652,7 @@ namespace FENSARA
         }
 
         //Un événement daté que gerer_jour_suivant lancera ce jour-là
-        private static void AjouterEvenement(SqlCeConnection connev, DateTime jour, string fonction, int arg1, int arg2, int arg3, int arg4, int arg5)
+        internal static void AjouterEvenement(SqlCeConnection connev, DateTime jour, string fonction, int arg1, int arg2, int arg3, int arg4, int arg5)
         {
             SqlCeCommand commandeevt = new SqlCeCommand("INSERT INTO DYN_evenement (date_jour, date_mois, date_annee, fonction, arg_id, arg_id2, arg_id3, arg_id4, arg_id5, arg_id6, arg_id7, arg_id8, arg_id9) VALUES (@jour, @mois, @annee, @fonction, @a1, @a2, @a3, @a4, @a5, 0, 0, 0, 0)", connev);
             commandeevt.Parameters.AddWithValue("@jour", jour.Day);
@@ -677,33 +677,6 @@ namespace FENSARA
             commandeinfo.Parameters.AddWithValue("@equipe", equipe);
             commandeinfo.Parameters.AddWithValue("@titre", titre);
             commandeinfo.ExecuteNonQuery();
-        }
-
-        //Un message au manager
-        private static void EnvoyerMessage(SqlCeConnection connev, string auteur, string sujet, string message, int type, int info)
-        {
-            SqlCeCommand commandemessage = new SqlCeCommand("INSERT INTO DYN_messages (auteur, sujet, message, date, type, info_comple, info2, info3) VALUES (@auteur, @suj, @message, @date, @type, @info, 0, 0)", connev);
-            commandemessage.Parameters.AddWithValue("@auteur", frmSaisiesBoutons.RM.GetString(auteur));
-            commandemessage.Parameters.AddWithValue("@suj", frmSaisiesBoutons.RM.GetString(sujet));
-            commandemessage.Parameters.AddWithValue("@message", message);
-            commandemessage.Parameters.AddWithValue("@date", frmSaisiesBoutons.aujourdhui);
-            commandemessage.Parameters.AddWithValue("@type", type);
-            commandemessage.Parameters.AddWithValue("@info", info);
-            commandemessage.ExecuteNonQuery();
-        }
-
-        private static string NomJoueur(SqlCeConnection connev, int idj)
-        {
-            SqlCeCommand commandenom = new SqlCeCommand("SELECT joueur_prenom, joueur_nom FROM DYN_joueur WHERE joueur_id=@idj", connev);
-            commandenom.Parameters.AddWithValue("@idj", idj);
-            IDataReader myNomReader = commandenom.ExecuteReader();
-            string nom = "";
-            while (myNomReader.Read())
-            {
-                nom = Convert.ToString(myNomReader["joueur_prenom"]) + " " + Convert.ToString(myNomReader["joueur_nom"]);
-            }
-            myNomReader.Dispose();
-            return nom;
         }
 
         private static List<int> ListerEquipes(SqlCeCommand commande)

@@ -252,14 +252,14 @@ namespace FENSARA
         }
 
         //Le joueur répondra à toutes ses offres DelaiReponse jours plus tard, sauf si sa réponse est déjà prévue
-        private static void PlanifierChoix(SqlCeConnection connev, int joueur)
+        internal static void PlanifierChoix(SqlCeConnection connev, int joueur)
         {
             SqlCeCommand commandeevt = new SqlCeCommand("SELECT COUNT(*) FROM DYN_evenement WHERE fonction='Choisir_contrat' AND arg_id=@joueur AND date_annee*10000+date_mois*100+date_jour>@jour", connev);
             commandeevt.Parameters.AddWithValue("@joueur", joueur);
             commandeevt.Parameters.AddWithValue("@jour", DateEntier(frmSaisiesBoutons.aujourdhui));
             if (Convert.ToInt32(commandeevt.ExecuteScalar()) == 0)
             {
-                AjouterEvenement(connev, frmSaisiesBoutons.aujourdhui.AddDays(DelaiReponse), "Choisir_contrat", joueur);
+                evenements.AjouterEvenement(connev, frmSaisiesBoutons.aujourdhui.AddDays(DelaiReponse), "Choisir_contrat", joueur, 0, 0, 0, 0);
             }
             commandeevt.Dispose();
         }
@@ -367,7 +367,7 @@ namespace FENSARA
                 int nb = 0;
                 while (myEspoirReader.Read())
                 {
-                    AjouterEvenement(connev, frmSaisiesBoutons.aujourdhui.AddDays(1), "Rapport_espoir_fin", Convert.ToInt32(myEspoirReader["espoir_id"]));
+                    evenements.AjouterEvenement(connev, frmSaisiesBoutons.aujourdhui.AddDays(1), "Rapport_espoir_fin", Convert.ToInt32(myEspoirReader["espoir_id"]), 0, 0, 0, 0);
                     nb++;
                 }
                 myEspoirReader.Dispose();
@@ -404,7 +404,7 @@ namespace FENSARA
                     commandeplusfaible.Dispose();
                     if (moyenne >= plusfaible - 1 || Convert.ToInt32(myEspoirReader["cache_potentiel"]) >= 15)
                     {
-                        AjouterEvenement(connev, frmSaisiesBoutons.aujourdhui.AddDays(10), "Espoir_choix", Convert.ToInt32(myEspoirReader["espoir_id"]));
+                        evenements.AjouterEvenement(connev, frmSaisiesBoutons.aujourdhui.AddDays(10), "Espoir_choix", Convert.ToInt32(myEspoirReader["espoir_id"]), 0, 0, 0, 0);
                     }
                 }
                 myEspoirReader.Dispose();
@@ -610,7 +610,7 @@ namespace FENSARA
             }
         }//fin fonction générer espoir
 
-        private static string NomJoueur(SqlCeConnection connev, int joueur)
+        internal static string NomJoueur(SqlCeConnection connev, int joueur)
         {
             SqlCeCommand commandenom = new SqlCeCommand("SELECT joueur_prenom, joueur_nom FROM DYN_joueur WHERE joueur_id=@joueur", connev);
             commandenom.Parameters.AddWithValue("@joueur", joueur);
@@ -629,19 +629,6 @@ namespace FENSARA
         internal static int DateEntier(DateTime d)
         {
             return d.Year * 10000 + d.Month * 100 + d.Day;
-        }
-
-        //Un événement du jour donné (DYN_evenement), lu par frmSaisiesBoutons.gerer_jour_suivant
-        internal static void AjouterEvenement(SqlCeConnection connev, DateTime quand, string fonction, int arg)
-        {
-            SqlCeCommand commandeevt = new SqlCeCommand("INSERT INTO DYN_evenement (date_jour, date_mois, date_annee, fonction, arg_id, arg_id2, arg_id3, arg_id4, arg_id5, arg_id6, arg_id7, arg_id8, arg_id9) VALUES (@jour, @mois, @annee, @fonction, @arg, 0, 0, 0, 0, 0, 0, 0, 0)", connev);
-            commandeevt.Parameters.AddWithValue("@jour", quand.Day);
-            commandeevt.Parameters.AddWithValue("@mois", quand.Month);
-            commandeevt.Parameters.AddWithValue("@annee", quand.Year);
-            commandeevt.Parameters.AddWithValue("@fonction", fonction);
-            commandeevt.Parameters.AddWithValue("@arg", arg);
-            commandeevt.ExecuteNonQuery();
-            commandeevt.Dispose();
         }
 
         //Un message au manager (DYN_messages); auteur et sujet sont des clés de frmSaisiesBoutons.RM

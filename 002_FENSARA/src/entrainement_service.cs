@@ -112,7 +112,7 @@ namespace FENSARA
             try
             {
                 SqlCeCommand commandesession = new SqlCeCommand("SELECT joueur_id, type, intensite FROM DYN_equipe_session WHERE date_annee*10000+date_mois*100+date_jour<@jour", connev);
-                commandesession.Parameters.AddWithValue("@jour", frmSaisiesBoutons.aujourdhui.Year * 10000 + frmSaisiesBoutons.aujourdhui.Month * 100 + frmSaisiesBoutons.aujourdhui.Day);
+                commandesession.Parameters.AddWithValue("@jour", gestion_contrats.DateEntier(frmSaisiesBoutons.aujourdhui));
                 IDataReader mySessionReader = commandesession.ExecuteReader();
                 while (mySessionReader.Read())
                 {

@@ -160,6 +160,25 @@ public class ServicesTests : TestBase
         Assert.Equal(30, Entier("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE type=1"));
     }
 
+    // My players, each worn out by a match (fatigue 100 outlasts the day's recovery) and prone to injury: the day's roll
+    // injures some of them, each with his history row, his injury, the trainer's message and the league's news.
+    [Fact]
+    public void Un_joueur_tres_fatigue_se_blesse()
+    {
+        frmSaisiesBoutons.equipe_id = 1;
+        new SqlCeCommand("UPDATE DYN_joueur SET cache_frequence_blessure=1400 WHERE team_id=1", c).ExecuteNonQuery();
+        new SqlCeCommand("INSERT INTO DYN_joueur_fatigue (id_joueur, type, combien) SELECT joueur_id, 0, 100 FROM DYN_joueur WHERE team_id=1", c).ExecuteNonQuery();
+        memoire_service.Charger(c);
+        frmSaisiesBoutons.Blessures = new calculblessure(new SqlCeCommand("SELECT * FROM STA_blessure ORDER BY id ASC", c).ExecuteReader(), Entier("SELECT COUNT(*) FROM STA_blessure"));
+        evenements.GestionForme(c);
+        int blesses = Entier("SELECT COUNT(*) FROM DYN_historique_blessure");
+        Assert.True(blesses > 0);
+        Assert.Equal(blesses, Entier("SELECT COUNT(*) FROM DYN_joueur WHERE team_id=1 AND blesse=2"));
+        Assert.Equal(blesses, Entier("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE type=3"));
+        Assert.Equal(blesses, Entier("SELECT COUNT(*) FROM DYN_messages WHERE type=19"));
+        Assert.Equal(blesses, Entier("SELECT COUNT(*) FROM DYN_info_ligue WHERE type=8"));
+    }
+
     [Fact]
     public void Un_nouveau_systeme_recoit_ses_scenarios()
     {

@@ -86,6 +86,20 @@ public class SimulationTests : TestBase
         Assert.Equal(home > away ? 2 : 1, Nombre("SELECT points FROM DYN_classement WHERE id_equipe=1 AND id_champ=1"));
     }
 
+    // Each player who played carries what the match took from him, on the match's day, for GestionForme.
+    [Fact]
+    public void LeMatchLaisseSaFatigueAChaqueJoueurQuiAJoue()
+    {
+        simulationIA s = new simulationIA(Match(1, 1, 2, 0), conn, 10, 5);
+        s.MAJResultat(conn);
+        Assert.Equal(Nombre("SELECT COUNT(*) FROM DYN_stat"), Nombre("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE type=0 AND debut_jour=10 AND debut_mois=7 AND debut_annee=2010"));
+        foreach (equipe_match e in s.T)
+            foreach (joueur_match p in e.j)
+                if (p.TempsJeu > 0)
+                    Assert.Equal(100 - p.Fatigue, Nombre("SELECT combien FROM DYN_joueur_fatigue WHERE id_joueur=" + p.Id));
+        Assert.True(Nombre("SELECT SUM(combien) FROM DYN_joueur_fatigue") > 0);
+    }
+
     [Fact]
     public void UnJoueurAuMaximumDeFautesNeJoueplus()
     {

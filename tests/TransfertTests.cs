@@ -46,6 +46,18 @@ public class TransfertTests : JeuTestBase
         return Tous(fenetre).OfType<transfert>().Single();
     }
 
+    // The offer form filled (24 months, 4000 a month and as much for each bonus), then sent.
+    internal static void Envoyer(Envoyer_contrat formulaire)
+    {
+        Champ<ComboBox>(formulaire, "duree").SelectedIndex = 1;
+        Champ<ComboBox>(formulaire, "statut").SelectedIndex = 3;
+        Champ<ComboBox>(formulaire, "responsabilite").SelectedIndex = 1;
+        Champ<ComboBox>(formulaire, "promesse").SelectedIndex = 2;
+        foreach (string nom in new[] { "salaire", "prime", "victoire_championnat", "victoire_coupe", "clause_liberatoire", "augmentation_annuelle" })
+            Champ<TextBox>(formulaire, nom).Text = "4000";
+        Champ<Button>(formulaire, "envoyer").PerformClick();
+    }
+
     static string[] Lignes(page_transfert ecran, string grille)
     {
         return Champ<DataGridView>(ecran, grille).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
@@ -85,25 +97,25 @@ public class TransfertTests : JeuTestBase
         Envoyer_contrat formulaire = fiche.EnvoyerContrat;
         Assert.NotNull(formulaire);
 
-        Champ<ComboBox>(formulaire, "duree").SelectedIndex = 1;
-        Champ<ComboBox>(formulaire, "statut").SelectedIndex = 3;
-        Champ<ComboBox>(formulaire, "responsabilite").SelectedIndex = 1;
-        Champ<ComboBox>(formulaire, "promesse").SelectedIndex = 2;
-        foreach (string nom in new[] { "salaire", "prime", "victoire_championnat", "victoire_coupe", "clause_liberatoire", "augmentation_annuelle" })
-            Champ<TextBox>(formulaire, nom).Text = "4000";
-        Champ<Button>(formulaire, "envoyer").PerformClick();
+        Envoyer(formulaire);
 
         Assert.Empty(boites);
         Assert.Equal(2, Nombre("SELECT COUNT(*) FROM DYN_contrat WHERE id_joueur=124 AND id_equipe=1 AND accepte=0"));
         Assert.Equal(1, Nombre("SELECT COUNT(*) FROM DYN_contrat WHERE id_joueur=124 AND duree=24 AND salaire=4000 AND statut=3 AND debut_jour=2 AND debut_mois=7 AND fin_jour=1 AND fin_mois=7 AND fin_annee=2012"));
         Assert.Equal(1, Nombre("SELECT COUNT(*) FROM DYN_evenement WHERE fonction='Choisir_contrat' AND arg_id=124 AND date_jour=8 AND date_mois=7 AND date_annee=2010"));
         Assert.True(fiche.checkBox2.Checked);
+    }
 
-        // On the event's day the player settles both offers and the manager is told of each by message.
-        for (int i = 0; i < 8; i++)
-            JourSuivant();
-        Assert.Equal(0, Nombre("SELECT COUNT(*) FROM DYN_contrat WHERE id_joueur=124 AND accepte=0"));
-        Assert.Equal(2, Nombre("SELECT COUNT(*) FROM DYN_messages WHERE type IN (50, 51) AND info_comple=124"));
+    // Beside the free agents, the second tab lists my player 3, whose contract ends within three months, with his team;
+    // not the players whose contract ends later.
+    [Fact]
+    public void Un_contrat_qui_finit_dans_les_trois_mois_est_disponible()
+    {
+        Nombre("UPDATE DYN_contrat SET fin_jour=30, fin_mois=9, fin_annee=2010 WHERE id_joueur=3");
+        Ouvrir();
+        DataGridView liste = Tous(fenetre).OfType<DataGridView>().Single(g => g.Name == "joueurs_disponibles");
+        Assert.Equal(Nombre("SELECT COUNT(*) FROM DYN_joueur WHERE team_id=0") + 1, liste.Rows.Count);
+        Assert.Contains(liste.Rows.Cast<DataGridViewRow>(), r => (int)r.Tag == 3 && (string)r.Cells[1].Value == "Paris");
     }
 
     // An offer with a term left empty is refused with a message; nothing is written.
@@ -143,6 +155,36 @@ public class TransfertTests : JeuTestBase
         Control signe = Tous(fiche).Single(c => c.Text.StartsWith(Texte("ERREUR_CONTRAT_SIGNE")));
         Assert.Contains("Paris", signe.Text);
         Assert.True(signe.Top >= 30);
+        Assert.Empty(boites);
+    }
+}
+
+// From a new career, the Transferts entry's second tab lists the free agents of the seed; a click opens one's card, whose
+// form sends the offer, and the next-day button settles it on its answer day: he signs and joins the team, or refuses.
+public class TransfertDepuisUneNouvelleCarriere : JeuTestBase
+{
+    [Fact]
+    public void Un_agent_libre_de_la_liste_recoit_une_offre_reglee_par_le_jour_suivant()
+    {
+        Valider("Dupont", 1, 1, 1970);
+        Tous(fenetre).OfType<Button>().Single(b => b.Text == "Transferts").PerformClick();
+        DataGridView liste = (DataGridView)Nomme("joueurs_disponibles");
+        Assert.Equal(Nombre("SELECT COUNT(*) FROM DYN_joueur WHERE team_id=0"), liste.Rows.Count);
+        Assert.Equal(frmSaisiesBoutons.RM.GetString("TRANSFERT_AGENT_LIBRE"), liste.Rows[0].Cells[1].Value);
+
+        Cliquer(liste, "OnCellClick", new DataGridViewCellEventArgs(0, 0));
+        int joueur = frmSaisiesBoutons.Joueuri;
+        Assert.Equal(0, Nombre("SELECT team_id FROM DYN_joueur WHERE joueur_id=" + joueur));
+        transfert fiche = Tous(fenetre).OfType<transfert>().Single();
+        TransfertTests.Envoyer(fiche.EnvoyerContrat);
+        Assert.Equal(1, Nombre("SELECT COUNT(*) FROM DYN_contrat WHERE accepte=0 AND id_joueur=" + joueur + " AND id_equipe=" + frmSaisiesBoutons.equipe_id));
+
+        for (int i = 0; i < 9; i++)
+            JourSuivant();
+        Assert.Equal(0, Nombre("SELECT COUNT(*) FROM DYN_contrat WHERE accepte=0 AND id_joueur=" + joueur));
+        int signe = Nombre("SELECT COUNT(*) FROM DYN_messages WHERE type=50 AND info_comple=" + joueur);
+        Assert.Equal(1, signe + Nombre("SELECT COUNT(*) FROM DYN_messages WHERE type=51 AND info_comple=" + joueur));
+        Assert.Equal(signe == 1, Nombre("SELECT team_id FROM DYN_joueur WHERE joueur_id=" + joueur) == frmSaisiesBoutons.equipe_id);
         Assert.Empty(boites);
     }
 }

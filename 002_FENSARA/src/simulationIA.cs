@@ -53,6 +53,8 @@ namespace FENSARA
         /// <summary>TempsEcoule at which the current quarter ends.</summary>
         private int FinQuart;
         private const int Prolongation = 300000;
+        /// <summary>The match's day (DYN_calendrier.date).</summary>
+        private DateTime DateMatch;
 
         public simulationIA(int id_match, SqlCeConnection connev, int quart_temps, int faute_max)
         {
@@ -65,11 +67,12 @@ namespace FENSARA
             FinQuart = Score.QuartTempsTime;
             try
             {
-                IDbCommand cmd = new SqlCeCommand("SELECT equipe_home, equipe_away, competition_id, pays_id, coupe FROM DYN_calendrier WHERE match_id=@m", connev);
+                IDbCommand cmd = new SqlCeCommand("SELECT date, equipe_home, equipe_away, competition_id, pays_id, coupe FROM DYN_calendrier WHERE match_id=@m", connev);
                 cmd.Parameters.Add(new SqlCeParameter("@m", id_match));
                 IDataReader reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {
+                    DateMatch = Convert.ToDateTime(reader["date"]);
                     T[0] = ChargerEquipe(Convert.ToInt32(reader["equipe_home"]), connev);
                     T[1] = ChargerEquipe(Convert.ToInt32(reader["equipe_away"]), connev);
                     Score.Competitionid = Convert.ToInt32(reader["competition_id"]);
@@ -533,7 +536,8 @@ namespace FENSARA
 
         /// <summary>
         /// Plays what is left of the match, then saves it: DYN_resultat, one DYN_stat row per player who played,
-        /// and, for a league match, the standings as SimulationPasNormale keeps them.
+        /// the fatigue that the match left each of them (DYN_joueur_fatigue type 0, 100 less his Fatigue at the end, recovered by
+        /// evenements.GestionForme), and, for a league match, the standings as SimulationPasNormale keeps them.
         /// </summary>
         public void MAJResultat(SqlCeConnection connev)
         {
@@ -582,6 +586,12 @@ namespace FENSARA
                         st.Parameters.AddWithValue("@fp", s.FauteProvoquee);
                         st.Parameters.AddWithValue("@bp", s.BallePerdue);
                         st.Parameters.AddWithValue("@ev", s.Eval);
+                        st.ExecuteNonQuery();
+                        st.CommandText = "INSERT INTO DYN_joueur_fatigue (id_joueur, type, combien, debut_jour, debut_mois, debut_annee) VALUES(@j, 0, @fat, @dj, @dm, @da)";
+                        st.Parameters.AddWithValue("@fat", 100 - p.Fatigue);
+                        st.Parameters.AddWithValue("@dj", DateMatch.Day);
+                        st.Parameters.AddWithValue("@dm", DateMatch.Month);
+                        st.Parameters.AddWithValue("@da", DateMatch.Year);
                         st.ExecuteNonQuery();
                         st.Dispose();
                     }

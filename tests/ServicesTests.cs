@@ -179,6 +179,19 @@ public class ServicesTests : TestBase
         Assert.Equal(blesses, Entier("SELECT COUNT(*) FROM DYN_info_ligue WHERE type=8"));
     }
 
+    // Every player injured since today for 30 days (his injury row, type 3, combien 80) and no fatigue: his injury is
+    // no fatigue to be injured by, so the day's roll injures none of them again.
+    [Fact]
+    public void Un_joueur_blesse_ne_se_blesse_pas_de_nouveau()
+    {
+        new SqlCeCommand("UPDATE DYN_joueur SET cache_frequence_blessure=18, blesse=2", c).ExecuteNonQuery();
+        new SqlCeCommand("INSERT INTO DYN_joueur_fatigue (id_joueur, type, combien, duree, debut_jour, debut_mois, debut_annee, type_blessure) SELECT joueur_id, 3, 80, 30, 1, 7, 2010, 1 FROM DYN_joueur", c).ExecuteNonQuery();
+        memoire_service.Charger(c);
+        frmSaisiesBoutons.Blessures = new calculblessure(new SqlCeCommand("SELECT * FROM STA_blessure ORDER BY id ASC", c).ExecuteReader(), Entier("SELECT COUNT(*) FROM STA_blessure"));
+        evenements.GestionForme(c);
+        Assert.Equal(0, Entier("SELECT COUNT(*) FROM DYN_historique_blessure"));
+    }
+
     [Fact]
     public void Un_nouveau_systeme_recoit_ses_scenarios()
     {

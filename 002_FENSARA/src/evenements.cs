@@ -461,13 +461,14 @@ namespace FENSARA
                         try
                         {
                             // Fatigue is summed again here because the recovery above has changed
-                            // it since the first reading.
+                            // it since the first reading. Only the fatigue rows (type below 3) count:
+                            // the player's own injury (type 3) is no fatigue to be injured by.
                             int fatigue2 = 0;
-                            IDbCommand command33rr = new SqlCeCommand("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE id_joueur=" + idj, connev);
+                            IDbCommand command33rr = new SqlCeCommand("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE type<3 AND id_joueur=" + idj, connev);
                             if (Convert.ToInt32(command33rr.ExecuteScalar()) > 0)
                             {
 
-                                IDbCommand commandfatiguek = new SqlCeCommand("SELECT SUM(combien) FROM DYN_joueur_fatigue WHERE id_joueur=" + idj, connev);
+                                IDbCommand commandfatiguek = new SqlCeCommand("SELECT SUM(combien) FROM DYN_joueur_fatigue WHERE type<3 AND id_joueur=" + idj, connev);
                                 fatigue2 = Convert.ToInt32(commandfatiguek.ExecuteScalar());
                                 commandfatiguek.Dispose();
                                 commandfatiguek = null;

@@ -160,6 +160,14 @@ public class ServicesTests : TestBase
         Assert.Equal(30, Entier("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE type=1"));
     }
 
+    // The day's form run (evenements.GestionForme) on the players and injury table as the data now stand
+    void GestionForme()
+    {
+        memoire_service.Charger(c);
+        frmSaisiesBoutons.Blessures = new calculblessure(new SqlCeCommand("SELECT * FROM STA_blessure ORDER BY id ASC", c).ExecuteReader(), Entier("SELECT COUNT(*) FROM STA_blessure"));
+        evenements.GestionForme(c);
+    }
+
     // My players, each worn out by a match (fatigue 100 outlasts the day's recovery) and prone to injury: the day's roll
     // injures some of them, each with his history row, his injury, the trainer's message and the league's news.
     [Fact]
@@ -168,9 +176,7 @@ public class ServicesTests : TestBase
         frmSaisiesBoutons.equipe_id = 1;
         new SqlCeCommand("UPDATE DYN_joueur SET cache_frequence_blessure=1400 WHERE team_id=1", c).ExecuteNonQuery();
         new SqlCeCommand("INSERT INTO DYN_joueur_fatigue (id_joueur, type, combien) SELECT joueur_id, 0, 100 FROM DYN_joueur WHERE team_id=1", c).ExecuteNonQuery();
-        memoire_service.Charger(c);
-        frmSaisiesBoutons.Blessures = new calculblessure(new SqlCeCommand("SELECT * FROM STA_blessure ORDER BY id ASC", c).ExecuteReader(), Entier("SELECT COUNT(*) FROM STA_blessure"));
-        evenements.GestionForme(c);
+        GestionForme();
         int blesses = Entier("SELECT COUNT(*) FROM DYN_historique_blessure");
         Assert.True(blesses > 0);
         Assert.Equal(blesses, Entier("SELECT COUNT(*) FROM DYN_joueur WHERE team_id=1 AND blesse=2"));
@@ -186,9 +192,7 @@ public class ServicesTests : TestBase
     {
         new SqlCeCommand("UPDATE DYN_joueur SET cache_frequence_blessure=18, blesse=2", c).ExecuteNonQuery();
         new SqlCeCommand("INSERT INTO DYN_joueur_fatigue (id_joueur, type, combien, duree, debut_jour, debut_mois, debut_annee, type_blessure) SELECT joueur_id, 3, 80, 30, 1, 7, 2010, 1 FROM DYN_joueur", c).ExecuteNonQuery();
-        memoire_service.Charger(c);
-        frmSaisiesBoutons.Blessures = new calculblessure(new SqlCeCommand("SELECT * FROM STA_blessure ORDER BY id ASC", c).ExecuteReader(), Entier("SELECT COUNT(*) FROM STA_blessure"));
-        evenements.GestionForme(c);
+        GestionForme();
         Assert.Equal(0, Entier("SELECT COUNT(*) FROM DYN_historique_blessure"));
     }
 

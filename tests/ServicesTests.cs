@@ -196,6 +196,22 @@ public class ServicesTests : TestBase
         Assert.Equal(0, Entier("SELECT COUNT(*) FROM DYN_historique_blessure"));
     }
 
+    // My players, each injured on 20/6 for 5 days (too short for the treatment step, blesse stays 2): on 1/7 the
+    // injury is over, so each is back, with no injury row, the trainer's return message and the league's news.
+    [Fact]
+    public void Une_blessure_courte_finit_a_son_dernier_jour()
+    {
+        frmSaisiesBoutons.equipe_id = 1;
+        new SqlCeCommand("UPDATE DYN_joueur SET cache_frequence_blessure=0, blesse=2 WHERE team_id=1", c).ExecuteNonQuery();
+        new SqlCeCommand("INSERT INTO DYN_joueur_fatigue (id_joueur, type, combien, duree, debut_jour, debut_mois, debut_annee, type_blessure) SELECT joueur_id, 3, 80, 5, 20, 6, 2010, 1 FROM DYN_joueur WHERE team_id=1", c).ExecuteNonQuery();
+        int joueurs = Entier("SELECT COUNT(*) FROM DYN_joueur WHERE team_id=1");
+        GestionForme();
+        Assert.Equal(0, Entier("SELECT COUNT(*) FROM DYN_joueur WHERE blesse>0"));
+        Assert.Equal(0, Entier("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE type=3"));
+        Assert.Equal(joueurs, Entier("SELECT COUNT(*) FROM DYN_messages WHERE type=23"));
+        Assert.Equal(joueurs, Entier("SELECT COUNT(*) FROM DYN_info_ligue WHERE type=9"));
+    }
+
     [Fact]
     public void Un_nouveau_systeme_recoit_ses_scenarios()
     {

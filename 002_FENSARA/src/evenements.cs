@@ -338,7 +338,8 @@ namespace FENSARA
                     try
                     {
                         // blesse 1 means the player is back in training and waits for the full
-                        // duration to end. Any other positive value means still injured.
+                        // duration to end. Any other positive value means still injured; an injury
+                        // of 20 days or less has no treatment step and ends at the full duration too.
                         if (ListeJ[xd].blesse > 0) //si blessé ? techinque pour tout prendre un seul mauvais request
                         {
                             IDbCommand commandBlessure = new SqlCeCommand("SELECT id,duree, debut_jour,type_blessure, debut_mois, debut_annee, combien FROM DYN_joueur_fatigue WHERE id_joueur=" + idj + " AND type=3", connev);
@@ -348,7 +349,7 @@ namespace FENSARA
                                 DateTime dtdebut = new DateTime(Convert.ToInt32(myBlessureReader["debut_annee"]), Convert.ToInt32(myBlessureReader["debut_mois"]), Convert.ToInt32(myBlessureReader["debut_jour"]));
                                 int duree = Convert.ToInt32(myBlessureReader["duree"]);
 
-                                if (ListeJ[xd].blesse == 1)
+                                if (ListeJ[xd].blesse == 1 || duree <= 20)
                                 {
 
                                     DateTime dtfin = dtdebut.AddDays(duree);

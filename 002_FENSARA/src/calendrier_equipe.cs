@@ -245,9 +245,9 @@ namespace FENSARA
             this.panel_dom.BorderStyle = BorderStyle.None;
             this.panel_aw.BorderStyle = BorderStyle.None;
 
+            SqlCeConnection connection3 = new SqlCeConnection(connexion_bdd.ConnexionString);
             try
             {
-                SqlCeConnection connection3 = new SqlCeConnection(connexion_bdd.ConnexionString);
                 connection3.Open();
 
                 //Appel du calendrier réel poour connaitre le mois affiché par défaut
@@ -478,6 +478,10 @@ namespace FENSARA
                 // filled and the calendar missing.
                 this.catch_error.Text = ex.Message;
             }
+            finally
+            {
+                connection3.Dispose();
+            }
             // Marks construction as finished. Only after this does a calendar day selection move
             // the grid selection.
             encours = 1;
@@ -498,15 +502,25 @@ namespace FENSARA
             DateTime first = new DateTime(y, m, d, 0, 0, 0);
             DateTime second = first.AddDays(1.0);
 
-            // Cleared before the query, so a day without a match leaves the panel empty.
+            // Cleared before the query, so a day without a match leaves the panel empty. The previous day's
+            // labels and logos are released first, with their fonts and images (the logo files stay locked otherwise).
+            for (int n = this.tableLayoutPanel1.Controls.Count - 1; n >= 0; n--)
+            {
+                Control ancien = this.tableLayoutPanel1.Controls[n];
+                Font police = ancien.Font == this.tableLayoutPanel1.Font ? null : ancien.Font;
+                Image logo = ancien is PictureBox ? ((PictureBox)ancien).Image : null;
+                ancien.Dispose();
+                if (police != null) police.Dispose();
+                if (logo != null) logo.Dispose();
+            }
             this.tableLayoutPanel1.Controls.Clear();
 
+            SqlCeConnection connection3 = new SqlCeConnection(connexion_bdd.ConnexionString);
             try
             {
-                SqlCeConnection connection3 = new SqlCeConnection(connexion_bdd.ConnexionString);
                 connection3.Open();
 
-                SqlCeCommand dbcmd6 = new SqlCeCommand("SELECT COUNT(*) FROM DYN_calendrier WHERE (equipe_home=@idt1 OR equipe_away=@idt2) AND date>=@debut AND date<@fin", connection3);
+                SqlCeCommand dbcmd6 = new SqlCeCommand("SELECT COUNT(*) FROM DYN_calendrier WHERE (equipe_home=@idt1 OR equipe_away=@idt2) AND date>=@debut AND date<@fin AND archives=0", connection3);
                 dbcmd6.Parameters.AddWithValue("@idt1", this.IDT);
                 dbcmd6.Parameters.AddWithValue("@idt2", this.IDT);
                 // The window runs from the day before the selected day to the end of it. The loop
@@ -519,7 +533,7 @@ namespace FENSARA
 
                 if (num3 > 0)
                 {
-                    SqlCeCommand dbcmd7 = new SqlCeCommand("SELECT DYN_calendrier.date,equipe_home, equipe_away FROM DYN_calendrier WHERE (equipe_home=@idt1 OR equipe_away=@idt2) AND date>=@debut AND date<@fin", connection3);
+                    SqlCeCommand dbcmd7 = new SqlCeCommand("SELECT DYN_calendrier.date,equipe_home, equipe_away FROM DYN_calendrier WHERE (equipe_home=@idt1 OR equipe_away=@idt2) AND date>=@debut AND date<@fin AND archives=0", connection3);
                     dbcmd7.Parameters.AddWithValue("@idt1", this.IDT);
                     dbcmd7.Parameters.AddWithValue("@idt2", this.IDT);
                     dbcmd7.Parameters.AddWithValue("@debut", first.AddDays(-1));
@@ -668,12 +682,15 @@ namespace FENSARA
                     }
 
                 }
-                connection3.Close();
-                connection3.Dispose();
             }
             catch (Exception ex)
             {
                 calculs.Erreur("dcalendrier equipe" + ex.Message);
+            }
+            finally
+            {
+                connection3.Close();
+                connection3.Dispose();
             }
         }
 
@@ -771,9 +788,9 @@ namespace FENSARA
                 catch
                 { }
 
+                SqlCeConnection connection3 = new SqlCeConnection(connexion_bdd.ConnexionString);
                 try
                 {
-                    SqlCeConnection connection3 = new SqlCeConnection(connexion_bdd.ConnexionString);
                     connection3.Open();
 
 
@@ -785,12 +802,15 @@ namespace FENSARA
                     // the selection onto d1, even when d1 is already the selected day.
                     this.calendrier_eq.SelectDate(d1.AddMonths(1));
                     this.calendrier_eq.SelectDate(d1);
-
-                    connection3.Close();
                 }
                 catch (Exception ex)
                 {
                     calculs.Erreur("+pb selection index changed calendrier equipe" + ex.Message);
+                }
+                finally
+                {
+                    connection3.Close();
+                    connection3.Dispose();
                 }
                 
             }

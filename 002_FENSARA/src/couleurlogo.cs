@@ -13,10 +13,16 @@ public class couleurlogo
     {
         bp = null;
         bp = new Bitmap(filename);
-        ChangerPixel(homeequipe, awayequipe, Ref1, Ref2);
-        Save(fin, fm);
-        bp.Dispose();
-        bp = null;
+        try
+        {
+            ChangerPixel(homeequipe, awayequipe, Ref1, Ref2);
+            Save(fin, fm);
+        }
+        finally
+        {
+            bp.Dispose();
+            bp = null;
+        }
     }
     public void ChangerPixel(Color c1, Color c2, Color ref1, Color ref2)
     {

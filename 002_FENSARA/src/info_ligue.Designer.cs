@@ -257,10 +257,10 @@ namespace FENSARA
             auteur_sujet.Columns[0].HeaderText =frmSaisiesBoutons.RM.GetString("MESSAGE_SUJET");
             Int32 a = 0;
             button3.Text = frmSaisiesBoutons.RM.GetString("SOUS_MENU_CHAMP");
+            SqlCeConnection con = new SqlCeConnection(connexion_bdd.ConnexionString);
             try
             {
             
-            SqlCeConnection con = new SqlCeConnection(connexion_bdd.ConnexionString);
                con.Open();
                 contextMenuStrip1.Items.Clear();
                 ToolStripMenuItem item = new ToolStripMenuItem();
@@ -333,13 +333,15 @@ namespace FENSARA
               }
               a = Convert.ToInt32(command1.ExecuteScalar());
               command1.Dispose();
-
-           con.Close();
-            con.Dispose();
         }
         catch (Exception ex)
         {
            calculs.Erreur("info ligue ee" + ex.Message);
+        }
+        finally
+        {
+           con.Close();
+            con.Dispose();
         }
             checkBox1.Text = frmSaisiesBoutons.RM.GetString("INFO_LIGUE_RUMEUR");
             checkBox2.Text = frmSaisiesBoutons.RM.GetString("INFO_LIGUE_SIGNATURE");
@@ -370,11 +372,11 @@ namespace FENSARA
         {
             if (stop == 0)
             {
+                SqlCeConnection con = new SqlCeConnection(connexion_bdd.ConnexionString);
                 try
                 {
                     auteur_sujet.Rows.Clear();
 
-                    SqlCeConnection con = new SqlCeConnection(connexion_bdd.ConnexionString);
                     con.Open();
 
                     String filtre = "";
@@ -513,12 +515,15 @@ namespace FENSARA
                         auteur_sujet.Rows[0].Selected = false;
                         auteur_sujet.Rows[0].Selected = true;
                     }
-                    con.Close();
-                    con.Dispose();
                 }
                 catch (Exception ex)
                 {
                     calculs.Erreur( ex.Message);
+                }
+                finally
+                {
+                    con.Close();
+                    con.Dispose();
                 }
             }
         }
@@ -599,13 +604,17 @@ namespace FENSARA
         {
             if (e.RowIndex < 0)
             {
-                SolidBrush couleur = new SolidBrush(Color.White);
-                e.Graphics.DrawImage(new Bitmap("images/design/in game/colonne.bmp"), e.CellBounds);
-                try
+                using (SolidBrush couleur = new SolidBrush(Color.White))
+                using (Bitmap colonne = new Bitmap("images/design/in game/colonne.bmp"))
                 {
-                    e.Graphics.DrawString(auteur_sujet.Columns[e.ColumnIndex].HeaderText, new System.Drawing.Font(frmSaisiesBoutons.DatagridColumnPolice, frmSaisiesBoutons.DatagridColumnTaille, frmSaisiesBoutons.DatagridColumnFontStyle), couleur, new Point(e.CellBounds.X +frmSaisiesBoutons.DatagridColumnTextePositionX, frmSaisiesBoutons.DatagridColumnTextePositionY));
+                    e.Graphics.DrawImage(colonne, e.CellBounds);
+                    try
+                    {
+                        using (System.Drawing.Font police = new System.Drawing.Font(frmSaisiesBoutons.DatagridColumnPolice, frmSaisiesBoutons.DatagridColumnTaille, frmSaisiesBoutons.DatagridColumnFontStyle))
+                            e.Graphics.DrawString(auteur_sujet.Columns[e.ColumnIndex].HeaderText, police, couleur, new Point(e.CellBounds.X +frmSaisiesBoutons.DatagridColumnTextePositionX, frmSaisiesBoutons.DatagridColumnTextePositionY));
+                    }
+                    catch { }
                 }
-                catch { }
                 e.Handled = true;
             }
         }

@@ -94,4 +94,16 @@ public class FenetreTests : JeuTestBase
             Assert.Same(c, Trouver<choisir_equipe>());
         }
     }
+
+    // Lyon's ten contracts (two guards) began on 15 August 2009, before the career's start on 1 July 2010: a team of
+    // five or more with two guards and a Flex coach plays type 7.
+    [Fact]
+    public void LesContratsCommencesLAnDernierComptentDansLeTypeDeJeu()
+    {
+        Scalaire("UPDATE DYN_coach SET type_jeu=0 WHERE equipe_id=2");
+        Scalaire("UPDATE DYN_contrat SET debut_jour=15, debut_mois=8, debut_annee=2009 WHERE id_equipe=2");
+        Valider("Dupont", 1, 1, 1970);
+
+        Assert.Equal(7, Nombre("SELECT type_jeu FROM DYN_equipe WHERE id_equipe=2"));
+    }
 }

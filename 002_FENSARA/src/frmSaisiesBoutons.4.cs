@@ -102,7 +102,8 @@ namespace FENSARA
 
 						// Définition du type de jeu
 						// Nombre de joueur
-						IDbCommand request_nb = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE id_equipe=" + rs_e_id + " AND debut_jour<=" + aujourdhui.Day + " AND debut_mois<=" + aujourdhui.Month + " AND debut_annee<=" + aujourdhui.Year + " AND statut<=2", sql_connexion);
+						IDbCommand request_nb = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE id_equipe=" + rs_e_id + " AND debut_annee*10000+debut_mois*100+debut_jour<=@jour AND statut<=2", sql_connexion);
+						request_nb.Parameters.Add(new SqlCeParameter("@jour", gestion_contrats.DateEntier(aujourdhui)));
 						int nb_j = Convert.ToInt32(request_nb.ExecuteScalar());
 						request_nb.Dispose();
 
@@ -216,7 +217,8 @@ namespace FENSARA
 						rs_base_p.Dispose();
 
 						// Verification pour savoir s'il ya plus de 0 meneurs dans le roster
-						IDbCommand requete_nb_m = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE id_equipe=" + rs_e_id + " AND debut_jour<=" + aujourdhui.Day + " AND debut_mois<=" + aujourdhui.Month + " AND debut_annee<=" + aujourdhui.Year + " AND responsabilite<=1", sql_connexion);
+						IDbCommand requete_nb_m = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE id_equipe=" + rs_e_id + " AND debut_annee*10000+debut_mois*100+debut_jour<=@jour AND responsabilite<=1", sql_connexion);
+						requete_nb_m.Parameters.Add(new SqlCeParameter("@jour", gestion_contrats.DateEntier(aujourdhui)));
 						int nb_m = Convert.ToInt32(requete_nb_m.ExecuteScalar());
 						requete_nb_m.Dispose();
 

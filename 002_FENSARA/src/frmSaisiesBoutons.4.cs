@@ -174,7 +174,7 @@ namespace FENSARA
 							{
 								// Sums each rating's squared distance from moy_team, which gives
 								// the numerator of a population variance.
-								moy_10_j += (Convert.ToDouble(rs_moy_10["moyenne"]) - moy_team) * (Convert.ToInt32(rs_moy_10["moyenne"]) - moy_team);
+								moy_10_j += (Convert.ToDouble(rs_moy_10["moyenne"]) - moy_team) * (Convert.ToDouble(rs_moy_10["moyenne"]) - moy_team);
 							}
 						}
 						rs_moy_10.Dispose();
@@ -272,7 +272,7 @@ namespace FENSARA
 										// The seed comes from the clock, so two Random objects
 										// created within the same tick produce the same draw.
 										Random r_te_3 = new Random((int) DateTime.Now.Ticks);
-										int rd_te_3 = t_te_3[r_te_3.Next(0, 2)];
+										int rd_te_3 = t_te_3[r_te_3.Next(0, 3)];
 										IDbCommand modif_te_3 = new SqlCeCommand("UPDATE DYN_equipe SET type_jeu=" + rd_te_3 + " WHERE id_equipe=" + rs_e_id, sql_connexion);
 										modif_te_3.ExecuteNonQuery();
 									}
@@ -321,7 +321,7 @@ namespace FENSARA
 										// code is drawn from this array.
 										int[] t_te_3_m2 = new[] {4, 5, 6, 7};
 										Random r_te_3_m2 = new Random((int) DateTime.Now.Ticks);
-										int rd_te_3_m2 = t_te_3_m2[r_te_3_m2.Next(0, 3)];
+										int rd_te_3_m2 = t_te_3_m2[r_te_3_m2.Next(0, 4)];
 										IDbCommand modif_te_3_m2 = new SqlCeCommand("UPDATE DYN_equipe SET type_jeu=" + rd_te_3_m2 + " WHERE id_equipe=" + rs_e_id, sql_connexion);
 										modif_te_3_m2.ExecuteNonQuery();
 									}
@@ -368,7 +368,7 @@ namespace FENSARA
 									{
 										int[] t_te_3_m3 = new[] {8, 9, 10, 11, 12};
 										Random r_te_3_m3 = new Random((int) DateTime.Now.Ticks);
-										int rd_te_3_m3 = t_te_3_m3[r_te_3_m3.Next(0, 4)];
+										int rd_te_3_m3 = t_te_3_m3[r_te_3_m3.Next(0, 5)];
 										IDbCommand modif_te_3_m3 = new SqlCeCommand("UPDATE DYN_equipe SET type_jeu=" + rd_te_3_m3 + " WHERE id_equipe=" + rs_e_id, sql_connexion);
 										modif_te_3_m3.ExecuteNonQuery();
 									}
@@ -417,7 +417,7 @@ namespace FENSARA
 									{
 										int[] t_te_3_m4 = new[] {13, 14, 15, 16};
 										Random r_te_3_m4 = new Random((int) DateTime.Now.Ticks);
-										int rd_te_3_m4 = t_te_3_m4[r_te_3_m4.Next(0, 3)];
+										int rd_te_3_m4 = t_te_3_m4[r_te_3_m4.Next(0, 4)];
 										IDbCommand modif_te_3_m4 = new SqlCeCommand("UPDATE DYN_equipe SET type_jeu=" + rd_te_3_m4 + " WHERE id_equipe=" + rs_e_id, sql_connexion);
 										modif_te_3_m4.ExecuteNonQuery();
 									}
@@ -466,7 +466,7 @@ namespace FENSARA
 									{
 										int[] t_te_3_m5 = new[] {17, 18, 19, 20};
 										Random r_te_3_m5 = new Random((int) DateTime.Now.Ticks);
-										int rd_te_3_m5 = t_te_3_m5[r_te_3_m5.Next(0, 3)];
+										int rd_te_3_m5 = t_te_3_m5[r_te_3_m5.Next(0, 4)];
 										IDbCommand modif_te_3_m5 = new SqlCeCommand("UPDATE DYN_equipe SET type_jeu=" + rd_te_3_m5 + " WHERE id_equipe=" + rs_e_id, sql_connexion);
 										modif_te_3_m5.ExecuteNonQuery();
 									}

@@ -102,7 +102,8 @@ namespace FENSARA
 
 						// Définition du type de jeu
 						// Nombre de joueur
-						IDbCommand request_nb = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE id_equipe=" + rs_e_id + " AND debut_jour<=" + aujourdhui.Day + " AND debut_mois<=" + aujourdhui.Month + " AND debut_annee<=" + aujourdhui.Year + " AND statut<=2", sql_connexion);
+						IDbCommand request_nb = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE id_equipe=" + rs_e_id + " AND debut_annee*10000+debut_mois*100+debut_jour<=@jour AND statut<=2", sql_connexion);
+						request_nb.Parameters.Add(new SqlCeParameter("@jour", gestion_contrats.DateEntier(aujourdhui)));
 						int nb_j = Convert.ToInt32(request_nb.ExecuteScalar());
 						request_nb.Dispose();
 
@@ -173,7 +174,7 @@ namespace FENSARA
 							{
 								// Sums each rating's squared distance from moy_team, which gives
 								// the numerator of a population variance.
-								moy_10_j += (Convert.ToDouble(rs_moy_10["moyenne"]) - moy_team) * (Convert.ToInt32(rs_moy_10["moyenne"]) - moy_team);
+								moy_10_j += (Convert.ToDouble(rs_moy_10["moyenne"]) - moy_team) * (Convert.ToDouble(rs_moy_10["moyenne"]) - moy_team);
 							}
 						}
 						rs_moy_10.Dispose();
@@ -216,7 +217,8 @@ namespace FENSARA
 						rs_base_p.Dispose();
 
 						// Verification pour savoir s'il ya plus de 0 meneurs dans le roster
-						IDbCommand requete_nb_m = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE id_equipe=" + rs_e_id + " AND debut_jour<=" + aujourdhui.Day + " AND debut_mois<=" + aujourdhui.Month + " AND debut_annee<=" + aujourdhui.Year + " AND responsabilite<=1", sql_connexion);
+						IDbCommand requete_nb_m = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE id_equipe=" + rs_e_id + " AND debut_annee*10000+debut_mois*100+debut_jour<=@jour AND responsabilite<=1", sql_connexion);
+						requete_nb_m.Parameters.Add(new SqlCeParameter("@jour", gestion_contrats.DateEntier(aujourdhui)));
 						int nb_m = Convert.ToInt32(requete_nb_m.ExecuteScalar());
 						requete_nb_m.Dispose();
 
@@ -270,7 +272,7 @@ namespace FENSARA
 										// The seed comes from the clock, so two Random objects
 										// created within the same tick produce the same draw.
 										Random r_te_3 = new Random((int) DateTime.Now.Ticks);
-										int rd_te_3 = t_te_3[r_te_3.Next(0, 2)];
+										int rd_te_3 = t_te_3[r_te_3.Next(0, 3)];
 										IDbCommand modif_te_3 = new SqlCeCommand("UPDATE DYN_equipe SET type_jeu=" + rd_te_3 + " WHERE id_equipe=" + rs_e_id, sql_connexion);
 										modif_te_3.ExecuteNonQuery();
 									}
@@ -319,7 +321,7 @@ namespace FENSARA
 										// code is drawn from this array.
 										int[] t_te_3_m2 = new[] {4, 5, 6, 7};
 										Random r_te_3_m2 = new Random((int) DateTime.Now.Ticks);
-										int rd_te_3_m2 = t_te_3_m2[r_te_3_m2.Next(0, 3)];
+										int rd_te_3_m2 = t_te_3_m2[r_te_3_m2.Next(0, 4)];
 										IDbCommand modif_te_3_m2 = new SqlCeCommand("UPDATE DYN_equipe SET type_jeu=" + rd_te_3_m2 + " WHERE id_equipe=" + rs_e_id, sql_connexion);
 										modif_te_3_m2.ExecuteNonQuery();
 									}
@@ -366,7 +368,7 @@ namespace FENSARA
 									{
 										int[] t_te_3_m3 = new[] {8, 9, 10, 11, 12};
 										Random r_te_3_m3 = new Random((int) DateTime.Now.Ticks);
-										int rd_te_3_m3 = t_te_3_m3[r_te_3_m3.Next(0, 4)];
+										int rd_te_3_m3 = t_te_3_m3[r_te_3_m3.Next(0, 5)];
 										IDbCommand modif_te_3_m3 = new SqlCeCommand("UPDATE DYN_equipe SET type_jeu=" + rd_te_3_m3 + " WHERE id_equipe=" + rs_e_id, sql_connexion);
 										modif_te_3_m3.ExecuteNonQuery();
 									}
@@ -415,7 +417,7 @@ namespace FENSARA
 									{
 										int[] t_te_3_m4 = new[] {13, 14, 15, 16};
 										Random r_te_3_m4 = new Random((int) DateTime.Now.Ticks);
-										int rd_te_3_m4 = t_te_3_m4[r_te_3_m4.Next(0, 3)];
+										int rd_te_3_m4 = t_te_3_m4[r_te_3_m4.Next(0, 4)];
 										IDbCommand modif_te_3_m4 = new SqlCeCommand("UPDATE DYN_equipe SET type_jeu=" + rd_te_3_m4 + " WHERE id_equipe=" + rs_e_id, sql_connexion);
 										modif_te_3_m4.ExecuteNonQuery();
 									}
@@ -464,7 +466,7 @@ namespace FENSARA
 									{
 										int[] t_te_3_m5 = new[] {17, 18, 19, 20};
 										Random r_te_3_m5 = new Random((int) DateTime.Now.Ticks);
-										int rd_te_3_m5 = t_te_3_m5[r_te_3_m5.Next(0, 3)];
+										int rd_te_3_m5 = t_te_3_m5[r_te_3_m5.Next(0, 4)];
 										IDbCommand modif_te_3_m5 = new SqlCeCommand("UPDATE DYN_equipe SET type_jeu=" + rd_te_3_m5 + " WHERE id_equipe=" + rs_e_id, sql_connexion);
 										modif_te_3_m5.ExecuteNonQuery();
 									}

@@ -1,7 +1,7 @@
 // Tests of the updater (001_SYRINOR, Form1). A real FTP server (pyftpdlib) serves a folder holding the files and a
 // version.txt written from them; Form1 runs as Program runs it (Application.Run), in a domain that reads its settings
 // from SYRINOR.exe.config of the test's application folder (the current directory). FENSARA.exe in
-// Application.StartupPath is a small generated program, version 1.0.0.0, that notes its start.
+// Application.StartupPath is a small generated program, version 1.0.0.0 unless a test copies another, that notes its start.
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
@@ -19,7 +19,7 @@ using Xunit;
 
 public class UpdaterTests : IDisposable
 {
-    static readonly string Factice = FaireFactice();
+    static readonly string Factice = FaireFactice("1.0.0.0");
     readonly string racine = Path.Combine(Path.GetTempPath(), "syrinor-" + Guid.NewGuid().ToString("N"));
     readonly string cwd = Directory.GetCurrentDirectory();
     string Serveur { get { return Path.Combine(racine, "serveur"); } }
@@ -84,6 +84,17 @@ public class UpdaterTests : IDisposable
         Assert.Equal(File.ReadAllBytes(Path.Combine(Serveur, "Data/Equipes.bin")), File.ReadAllBytes("Data/Equipes.bin"));
         Assert.Equal("ancien logo", File.ReadAllText("Data/Logo.png"));
         Assert.False(File.Exists(Path.Combine(racine, "Hors.txt")));
+    }
+
+    // Versions are ordered by number: 10.0.0.0 comes after 9.0.0.0 (as text, "10" sorts before "9").
+    [Theory]
+    [InlineData("9.0.0.0", "10.0.0.0", new[] { "Update" })]
+    [InlineData("10.0.0.0", "9.0.0.0", new string[0])]
+    public void VersionsCompareesParNombre(string jeu, string serveur, string[] boites)
+    {
+        File.Copy(FaireFactice(jeu), Path.Combine(Application.StartupPath, "FENSARA.exe"), true);
+        Servir(serveur);
+        Assert.Equal(boites, Lancer(DialogResult.No).Boites);
     }
 
     [Fact]
@@ -158,11 +169,11 @@ public class UpdaterTests : IDisposable
         return File.Exists(fichier) ? File.ReadAllText(fichier) : null;
     }
 
-    static string FaireFactice()
+    static string FaireFactice(string version)
     {
-        CompilerParameters p = new CompilerParameters { GenerateExecutable = true, OutputAssembly = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "factice.exe") };
+        CompilerParameters p = new CompilerParameters { GenerateExecutable = true, OutputAssembly = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "factice-" + version + ".exe") };
         CompilerResults r = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(p,
-            "[assembly: System.Reflection.AssemblyFileVersion(\"1.0.0.0\")] class P { static void Main(string[] a) { try { System.IO.File.WriteAllText(" +
+            "[assembly: System.Reflection.AssemblyFileVersion(\"" + version + "\")] class P { static void Main(string[] a) { try { System.IO.File.WriteAllText(" +
             "System.IO.Path.GetFileName(System.Reflection.Assembly.GetEntryAssembly().Location) + \".lance\", string.Join(\" \", a)); } catch { } } }");
         if (r.Errors.HasErrors) throw new InvalidOperationException(r.Errors[0].ToString());
         return p.OutputAssembly;

@@ -275,9 +275,10 @@ namespace SYRINOR
                                     //Lit la ligne 0 du txt qui correspond a la version
                                     this.VersionServeur = ligne;
 
-                                    //Compare la version du Jeu avec la version du Serveur, sinon continu
-                                    //Si la version local et plus vieille, download sinon stop
-                                    if (VersionServeur.CompareTo(VersionJeu) < 0 || VersionServeur.CompareTo(VersionJeu) == 0)
+                                    //Compare la version du Jeu avec la version du Serveur par numéros, sinon continu
+                                    //Si la version local et plus vieille (ou illisible), download sinon stop
+                                    Version versionJeu;
+                                    if (Version.TryParse(VersionJeu, out versionJeu) && new Version(VersionServeur).CompareTo(versionJeu) <= 0)
                                         return;
                                 }
                                 else if (i == 1)

@@ -97,6 +97,22 @@ public class UpdaterTests : IDisposable
         Assert.Equal(boites, Lancer(DialogResult.No).Boites);
     }
 
+    // A listed file missing on the server, or served with another size than the list's: the update stops with an error
+    // and the old file stays whole, with nothing left beside it.
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void TelechargementRateGardeLAncienFichier(bool manquant)
+    {
+        Servir("2.0.0.0");
+        if (manquant) File.Delete(Path.Combine(Serveur, "Data/Equipes.bin"));
+        else File.AppendAllText(Path.Combine(Serveur, "Data/Equipes.bin"), "!");
+        Resultat r = Lancer(DialogResult.Yes);
+        Assert.Equal(new[] { "Update", "Download Error" }, r.Boites);
+        Assert.Equal("ancien", File.ReadAllText("Data/Equipes.bin"));
+        Assert.Equal(new[] { "Equipes.bin", "Logo.png" }, Directory.GetFiles("Data").Select(Path.GetFileName).OrderBy(x => x, StringComparer.Ordinal));
+    }
+
     [Fact]
     public void FermerLanceLeJeu()
     {

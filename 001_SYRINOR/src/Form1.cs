@@ -183,8 +183,8 @@ namespace SYRINOR
 
                 string AdresseLocal = dossierDestination.Substring(1) + fileName;
 
-                //Lance le téléchargement
-                client.DownloadFileAsync(new Uri(FullPath), AdresseLocal);    
+                //Lance le téléchargement sous un nom provisoire : l'ancien fichier n'est remplacé qu'une fois le nouveau complet
+                client.DownloadFileAsync(new Uri(FullPath), AdresseLocal + ".maj");
             }
             catch (InvalidCastException) { }
             catch (ArgumentException) { }
@@ -206,6 +206,27 @@ namespace SYRINOR
 
         void client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            string AdresseLocal = ListeDossiers[U].Substring(1) + ListeFichiers[U];
+
+            try
+            {
+                //Un téléchargement en erreur, annulé ou dont la taille n'est pas celle de version.txt n'est pas gardé
+                if (e.Error != null || e.Cancelled || new FileInfo(AdresseLocal + ".maj").Length != SizeFichiers[U])
+                    throw e.Error ?? new WebException("Wrong file size : " + ListeFichiers[U]);
+
+                //Remplace l'ancien fichier par le nouveau
+                File.Delete(AdresseLocal);
+                File.Move(AdresseLocal + ".maj", AdresseLocal);
+            }
+            catch (Exception ex)
+            {
+                //Supprime le fichier provisoire, garde l'ancien et arrête la mise à jour
+                File.Delete(AdresseLocal + ".maj");
+                MessageBox.Show(ex.Message, "Download Error");
+                Application.Exit();
+                return;
+            }
+
             //Si le téléchargement est fini
             U++;
 

@@ -94,4 +94,46 @@ public class FenetreTests : JeuTestBase
             Assert.Same(c, Trouver<choisir_equipe>());
         }
     }
+
+    // No team (id 0, or no id at all): nothing is set up and the form can be used again.
+    [Fact]
+    public void SansEquipeLeFormulaireResteUtilisable()
+    {
+        foreach (string id in new[] { "0", "" })
+        {
+            Trouver<choisir_equipe>().id_equip.Text = id;
+            choisir_equipe c = Valider("Dupont", 1, 1, 1970);
+
+            Assert.True(fenetre.Enabled);
+            Assert.Same(c, Trouver<choisir_equipe>());
+            Assert.Equal(0, Nombre("SELECT COUNT(*) FROM DYN_joueur_forme"));
+        }
+    }
+
+    // A database step of the team setup fails (here a player row without a birth year): the error is shown and the
+    // form can be used again.
+    [Fact]
+    public void UneErreurDeBaseRendLeFormulaireUtilisable()
+    {
+        Scalaire("UPDATE DYN_joueur SET annee_naissance=NULL WHERE joueur_id=1");
+        choisir_equipe c = Valider("Dupont", 1, 1, 1970);
+
+        Assert.StartsWith("888", Assert.Single(boites));
+        Assert.True(fenetre.Enabled);
+        Assert.Same(c, Trouver<choisir_equipe>());
+    }
+
+    // The check connects to the FTP server it is given (here one on this machine), not to an outside host.
+    [Fact]
+    public void LaConnexionSeVerifieSurLeServeurDonne()
+    {
+        System.Net.Sockets.TcpListener serveur = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        serveur.Start();
+        string adresse = "127.0.0.1:" + ((System.Net.IPEndPoint)serveur.LocalEndpoint).Port;
+        Assert.True(connexion_serveur.VerifierConnexion("", adresse, ""));
+        serveur.Stop();
+
+        Assert.False(connexion_serveur.VerifierConnexion("", adresse, ""));
+        Assert.StartsWith("Probleme pour se connecter au serveur !", Assert.Single(boites));
+    }
 }

@@ -14,10 +14,12 @@ namespace FENSARA
 		{
 			// vérifie la connexion
 			try {
-			// Only opening a TCP connection to port 80 counts as success; the socket is closed at
-			// once, and DNS or refused-connection errors go to the catch.
-			TcpClient google = new TcpClient("www.google.com", 80);
-			google.Close();
+			// Only opening a TCP connection to the FTP server (its port if ftpServerIP gives one, else
+			// 21) counts as success; the socket is closed at once, and DNS or refused-connection
+			// errors go to the catch.
+			Uri serveur = new Uri("ftp://" + ftpServerIP);
+			TcpClient client = new TcpClient(serveur.Host, serveur.Port);
+			client.Close();
 			
 				return(true);
 			}

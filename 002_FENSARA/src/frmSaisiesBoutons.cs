@@ -14,16 +14,15 @@ namespace FENSARA {
 		private void valider_choix_equipe(object sender,EventArgs e)
 		{
 			int erreur=0;
-			// The form stays disabled while the team is being set up. It is re-enabled only when
-			// the input is incomplete, the birth date rejected or after the game design is loaded,
-			// so an exception leaves it disabled.
+			// The form stays disabled while the team is being set up. It is re-enabled when the
+			// input is incomplete or rejected, when a step fails, or after the game design is loaded.
 			this.Enabled=false;
 			choose_team.progressBar1.Visible=true;
 			choose_team.progressBar1.Minimum=0;
 			
-			// This conversion runs outside any try block, so a non-numeric team id throws straight
-			// out of the handler.
-			int id = Convert.ToInt32(choose_team.id_equip.Text);
+			// An empty or non-numeric team id leaves id at 0, which the id check below rejects.
+			int id;
+			int.TryParse(choose_team.id_equip.Text, out id);
 			int Pays_Id=choose_team.PaysId;
 
 			//Effectuer des vérifications concernant les infos du coach
@@ -140,11 +139,14 @@ namespace FENSARA {
 					catch(Exception err)
 					{
 						calculs.Erreur("Validation profil"+err.Message);
+						erreur=1;
+						this.Enabled=true;
 					}
 				}
 				else
 				{
 					erreur=1;
+					this.Enabled=true;
 				}
 			}
 			else
@@ -162,7 +164,8 @@ namespace FENSARA {
 				choose_team.nationalite_new_coach.Text=RM.GetString("NATIONALITE_NEW_COACH");
 				erreur=1;
 			}
-			// erreur is set for a missing field, a team id of zero or a rejected birth date.
+			// erreur is set for a missing field, a team id of zero, a rejected birth date or a database
+			// error while adding the coach.
 			if(erreur==0)
 			{
 				try
@@ -330,12 +333,13 @@ namespace FENSARA {
 					//On reset le tout via un changement de design
 					this.Enabled=true;
 					// This call runs only after every step above succeeds. Any exception ends in
-					// the 888 error message instead.
+					// the 888 error message instead, and the form is usable again.
 					change_design_to_game();
 				}
 				catch (Exception ex)
 				{
 					calculs.Erreur("888"+ex.Message);
+					this.Enabled=true;
 				}
 			}
 		}

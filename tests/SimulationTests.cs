@@ -73,6 +73,22 @@ public class SimulationTests : TestBase
         Assert.Equal(1, Nombre("SELECT COUNT(*) FROM DYN_resultat WHERE id_match=1"));
     }
 
+    // A system that cannot be read (no defence) is reported, and the window is usable again.
+    [Fact]
+    public void UnSystemeIlisibleLaisseLaFenetreUtilisable()
+    {
+        Sql("UPDATE DYN_systemes SET scenario=1, defense=NULL WHERE id=1");
+        using (SqlCeConnection s = new SqlCeConnection(connexion_bdd.ConnexionSysteme))
+        {
+            s.Open();
+            new SqlCeCommand("INSERT INTO Infos_scenarios (id_systeme) VALUES (1)", s).ExecuteNonQuery();
+        }
+        fenetre.Show();
+        Appeler("change_design_to_game");
+        Assert.StartsWith("Probleme pour mettre les systèmes en mémoire", Assert.Single(boites));
+        Assert.True(fenetre.Enabled);
+    }
+
     [Fact]
     public void LeResultatEgaleLaSommeDesPointsDesJoueurs()
     {

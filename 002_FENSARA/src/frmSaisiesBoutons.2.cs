@@ -72,6 +72,7 @@ namespace FENSARA
 						IDbCommand cmd2=new SqlCeCommand("SELECT COUNT(*) FROM Infos_scenarios WHERE id_systeme="+Convert.ToInt32(reader["id"]),connev2);
 						if(Convert.ToInt32(cmd2.ExecuteScalar())==0)
 						{
+							cmd2.Connection=connev;
 							cmd2.CommandText="UPDATE DYN_systemes SET scenario=0 WHERE id="+Convert.ToInt32(reader["id"]);
 							cmd2.ExecuteNonQuery();
 						}
@@ -138,6 +139,7 @@ namespace FENSARA
 			catch(Exception ex)
 			{
 				calculs.Erreur("Probleme pour mettre les systèmes en mémoire"+ex.Message);
+				this.Enabled=true;
 			}
 		}
 		private void ChargerParams(SqlCeConnection connev)
@@ -440,9 +442,9 @@ namespace FENSARA
 					equipe_away=Convert.ToInt32(reader5["equipe_away"]);
 				}
 				reader5.Dispose();
-				Random rnd=new Random((int)DateTime.Now.Ticks);
+				Random rnd=new Random((int)DateTime.Now.Ticks+id_match);
 				int aleathome=rnd.Next(1,6);
-				int aleataway=0;
+				int aleataway=rnd.Next(1,6);
 				// A team with fewer than five players always loses: the opponent gets 30 and it
 				// gets 0, before any average is read.
 				if(memoire_service.RechercherEquipeParId(equipe_home).Listej.Count<5)

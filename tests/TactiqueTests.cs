@@ -161,4 +161,44 @@ public class TactiqueTests : JeuTestBase
         Assert.False(Champ<Panel>("panel_actions").Visible);
         Assert.False(Champ<Button>("button_modifier").Enabled);
     }
+
+    [Fact]
+    public void CreerPrendLeNumeroLibreQuandLeNomNumeroteEstLuEnPremier()
+    {
+        // The name and its numbered name already there, the numbered one first in the folder's listing (the file
+        // system's order: names are tried until one pair is listed so).
+        string nom = Enumerable.Range(0, 100).Select(n => "Flex" + n).First(n =>
+        {
+            File.Copy("tactiques/systemes/base.xml", "tactiques/systemes/" + n + ".xml");
+            File.Copy("tactiques/systemes/base.xml", "tactiques/systemes/" + n + "1.xml");
+            if (Directory.GetFiles("tactiques/systemes", "*.xml")[0] == "tactiques/systemes/" + n + "1.xml")
+                return true;
+            File.Delete("tactiques/systemes/" + n + ".xml");
+            File.Delete("tactiques/systemes/" + n + "1.xml");
+            return false;
+        });
+        Creer(nom, 0, 0);
+        Assert.Equal(nom + "2", Editeur.NomNouveauSysteme);
+        Assert.Equal(1, Nombre("SELECT COUNT(*) FROM DYN_systemes WHERE nom='" + nom + "2'"));
+        Assert.Empty(boites);
+    }
+
+    [Fact]
+    public void UneCopieRateeArreteLaCreation()
+    {
+        // No folder 'Zone 2' to copy base.xml into: its error alone, and the entry form stays open.
+        Creer("Zone 2/3", 0, 2);
+        Assert.Single(boites);
+        Assert.True(Champ<Panel>("panel_systeme").Visible);
+    }
+
+    [Fact]
+    public void UnSystemeCreeSansDescriptionNeGardePasCelleDuPrecedent()
+    {
+        Menu("button_charger", "Attaque placee");
+        Creer("Flex", 0, 0);
+        Assert.Equal("", Scalaire("SELECT description FROM DYN_systemes WHERE nom='Flex'"));
+        Assert.Equal("", Lire("Flex", "//information[@id='1']", 1));
+        Assert.Empty(boites);
+    }
 }

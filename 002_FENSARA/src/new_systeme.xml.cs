@@ -132,6 +132,7 @@ namespace FENSARA
 			//variables de la saisie
 			Facea = -1;
 			IdFormationDepart = -1;
+			DescriptionNouveauSysteme = "";
 
 			Conseil.Visible = false;
 			panel_systeme.BringToFront();
@@ -283,7 +284,8 @@ namespace FENSARA
 				string NomCopie = "";
 
 				// Each of the three stages catches its own error and reports it through
-				// calculs.Erreur. A failure does not stop the next stage from running.
+				// calculs.Erreur. A failed copy ends the creation there, with the entry form open;
+				// a later failure does not stop the next stage from running.
 				try
 				{
 					//vérifie que le dossier existe
@@ -321,9 +323,9 @@ namespace FENSARA
 						{
 							//si fichier existe, on indique le nouveau nom
 							i += 1;
-							// Going back to the start of the list means that a new candidate is
-							// checked against the files already passed.
-							a = 0;
+							// Going back to the start of the list (the loop's a++ brings -1 to 0)
+							// means that a new candidate is checked against every file again.
+							a = -1;
 						}
 					}
 					//nom de départ
@@ -364,6 +366,7 @@ namespace FENSARA
 				catch (Exception excep)
 				{
 					calculs.Erreur("new systeme" + excep.Message);
+					return;
 				}
 
 				try
@@ -703,7 +706,7 @@ namespace FENSARA
 				Joueurs[3].Action[0] = 10;
 				Joueurs[4].Action[0] = 10;
 				Joueurs[5].Action[0] = 10;
-				// Called whether or not a new system was created.
+				// Called whether or not a new system was created, but not after a failed copy.
 				this.Charger_Systeme();
 			}
 			catch (Exception ecep)

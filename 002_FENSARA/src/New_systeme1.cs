@@ -30,11 +30,11 @@ namespace FENSARA
                     }
                     this.panel_actions.Visible = false;
                     this.dataGridView1.Rows.Clear();
-                    this.Joueurs[1].Affichage.Text = "";
-                    this.Joueurs[2].Affichage.Text = "";
-                    this.Joueurs[3].Affichage.Text = "";
-                    this.Joueurs[4].Affichage.Text = "";
-                    this.Joueurs[5].Affichage.Text = "";
+                    this.Joueurs[1].Affichage.Dispose();
+                    this.Joueurs[2].Affichage.Dispose();
+                    this.Joueurs[3].Affichage.Dispose();
+                    this.Joueurs[4].Affichage.Dispose();
+                    this.Joueurs[5].Affichage.Dispose();
 
                     // Index 0 only has j handled; jD is disposed for indices 1 to 5, matching the
                     // five defenders attached below.
@@ -62,9 +62,9 @@ namespace FENSARA
                     // replaced.
                     trackBar1.Value = 0;
                     // recharge les information du systeme
+                    SqlCeConnection connexion = new SqlCeConnection(connexion_bdd.ConnexionString);
                     try
                     {
-                        SqlCeConnection connexion = new SqlCeConnection(connexion_bdd.ConnexionString);
                         connexion.Open();
                         // Mettre a jour le systeme courant
                         this.Joueurs = new Scenario_joueur[6];
@@ -448,6 +448,10 @@ namespace FENSARA
                     {
                         calculs.Erreur("new systeme 987" + exp.Message);
                     }
+                    finally
+                    {
+                        connexion.Dispose();
+                    }
                 }
                 // This runs even when XML_On is not 1, so Joueurs[0].j must already exist at that
                 // point.
@@ -502,6 +506,8 @@ namespace FENSARA
                     i++;
                     this.contextMenuStrip1.Items.Add(element);
                 }
+                lecture.Dispose();
+                commande.Dispose();
 
                 // The menu is rebuilt on every mouse press but only shown for the left button.
                 if (e.Button == System.Windows.Forms.MouseButtons.Left)
@@ -594,6 +600,8 @@ namespace FENSARA
             Point drawPoint = new Point(3, 10);
             string drawString = this.NomNouveauSysteme;
             e1.DrawString(drawString, drawFont, drawBrush, drawPoint);
+            myPen.Dispose(); myPen2.Dispose(); myPen3.Dispose(); myPen4.Dispose(); myPen5.Dispose(); myPen6.Dispose();
+            drawFont.Dispose(); drawBrush.Dispose();
         }
 
         private void button_importer_MouseDown(object sender, MouseEventArgs e)

@@ -53,15 +53,20 @@ public class CalculsEtContrats : TestBase
         }
     }
 
+    // A status above his level (0 for his 1) is refused, one below it (2) is not. His level follows his average
+    // as stored: 13.2 is above 13, so status 1, the one the clubs' offers give him (gestion_contrats).
     [Fact]
-    public void Un_statut_sous_son_niveau_est_refuse()
+    public void Un_statut_au_dessus_de_son_niveau_est_refuse()
     {
         using (SqlCeConnection c = new SqlCeConnection(connexion_bdd.ConnexionString))
         {
             c.Open();
             int equipe;
             int joueur = Joueur(c, out equipe);
-            Assert.Equal(1, Offre(c, joueur, equipe, 2, 1).refus);
+            Assert.Equal(1, Offre(c, joueur, equipe, 0, 1).refus);
+            Assert.Equal(0, Offre(c, joueur, equipe, 2, 1).refus);
+            new SqlCeCommand("UPDATE DYN_joueur SET moyenne=13.2 WHERE joueur_id=" + joueur, c).ExecuteNonQuery();
+            Assert.Equal(0, Offre(c, joueur, equipe, 1, 1).refus);
         }
     }
 

@@ -139,7 +139,7 @@ namespace FENSARA
                 }
                 // Offering a better status than the player's average supports refuses the offer
                 // and cancels its points, e.g. status 1 for a player whose average gives 3.
-                if (ComparaisonStatut() < statut)
+                if (ComparaisonStatut() > statut)
                 {
                     refus = 1;
                     sstatut = 0;
@@ -176,7 +176,7 @@ namespace FENSARA
             // Averages of 11 or less give 5, so status 4 is never produced here.
             int nowstatut = 5;
             SqlCeCommand commandv = new SqlCeCommand("SELECT moyenne FROM DYN_joueur WHERE joueur_id=" + id_joueur, connev);
-            int moyenne = System.Convert.ToInt32(commandv.ExecuteScalar());
+            double moyenne = System.Convert.ToDouble(commandv.ExecuteScalar());
             if (moyenne > 13)
             {
                 nowstatut = 1;

@@ -2,8 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlServerCe;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using FENSARA;
 using Xunit;
@@ -143,6 +146,28 @@ public class TransfertTests : JeuTestBase
         Assert.Null(fiche.EnvoyerContrat);
         Assert.Contains(Tous(fiche), c => c.Text.StartsWith(Texte("TRANSFERT_SOUS_CONTRAT")));
         Assert.Empty(boites);
+    }
+
+    [DllImport("libc")]
+    static extern int readlink(string chemin, byte[] cible, int taille);
+
+    // The process's file descriptors open on the game's database.
+    static int Ouverts()
+    {
+        string fichier = connexion_bdd.ConnexionString.Substring("Data Source=".Length);
+        byte[] cible = new byte[4096];
+        return Directory.GetFiles("/proc/self/fd").Count(f => Encoding.UTF8.GetString(cible, 0, Math.Max(0, readlink(f, cible, cible.Length))) == fichier);
+    }
+
+    // The card closes the connection it loads the player with: the database is no more open after it than before.
+    [Fact]
+    public void La_fiche_ferme_sa_connexion()
+    {
+        Offre(124, 1, 0);
+        page_transfert ecran = Ouvrir();
+        int ouverts = Ouverts();
+        Fiche(ecran, "dataGridView1", 0);
+        Assert.Equal(ouverts, Ouverts());
     }
 
     // A free agent who signed with my team: his card says with whom and from when, below the heading, and offers no form.

@@ -349,15 +349,16 @@ namespace FENSARA
           
 
 
+            SqlCeConnection chaineconnexion52 = new SqlCeConnection(connexion_bdd.ConnexionString);
+            IDataReader resultat = null;
             try
             {
-                SqlCeConnection chaineconnexion52 = new SqlCeConnection(connexion_bdd.ConnexionString);
                 chaineconnexion52.Open();
 
 
                 SqlCeCommand commande = new SqlCeCommand("SELECT * FROM DYN_joueur WHERE joueur_id=@joueur", chaineconnexion52);
                 commande.Parameters.AddWithValue("@joueur", IdJoueur);
-                IDataReader resultat = commande.ExecuteReader();
+                resultat = commande.ExecuteReader();
 
                 while (resultat.Read())
                 {
@@ -729,6 +730,13 @@ namespace FENSARA
             {
                 MessageBox.Show(ex.Message);
             }
+            finally
+            {
+                // On success and on failure alike
+                if (resultat != null)
+                    resultat.Dispose();
+                chaineconnexion52.Dispose();
+            }
            
 
         }
@@ -796,6 +804,8 @@ namespace FENSARA
             Point oany = new Point(3, 10);
 
             g.DrawString(toCut, policeany, brush5, oany);
+            rougeclaire.Dispose(); rougesombre2.Dispose(); rougeclaire2.Dispose(); rougeclaire3.Dispose(); rougeclaire4.Dispose(); rougeclaire5.Dispose();
+            policeany.Dispose(); brush5.Dispose();
         }
 
         /// <summary>

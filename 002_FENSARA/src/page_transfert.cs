@@ -385,6 +385,8 @@ namespace FENSARA
             // One try covers the whole loop. An exception on any row (missing image, invalid date,
             // null name) stops filling the grid, keeping the rows already added and possibly a
             // half-filled last row.
+            IDataReader dr = null;
+            IDataReader dr2 = null;
             try
             {
                 SqlCeCommand cmd = new SqlCeCommand("SELECT joueur_id,taille,aptitude_meneur, aptitude_arriere, aptitude_ailier, aptitude_interieur, aptitude_pivot, joueur_nom,fin_jour, fin_mois, fin_annee, DYN_pays.abreviation, joueur_prenom, moyenne FROM DYN_contrat, DYN_pays, DYN_joueur WHERE DYN_pays.id=DYN_joueur.nationalite AND DYN_joueur.joueur_id=DYN_contrat.id_joueur AND DYN_contrat.id_equipe=@equipe AND DYN_contrat.accepte=0 ", connev);
@@ -395,7 +397,7 @@ namespace FENSARA
                 // i is the index of the row just added. This holds only because Rows.Clear() runs
                 // first and nothing else adds rows while the loop runs.
                 int i = 0;
-                IDataReader dr = cmd.ExecuteReader();
+                dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
                     dataGridView1.Rows.Add();
@@ -481,7 +483,7 @@ namespace FENSARA
                         // value.
                         SqlCeCommand cmd2 = new SqlCeCommand("SELECT * FROM DYN_joueur WHERE joueur_id=@joueur", connev);
                         cmd2.Parameters.AddWithValue("@joueur", Convert.ToInt32(dr["joueur_id"]));
-                        IDataReader dr2 = cmd2.ExecuteReader();
+                        dr2 = cmd2.ExecuteReader();
                         while (dr2.Read())
                         {
                             // Sum of exactly 26 attribute columns, matched by the divisor below.
@@ -543,6 +545,13 @@ namespace FENSARA
             {
                 calculs.Erreur("remplir page transfert" + e.Message);
             }
+            finally
+            {
+                if (dr2 != null)
+                    dr2.Dispose();
+                if (dr != null)
+                    dr.Dispose();
+            }
 
         }
 
@@ -551,6 +560,7 @@ namespace FENSARA
         /// </summary>
         private void Remplir_futurs_mvt(SqlCeConnection connev)
         {
+            IDataReader dr = null;
             try
             {
                 // Keeps contracts addressed to this team, plus contracts from other teams for a
@@ -562,7 +572,7 @@ namespace FENSARA
                 cmd.Parameters.AddWithValue("@equipe3", frmSaisiesBoutons.equipe_id);
                 dataGridView2.Rows.Clear();
                 int i = 0;
-                IDataReader dr = cmd.ExecuteReader();
+                dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
                     dataGridView2.Rows.Add();
@@ -640,6 +650,11 @@ namespace FENSARA
             {
                 calculs.Erreur("page_transfert remplir futurs mvt" + e.Message);
             }
+            finally
+            {
+                if (dr != null)
+                    dr.Dispose();
+            }
 
         }
 
@@ -649,6 +664,8 @@ namespace FENSARA
         /// </summary>
         private void Remplir_envoyes(SqlCeConnection connev)
         {
+            IDataReader dr = null;
+            IDataReader dr2 = null;
             try
             {
                 // Same team filter as Remplir_futurs_mvt, limited to contracts with accepte 2 or
@@ -659,7 +676,7 @@ namespace FENSARA
                 cmd.Parameters.AddWithValue("@equipe3", frmSaisiesBoutons.equipe_id);
                 dataGridView3.Rows.Clear();
                 int i = 0;
-                IDataReader dr = cmd.ExecuteReader();
+                dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
                     dataGridView3.Rows.Add();
@@ -745,7 +762,7 @@ namespace FENSARA
                     {
                         SqlCeCommand cmd2 = new SqlCeCommand("SELECT * FROM DYN_joueur WHERE joueur_id=@joueur", connev);
                         cmd2.Parameters.AddWithValue("@joueur", Convert.ToInt32(dr["joueur_id"]));
-                        IDataReader dr2 = cmd2.ExecuteReader();
+                        dr2 = cmd2.ExecuteReader();
                         while (dr2.Read())
                         {
                             moye = (int)dr2["attribut_experience"]
@@ -792,6 +809,13 @@ namespace FENSARA
             {
                 calculs.Erreur("page_transfert remplir envoyes" + e.Message);
             }
+            finally
+            {
+                if (dr2 != null)
+                    dr2.Dispose();
+                if (dr != null)
+                    dr.Dispose();
+            }
         }
 
         /// <summary>
@@ -835,6 +859,8 @@ namespace FENSARA
             System.Drawing.SolidBrush drawBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(155, 56, 52));
             System.Drawing.Point drawPoint = new System.Drawing.Point(3, 10);
             g.DrawString(drawString, drawFont, drawBrush, drawPoint);
+            pen1.Dispose(); pen2.Dispose(); pen3.Dispose(); pen4.Dispose(); pen5.Dispose(); pen6.Dispose();
+            drawFont.Dispose(); drawBrush.Dispose();
         }
 
         /// <summary>
@@ -873,6 +899,8 @@ namespace FENSARA
             System.Drawing.SolidBrush drawBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(155, 56, 52));
             System.Drawing.Point drawPoint = new System.Drawing.Point(3, 10);
             g.DrawString(drawString, drawFont, drawBrush, drawPoint);
+            pen1.Dispose(); pen2.Dispose(); pen3.Dispose(); pen4.Dispose(); pen5.Dispose(); pen6.Dispose();
+            drawFont.Dispose(); drawBrush.Dispose();
         }
 
         /// <summary>
@@ -912,6 +940,8 @@ namespace FENSARA
             System.Drawing.SolidBrush drawBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(155, 56, 52));
             System.Drawing.Point drawPoint = new System.Drawing.Point(3, 10);
             g.DrawString(drawString, drawFont, drawBrush, drawPoint);
+            pen1.Dispose(); pen2.Dispose(); pen3.Dispose(); pen4.Dispose(); pen5.Dispose(); pen6.Dispose();
+            drawFont.Dispose(); drawBrush.Dispose();
         }
 
         /// <summary>
@@ -997,6 +1027,7 @@ namespace FENSARA
                 System.Drawing.SolidBrush drawBrush = new SolidBrush(Color.White);
                 Bitmap b = new Bitmap("images/design/in game/colonne.bmp");
                 e.Graphics.DrawImage(b, e.CellBounds);
+                b.Dispose();
                 // The top-left corner cell has ColumnIndex -1, so Columns[e.ColumnIndex] throws
                 // there. The empty catch lets that cell still count as handled with just its
                 // background.
@@ -1004,9 +1035,11 @@ namespace FENSARA
                 {
                     // X is offset from the cell's left edge, but Y is taken as an absolute value.
                     // This works because header cells sit at the top of the grid.
-                    e.Graphics.DrawString(grid.Columns[e.ColumnIndex].HeaderText, new Font(frmSaisiesBoutons.DatagridColumnPolice, frmSaisiesBoutons.DatagridColumnTaille, frmSaisiesBoutons.DatagridColumnFontStyle), drawBrush, new Point(e.CellBounds.X + frmSaisiesBoutons.DatagridColumnTextePositionX, frmSaisiesBoutons.DatagridColumnTextePositionY));
+                    using (Font police = new Font(frmSaisiesBoutons.DatagridColumnPolice, frmSaisiesBoutons.DatagridColumnTaille, frmSaisiesBoutons.DatagridColumnFontStyle))
+                        e.Graphics.DrawString(grid.Columns[e.ColumnIndex].HeaderText, police, drawBrush, new Point(e.CellBounds.X + frmSaisiesBoutons.DatagridColumnTextePositionX, frmSaisiesBoutons.DatagridColumnTextePositionY));
                 }
                 catch { }
+                drawBrush.Dispose();
                 // Without Handled the grid would paint its default header over the bitmap and
                 // text.
                 e.Handled = true;

@@ -100,7 +100,7 @@ public class ServicesTests : TestBase
     [Fact]
     public void Une_offre_refusee_perd_meme_avec_le_plus_grand_calcul()
     {
-        Offre(2, 5, 8000, 1000000);
+        Offre(2, 0, 8000, 1000000);
         Offre(3, 2, 8000, 0);
         Class_contrat refusee = Note(121, 2);
         Assert.Equal(1, refusee.refus);

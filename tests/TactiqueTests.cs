@@ -135,6 +135,61 @@ public class TactiqueTests : JeuTestBase
     }
 
     [Fact]
+    public void EnZoneLEcranRetientLeDefenseurQuiLeCroise()
+    {
+        Creer("Ecran", 0, 2);
+        Action(4, "NEWSYS_ECRAN", 1);          // the intérieur screens at (80, 80) from frame 1
+        Action(2, "NEWSYS_TIR");               // the five defenders take frame 1
+        Action(1, "NEWSYS_PENETRATION");
+        // Defender 3 starts from (51, 71), by the screen: he holds there 7 frames; the meneur's defender walks only his own way.
+        Scenario_joueur d3 = Editeur.Joueurs[3], d1 = Editeur.Joueurs[1];
+        Assert.All(Enumerable.Range(1, 8), i => Assert.Equal(new Point(51, 71), new Point(d3.XD[i], d3.YD[i])));
+        Assert.DoesNotContain(new Point(51, 71), Enumerable.Range(0, d1.encoursD + 1).Select(i => new Point(d1.XD[i], d1.YD[i])));
+    }
+
+    [Fact]
+    public void LaZone32SuitLeBallonDansLeCoin()
+    {
+        Creer("Coin", 0, 3);
+        // The pivot keeps the ball 24 s low in the corner, at (65, 202): the ball's track is full, the drive leaves it there.
+        Action(5, "NEWSYS_ATTENTE", 23);
+        Action(5, "NEWSYS_ATTENTE", 23);
+        Action(1, "NEWSYS_PENETRATION");
+        // The zone's five close on that corner, near the baseline.
+        Assert.All(Enumerable.Range(1, 5), k => Assert.InRange(Editeur.Joueurs[k].XD[Editeur.Joueurs[k].encoursD], 0, 99));
+    }
+
+    [Fact]
+    public void LeTirAuDernierPasGardeLesDefenseursDansLeTableau()
+    {
+        // Individual defence: two screens of 12 s bring the arrière and his defender to the last frame (399).
+        Creer("Long", 0, 0);
+        Action(2, "NEWSYS_ECRAN", 23);
+        Action(2, "NEWSYS_ECRAN", 23);
+        Action(2, "NEWSYS_TIR");
+        Assert.Equal(399, Editeur.Joueurs[2].encoursD);
+
+        // Zone 2-3: a system of 24 s (400 frames, everyone waiting in place), imported, then a shot.
+        XmlDocument doc = new XmlDocument();
+        doc.Load("tactiques/systemes/base.xml");
+        doc.SelectSingleNode("//information[@id='1']").ChildNodes[3].InnerText = "2";
+        XmlNode image = doc.SelectSingleNode("//milliseconde[@id='1']");
+        foreach (XmlNode valeur in image.ChildNodes)
+            valeur.InnerText = valeur.Name.EndsWith("x") || valeur.Name.EndsWith("y") ? "100" : valeur.Name.EndsWith("action") ? "5" : valeur.Name.EndsWith("info") ? "2" : "1";
+        for (int i = 2; i <= 400; i++)
+        {
+            XmlNode suivante = image.CloneNode(true);
+            suivante.Attributes["id"].Value = Convert.ToString(i);
+            image.ParentNode.AppendChild(suivante);
+        }
+        doc.Save("tactiques/systemes/Attente.xml");
+        Menu("button_importer", "Attente");
+        Action(1, "NEWSYS_TIR");
+        Assert.All(Enumerable.Range(1, 5), k => Assert.Equal(399, Editeur.Joueurs[k].encoursD));
+        Assert.Empty(boites);
+    }
+
+    [Fact]
     public void ImporterAjouteLaLigneDuFichier()
     {
         XmlDocument doc = new XmlDocument();

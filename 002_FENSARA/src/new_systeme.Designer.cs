@@ -135,7 +135,7 @@ namespace FENSARA
 
 			}
 
-			else if (Xb < 152 & Xb >= 100 & Yb >= 160 & Yb <= 195) {
+			else if (Xb < 152 & Xb >= 100 & Yb > 160 & Yb <= 195) {
 				switch (poste) {
 					case 1:
 						a = 105;
@@ -714,19 +714,19 @@ namespace FENSARA
 			else if (Xb < 100 & Yb > 195 & Yb <= 225) {
 				switch (poste) {
 					case 1:
-						a = 142;
+						a = 90;
 						break;
 					case 2:
-						a = 186;
+						a = 73;
 						break;
 					case 3:
-						a = 100;
+						a = 85;
 						break;
 					case 4:
-						a = 195;
+						a = 30;
 						break;
 					case 5:
-						a = 141;
+						a = 39;
 						break;
 				}
 			}
@@ -734,19 +734,19 @@ namespace FENSARA
 			else if (Xb < 100 & Yb > 225) {
 				switch (poste) {
 					case 1:
-						a = 165;
+						a = 96;
 						break;
 					case 2:
-						a = 206;
+						a = 74;
 						break;
 					case 3:
-						a = 107;
+						a = 80;
 						break;
 					case 4:
-						a = 214;
+						a = 30;
 						break;
 					case 5:
-						a = 158;
+						a = 38;
 						break;
 				}
 			}
@@ -1135,7 +1135,7 @@ namespace FENSARA
 
 
 			}
-			else if (Xb < 152 & Xb >= 100 & Yb >= 160 & Yb <= 195) {
+			else if (Xb < 152 & Xb >= 100 & Yb > 155 & Yb <= 195) {
 				switch (poste) {
 					case 1:
 						a = 102;
@@ -1487,7 +1487,7 @@ namespace FENSARA
 			else if (Xb < 100 & Yb > 225) {
 				switch (poste) {
 					case 1:
-						a = 60;
+						a = 160;
 						break;
 					case 2:
 						a = 202;

@@ -83,8 +83,8 @@ namespace FENSARA
                 double XD = xfin - xdebut;
 
                 double pente = 0;
-                // Keeps the division below from running with XD = 0; a zero YD gives slope 0
-                // anyway.
+                // Keeps the division below from running with XD = 0 (the loop then steps along y);
+                // a zero YD gives slope 0 anyway.
                 if (XD == 0 || YD == 0) 
                 {
                     pente = 0;
@@ -144,6 +144,11 @@ namespace FENSARA
                         xd = xcalcul + difference;
                     }
                     yd = pente * xd + b;
+                    if (XD == 0)
+                    {
+                        xd = xcalcul;
+                        yd = ycalcul + System.Math.Sign(YD) * v;
+                    }
 
                     //Attribution de la position 
                     Joueurs[JoueurChoisi].encours++;
@@ -515,13 +520,13 @@ namespace FENSARA
                                         for (int nombre = 1; nombre <= EcranAttente; nombre++)
                                         {
                                             {
-                                                Joueurs[JoueurChoisi].encoursD += 1;
-                                                if (Joueurs[JoueurChoisi].encoursD > 399)
+                                                Joueurs[k].encoursD += 1;
+                                                if (Joueurs[k].encoursD > 399)
                                                 {
-                                                    Joueurs[JoueurChoisi].encoursD = 399;
+                                                    Joueurs[k].encoursD = 399;
                                                 }
-                                                Joueurs[JoueurChoisi].XD[Joueurs[JoueurChoisi].encoursD] = Convert.ToInt32(System.Math.Round(xcalcul, 0));
-                                                Joueurs[JoueurChoisi].YD[Joueurs[JoueurChoisi].encoursD] = Convert.ToInt32(System.Math.Round(ycalcul, 0));
+                                                Joueurs[k].XD[Joueurs[k].encoursD] = Convert.ToInt32(System.Math.Round(xcalcul, 0));
+                                                Joueurs[k].YD[Joueurs[k].encoursD] = Convert.ToInt32(System.Math.Round(ycalcul, 0));
                                             }
                                         }
                                     }
@@ -751,18 +756,28 @@ namespace FENSARA
                 if (Facea <= 1)
                 {
                     Joueurs[JoueurChoisi].encoursD++;
-                    Joueurs[JoueurChoisi].XD[Joueurs[JoueurChoisi].encoursD] = Joueurs[JoueurChoisi].XD[Joueurs[JoueurChoisi].encoursD - 1];
-                    Joueurs[JoueurChoisi].InfoD[Joueurs[JoueurChoisi].encoursD] = Joueurs[JoueurChoisi].InfoD[Joueurs[JoueurChoisi].encoursD - 1];
-                    Joueurs[JoueurChoisi].YD[Joueurs[JoueurChoisi].encoursD] = Joueurs[JoueurChoisi].YD[Joueurs[JoueurChoisi].encoursD - 1];
+                    if (Joueurs[JoueurChoisi].encoursD > 399)
+                    { Joueurs[JoueurChoisi].encoursD = 399; }
+                    else
+                    {
+                        Joueurs[JoueurChoisi].XD[Joueurs[JoueurChoisi].encoursD] = Joueurs[JoueurChoisi].XD[Joueurs[JoueurChoisi].encoursD - 1];
+                        Joueurs[JoueurChoisi].InfoD[Joueurs[JoueurChoisi].encoursD] = Joueurs[JoueurChoisi].InfoD[Joueurs[JoueurChoisi].encoursD - 1];
+                        Joueurs[JoueurChoisi].YD[Joueurs[JoueurChoisi].encoursD] = Joueurs[JoueurChoisi].YD[Joueurs[JoueurChoisi].encoursD - 1];
+                    }
                 }
                 else
                 {
                     for (int j = 1; j <= 5; j++)
                     {
                         Joueurs[j].encoursD++;
-                        Joueurs[j].XD[Joueurs[j].encoursD] = Joueurs[j].XD[Joueurs[j].encoursD - 1];
-                        Joueurs[j].InfoD[Joueurs[j].encoursD] = Joueurs[j].InfoD[Joueurs[j].encoursD - 1];
-                        Joueurs[j].YD[Joueurs[j].encoursD] = Joueurs[j].YD[Joueurs[j].encoursD - 1];
+                        if (Joueurs[j].encoursD > 399)
+                        { Joueurs[j].encoursD = 399; }
+                        else
+                        {
+                            Joueurs[j].XD[Joueurs[j].encoursD] = Joueurs[j].XD[Joueurs[j].encoursD - 1];
+                            Joueurs[j].InfoD[Joueurs[j].encoursD] = Joueurs[j].InfoD[Joueurs[j].encoursD - 1];
+                            Joueurs[j].YD[Joueurs[j].encoursD] = Joueurs[j].YD[Joueurs[j].encoursD - 1];
+                        }
                     }
                 }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data.SqlServerCe;
 using System.Reflection;
 using System.Windows.Forms;
@@ -25,6 +26,15 @@ public class EntrainementTests : TestBase
         foreach (Control c in panel.Controls)
             t.Add(c.Text);
         return t;
+    }
+
+    // How many times a click on the control runs its handlers.
+    static int Abonnes(Control c)
+    {
+        object cle = typeof(Control).GetField("ClickEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        EventHandlerList liste = (EventHandlerList)typeof(Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c, null);
+        Delegate abonnes = liste[cle];
+        return abonnes == null ? 0 : abonnes.GetInvocationList().Length;
     }
 
     static object Scalaire(string sql)
@@ -119,5 +129,23 @@ public class EntrainementTests : TestBase
         Assert.Contains(Texte("ENTRAINEMENT_MATCH"), Textes(Champ<Panel>(ecran, "panel7")));
         jours.SelectedIndex = 0;
         Assert.DoesNotContain(Texte("ENTRAINEMENT_MATCH"), Textes(Champ<Panel>(ecran, "panel7")));
+    }
+
+    // Back from a match day the evening slot opens again, and one click opens it once.
+    [Fact]
+    public void Creneau_du_soir_rouvert_apres_le_jour_de_match()
+    {
+        string creneau;
+        entrainement ecran = Ouvrir(out creneau);
+        Scalaire("INSERT INTO DYN_calendrier (date, equipe_home, equipe_away) VALUES ('2009-09-03 20:00:00', " + frmSaisiesBoutons.equipe_id + ", 0)");
+        ComboBox jours = Champ<ComboBox>(ecran, "comboBox1");
+        Panel panel7 = Champ<Panel>(ecran, "panel7");
+        jours.SelectedIndex = 2;
+        Assert.Equal(1, Abonnes(panel7));
+        jours.SelectedIndex = 1; jours.SelectedIndex = 0;
+        Cliquer(Champ<Panel>(ecran, "panel1"));
+        Cliquer(panel7);
+        Assert.Equal(7, entrainement.Toge);
+        Assert.Equal(1, Abonnes(panel7));
     }
 }

@@ -11,7 +11,8 @@ namespace FENSARA
     {
         public static int Toge = 0;
         public static int Rot = 0;
-        public static int yes = 0;
+        // Per screen, as the click handlers it pairs with: 1 when the shown day is a match day.
+        public int yes = 0;
         public static int Retard = 0;
 
         private void glacialList1_Paint(object sender, PaintEventArgs e)

@@ -46,10 +46,10 @@ namespace FENSARA
                 // compares those dates with the selected date d.
                 IDbCommand cmd4 = new SqlCeCommand("SELECT date FROM DYN_calendrier WHERE (equipe_home=" + frmSaisiesBoutons.equipe_id + " OR equipe_away=" + frmSaisiesBoutons.equipe_id + ") ORDER BY match_id ASC", maConnexion);
                 IDataReader rdr4 = cmd4.ExecuteReader();
-                // temp records whether the previous call ended with no match (yes == 0). It must
+                // temp records whether the previous call ended with a match (yes == 1). It must
                 // be read before yes is reset on the next line.
                 int temp = 0;
-                if (yes == 0) { temp = 1; }
+                if (yes == 1) { temp = 1; }
                 yes = 0;
                 while (rdr4.Read())
                 {
@@ -59,8 +59,8 @@ namespace FENSARA
                     if (jour.Year == d.Year && jour.Month == d.Month && jour.Day == d.Day)
                     { yes = 1; }
                 }
-                // The click handlers for panels 6 and 7 are attached again only when this call and
-                // the previous one both found no match. This pairs with their removal in the match
+                // The click handlers for panels 6 and 7 are attached again only when this call found
+                // no match and the previous one found one. This pairs with their removal in the match
                 // branch further down.
                 if ((yes == 0) && (temp == 1))
                 { panel6.Click += panel6_Click; panel7.Click += panel7_Click; }

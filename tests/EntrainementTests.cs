@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SqlServerCe;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using FENSARA;
@@ -26,6 +27,11 @@ public class EntrainementTests : TestBase
         foreach (Control c in panel.Controls)
             t.Add(c.Text);
         return t;
+    }
+
+    static List<string> Icones(Control panel)
+    {
+        return panel.Controls.OfType<PictureBox>().Select(p => p.ImageLocation).ToList();
     }
 
     // How many times a click on the control runs its handlers.
@@ -147,5 +153,18 @@ public class EntrainementTests : TestBase
         Cliquer(panel7);
         Assert.Equal(7, entrainement.Toge);
         Assert.Equal(1, Abonnes(panel7));
+    }
+
+    // Each slot shows its icon: the rest icon, or the one of the planned session's type.
+    [Fact]
+    public void Creneaux_montrent_leur_icone()
+    {
+        string creneau;
+        entrainement ecran = Ouvrir(out creneau);
+        Scalaire("INSERT INTO DYN_equipe_train (equipe_id, type, quand_jour, quand_mois, quand_annee, autre, heure, autre2) VALUES (" + frmSaisiesBoutons.equipe_id + ", 0, 2, 9, 2009, 1, 3, 2)");
+        ComboBox jours = Champ<ComboBox>(ecran, "comboBox1");
+        jours.SelectedIndex = 1; jours.SelectedIndex = 0;
+        Assert.Equal(new List<string> { "images/decor/icones/100.bmp" }, Icones(Champ<Panel>(ecran, "panel1")));
+        Assert.Equal(new List<string> { "images/decor/icones/0.bmp" }, Icones(Champ<Panel>(ecran, "panel3")));
     }
 }

@@ -104,8 +104,8 @@ namespace FENSARA
 
                     panel1.Controls.Add(label5);
 
-                    // Zero rows means a rest slot. Only the hour header and the rest label are
-                    // added.
+                    // Zero rows means a rest slot. Only the hour header, the rest label and the
+                    // rest icon are added.
                     if (valret == 0)
                     {
                         PictureBox pct20 = new PictureBox();
@@ -131,6 +131,7 @@ namespace FENSARA
                         // rest slot can be opened for editing like a planned one.
                         lbl12.Click +=new EventHandler(panel1_Click);
                         pct20.Click += new EventHandler(panel1_Click);
+                        panel1.Controls.Add(pct20);
                     }
                     else
                     {
@@ -311,6 +312,7 @@ namespace FENSARA
                         lbl13.Click += new EventHandler(panel1_Click);
                         lbl12.Click +=new EventHandler(panel1_Click);
                         pct20.Click += new EventHandler(panel1_Click);
+                        panel1.Controls.Add(pct20);
                       
                     }
                     // Only this branch opens a reader, so dr1 is disposed here and not after the
@@ -369,6 +371,7 @@ namespace FENSARA
                         // Clicks on this rest slot go to panel2_Click.
                         lbl12.Click += new EventHandler(panel2_Click);
                         pct20.Click += new EventHandler(panel2_Click);
+                        panel2.Controls.Add(pct20);
                     }
                     else
                     {
@@ -516,6 +519,7 @@ namespace FENSARA
                             lbl13.Click += new EventHandler(panel2_Click);
                             lbl12.Click += new EventHandler(panel2_Click);
                             pct20.Click += new EventHandler(panel2_Click);
+                            panel2.Controls.Add(pct20);
 
                         }
                         dr1.Dispose();
@@ -573,6 +577,7 @@ namespace FENSARA
                         // Clicks on this rest slot go to panel3_Click.
                         lbl12.Click += new EventHandler(panel3_Click);
                         pct20.Click += new EventHandler(panel3_Click);
+                        panel3.Controls.Add(pct20);
                     }
                     else
                     {
@@ -712,6 +717,7 @@ namespace FENSARA
                             lbl13.Click += new EventHandler(panel3_Click);
                             lbl12.Click += new EventHandler(panel3_Click);
                             pct20.Click += new EventHandler(panel3_Click);
+                            panel3.Controls.Add(pct20);
 
                         }
                         dr1.Dispose();
@@ -767,6 +773,7 @@ namespace FENSARA
                         // Clicks on this rest slot go to panel4_Click.
                         lbl12.Click += new EventHandler(panel4_Click);
                         pct20.Click += new EventHandler(panel4_Click);
+                        panel4.Controls.Add(pct20);
                     }
                     else
                     {
@@ -906,6 +913,7 @@ namespace FENSARA
                             lbl13.Click += new EventHandler(panel4_Click);
                             lbl12.Click += new EventHandler(panel4_Click);
                             pct20.Click += new EventHandler(panel4_Click);
+                            panel4.Controls.Add(pct20);
 
                         }
                         dr1.Dispose();
@@ -962,6 +970,7 @@ namespace FENSARA
                         // Clicks on this rest slot go to panel5_Click.
                         lbl12.Click += new EventHandler(panel5_Click);
                         pct20.Click += new EventHandler(panel5_Click);
+                        panel5.Controls.Add(pct20);
                     }
                     else
                     {
@@ -1098,6 +1107,7 @@ namespace FENSARA
                             lbl13.Click += new EventHandler(panel5_Click);
                             lbl12.Click +=new EventHandler(panel5_Click);
                             pct20.Click += new EventHandler(panel5_Click);
+                            panel5.Controls.Add(pct20);
 
                         }
                         dr1.Dispose();
@@ -1155,6 +1165,7 @@ namespace FENSARA
                         // Clicks on this rest slot go to panel6_Click.
                         lbl12.Click += new EventHandler(panel6_Click);
                         pct20.Click += new EventHandler(panel6_Click);
+                        panel6.Controls.Add(pct20);
                     }
                     else
                     {
@@ -1296,6 +1307,7 @@ namespace FENSARA
                             lbl13.Click += new EventHandler(panel6_Click);
                             lbl12.Click += new EventHandler(panel6_Click);
                             pct20.Click += new EventHandler(panel6_Click);
+                            panel6.Controls.Add(pct20);
                             // The break leaves the row loop after its first pass, so the 17H-18H
                             // slot shows at most one session even when several rows match this
                             // team and day. The other six slots draw every matching row.
@@ -1355,6 +1367,7 @@ namespace FENSARA
                         // Clicks on this rest slot go to panel7_Click.
                         lbl12.Click += new EventHandler(panel7_Click);
                         pct20.Click += new EventHandler(panel7_Click);
+                        panel7.Controls.Add(pct20);
                     }
                     else
                     {
@@ -1488,6 +1501,7 @@ namespace FENSARA
                             lbl13.Click += new EventHandler(panel7_Click);
                             lbl12.Click += new EventHandler(panel7_Click);
                             pct20.Click += new EventHandler(panel7_Click);
+                            panel7.Controls.Add(pct20);
 
                         }
                         dr1.Dispose();

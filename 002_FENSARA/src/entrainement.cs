@@ -101,6 +101,7 @@ namespace FENSARA
                     label2.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                     panel1.Controls.Add(label2);
 
+                    panel1.Controls.Add(picturebox);
                     label2.Click += panel1_Click; picturebox.Click += panel1_Click;
 
                 }
@@ -170,6 +171,7 @@ namespace FENSARA
                         { label3.Font = new System.Drawing.Font("Microsoft Sans Serif", (9 - sz), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0))); sz++; }
                         // Every child forwards its click to panel1_Click, so a click anywhere in
                         // the slot behaves like a click on the panel itself.
+                        panel1.Controls.Add(picturebox);
                         label3.Click += panel1_Click; label2.Click += panel1_Click; picturebox.Click += panel1_Click;
                     }
                     // The reader must be disposed before the next slot's command runs on the same
@@ -206,6 +208,7 @@ namespace FENSARA
                     panel2.Controls.Add(label5);
 
 
+                    panel2.Controls.Add(picturebox1);
                     label5.Click += panel2_Click; picturebox1.Click += panel2_Click;
 
 
@@ -260,6 +263,7 @@ namespace FENSARA
                         panel2.Controls.Add(label5); panel2.Controls.Add(label7); label7.BringToFront();
                         while (label7.Size.Width > 64 && (9 - sz) > 0)
                         { label7.Font = new System.Drawing.Font("Microsoft Sans Serif", (9 - sz), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0))); sz++; }
+                        panel2.Controls.Add(picturebox1);
                         label7.Click += panel2_Click; label5.Click += panel2_Click; picturebox1.Click += panel2_Click;
                     }
                     rdr1.Dispose();
@@ -293,6 +297,7 @@ namespace FENSARA
                     label20.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                     panel3.Controls.Add(label20);
 
+                    panel3.Controls.Add(picturebox10);
                     label20.Click += panel3_Click; picturebox10.Click += panel3_Click;
 
 
@@ -343,6 +348,7 @@ namespace FENSARA
                         panel3.Controls.Add(label20); panel3.Controls.Add(label22); label22.BringToFront();
                         while (label22.Size.Width > 64 && (9 - sz) > 0)
                         { label22.Font = new System.Drawing.Font("Microsoft Sans Serif", (9 - sz), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0))); sz++; }
+                        panel3.Controls.Add(picturebox10);
                         label22.Click += panel3_Click; label20.Click += panel3_Click; picturebox10.Click += panel3_Click;
                     }
                     rdr10.Dispose();
@@ -374,6 +380,7 @@ namespace FENSARA
                     label25.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                     panel4.Controls.Add(label25);
 
+                    panel4.Controls.Add(picturebox15);
                     label25.Click += panel4_Click; picturebox15.Click += panel4_Click;
 
 
@@ -423,6 +430,7 @@ namespace FENSARA
                         panel4.Controls.Add(label25); panel4.Controls.Add(label27); label27.BringToFront();
                         while (label27.Size.Width > 64 && (9 - sz) > 0)
                         { label27.Font = new System.Drawing.Font("Microsoft Sans Serif", (9 - sz), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0))); sz++; }
+                        panel4.Controls.Add(picturebox15);
                         label27.Click += panel4_Click; label25.Click += panel4_Click; picturebox15.Click += panel4_Click;
                     }
                     rdr15.Dispose();
@@ -456,6 +464,7 @@ namespace FENSARA
                     label30.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                     panel5.Controls.Add(label30);
 
+                    panel5.Controls.Add(picturebox20);
                     label30.Click += panel5_Click; picturebox20.Click += panel5_Click;
 
 
@@ -507,6 +516,7 @@ namespace FENSARA
                         panel5.Controls.Add(label30); panel5.Controls.Add(label32); label32.BringToFront();
                         while (label32.Size.Width > 64 && (9 - sz) > 0)
                         { label32.Font = new System.Drawing.Font("Microsoft Sans Serif", (9 - sz), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0))); sz++; }
+                        panel5.Controls.Add(picturebox20);
                         label32.Click += panel5_Click; label30.Click += panel5_Click; picturebox20.Click += panel5_Click;
                     }
                     rdr20.Dispose();
@@ -543,6 +553,7 @@ namespace FENSARA
                         label35.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                         panel6.Controls.Add(label35);
 
+                        panel6.Controls.Add(picturebox30);
                         label35.Click += panel6_Click; picturebox30.Click += panel6_Click;
 
 
@@ -594,6 +605,7 @@ namespace FENSARA
                             panel6.Controls.Add(label35); panel6.Controls.Add(label37); label37.BringToFront();
                             while (label37.Size.Width > 64 && (9 - sz) > 0)
                             { label37.Font = new System.Drawing.Font("Microsoft Sans Serif", (9 - sz), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0))); sz++; }
+                            panel6.Controls.Add(picturebox30);
                             label37.Click += panel6_Click; label35.Click += panel6_Click; picturebox30.Click += panel6_Click;
                             // The loop leaves after the first row, so slot 6 only ever shows one
                             // session even if the table holds several for that hour.
@@ -633,6 +645,7 @@ namespace FENSARA
                         label40.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                         panel7.Controls.Add(label40);
 
+                        panel7.Controls.Add(picturebox40);
                         label40.Click += panel7_Click; picturebox40.Click += panel7_Click;
 
 
@@ -683,6 +696,7 @@ namespace FENSARA
                             panel7.Controls.Add(label40); panel7.Controls.Add(label42); label42.BringToFront();
                             while (label42.Size.Width > 64 && (9 - sz) > 0)
                             { label42.Font = new System.Drawing.Font("Microsoft Sans Serif", (9 - sz), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0))); sz++; }
+                            panel7.Controls.Add(picturebox40);
                             label42.Click += panel7_Click; label40.Click += panel7_Click; picturebox40.Click += panel7_Click;
                         }
                         rdr40.Dispose();

@@ -172,9 +172,9 @@ namespace FENSARA
                     comboBox3.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_VITESSE"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_ENDURANCE"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_DETENTE"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_PUISSANCE"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_ACC"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_EXPLO") });
                     break;
                 case 3:
+                    System.Data.SqlServerCe.SqlCeConnection MaConnection = new System.Data.SqlServerCe.SqlCeConnection(FENSARA.connexion_bdd.ConnexionString);
                     try
                     {
-                        System.Data.SqlServerCe.SqlCeConnection MaConnection = new System.Data.SqlServerCe.SqlCeConnection(FENSARA.connexion_bdd.ConnexionString);
                         MaConnection.Open();
 
                         System.Data.IDbCommand MyCommande2;
@@ -211,6 +211,7 @@ namespace FENSARA
                     }
                     catch (Exception ex)
                     {
+                        MaConnection.Dispose();
                         calculs.Erreur("entrainement 777," + ex.Message);
                     }
                     break;
@@ -233,10 +234,10 @@ namespace FENSARA
         {
             if (comboBox2.SelectedIndex == 3)
             {
+                SqlCeConnection MaConnection = new SqlCeConnection(FENSARA.connexion_bdd.ConnexionString);
                 try
                 {
 
-                    SqlCeConnection MaConnection = new SqlCeConnection(FENSARA.connexion_bdd.ConnexionString);
                     MaConnection.Open();
                     // In this branch "autre" is stored one-based: the first entry is saved as 1,
                     // not 0.
@@ -284,6 +285,7 @@ namespace FENSARA
                 }
                 catch (Exception ex)
                 {
+                    MaConnection.Dispose();
                     calculs.Erreur("entrainement 456," + ex.Message);
                 }
             }
@@ -315,10 +317,10 @@ namespace FENSARA
                     glacialList1.Columns[1].Text = frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_TYPE_I");
                     glacialList1.Columns[2].Text = frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INTE");
                     this.glacialList1.Items.Clear();
+                    SqlCeConnection MaConnection = new SqlCeConnection(FENSARA.connexion_bdd.ConnexionString);
                     try
                     {
 
-                        SqlCeConnection MaConnection = new SqlCeConnection(FENSARA.connexion_bdd.ConnexionString);
                         MaConnection.Open();
                         IDbCommand MyCommande2;
                         // Players are listed by last name in descending order, one grid row each.
@@ -407,6 +409,7 @@ namespace FENSARA
                     }
                     catch (Exception ex)
                     {
+                        MaConnection.Dispose();
                         calculs.Erreur("entrainement 789," + ex.Message);
                     }
                     break;
@@ -426,9 +429,10 @@ namespace FENSARA
                 // Any other index (no training, or no selection) deletes the team's plan for this
                 // slot and day, then refreshes through comboBox6.
                 default:
+                    // MaConnection is the variable declared in case 0 (a switch is one scope).
+                    MaConnection = new SqlCeConnection(FENSARA.connexion_bdd.ConnexionString);
                     try
                     {
-                        SqlCeConnection MaConnection = new SqlCeConnection(FENSARA.connexion_bdd.ConnexionString);
                         MaConnection.Open();
                         IDbCommand cmd;
                         cmd = new SqlCeCommand("DELETE FROM DYN_equipe_train WHERE equipe_id=@equipe AND heure=@heure AND quand_jour=@jour AND quand_mois=@mois AND quand_annee=@annee", MaConnection);
@@ -443,6 +447,7 @@ namespace FENSARA
                     }
                     catch (Exception ex)
                     {
+                        MaConnection.Dispose();
                         calculs.Erreur("entrainement 123111," + ex.Message);
                     }
                     break;
@@ -464,9 +469,9 @@ namespace FENSARA
             label9.Visible = false;
             label8.Visible = false;
             glacialList1.Visible = false;
+            SqlCeConnection MaConnection = new SqlCeConnection(FENSARA.connexion_bdd.ConnexionString);
             try
             {
-                SqlCeConnection MaConnection = new SqlCeConnection(FENSARA.connexion_bdd.ConnexionString);
                 MaConnection.Open();
                 // Physical category: type 0, with the comboBox3 index stored as given.
                 if (comboBox2.SelectedIndex == 0)
@@ -588,6 +593,7 @@ namespace FENSARA
             }
             catch (Exception ex)
             {
+                MaConnection.Dispose();
                 // Any database error in this handler is reported through calculs.Erreur with the
                 // tag "nnnn" instead of being thrown to the caller.
                 calculs.Erreur("entrainement nnnn," + ex.Message);

@@ -56,12 +56,12 @@ namespace FENSARA
 
             // One connection serves every query in this method, including the DYN_systemes lookups
             // made while a row reader is still open on it.
+            System.Data.SqlServerCe.SqlCeConnection cnn;
+            // The connection string comes from connexion_bdd. Opening the connection happens
+            // inside the try block, so a failure to open is reported like any query error.
+            cnn = new System.Data.SqlServerCe.SqlCeConnection(connexion_bdd.ConnexionString);
             try
             {
-                System.Data.SqlServerCe.SqlCeConnection cnn;
-                // The connection string comes from connexion_bdd. Opening the connection happens
-                // inside the try block, so a failure to open is reported like any query error.
-                cnn = new System.Data.SqlServerCe.SqlCeConnection(connexion_bdd.ConnexionString);
                 cnn.Open();
 
 
@@ -1522,7 +1522,8 @@ namespace FENSARA
                 // Any failure in any slot ends up here, for example a bad index, a DBNull column
                 // or a database error. Slots handled before the failure stay drawn. The failing
                 // slot may be half built, because its panel was already cleared. Slots after it
-                // keep what the previous call drew.
+                // keep what the previous call drew. The connection is released first.
+                cnn.Dispose();
                 calculs.Erreur("entrainement fin," + exp.Message);
 
             }

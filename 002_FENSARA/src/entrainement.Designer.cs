@@ -14,8 +14,8 @@ namespace FENSARA
 			if ((Rot > 0)) {
 				ComboBox comboBoxe = ((ComboBox)(sender));
 				if (comboBoxe.Tag != null) {
+					SqlCeConnection laconnexioon = new SqlCeConnection(connexion_bdd.ConnexionString);
 					try {
-						SqlCeConnection laconnexioon = new SqlCeConnection(connexion_bdd.ConnexionString);
 						laconnexioon.Open();
 						int joueur = Convert.ToInt32(comboBoxe.Tag);
 						int session = comboBox3.SelectedIndex;
@@ -96,6 +96,7 @@ namespace FENSARA
 						laconnexioon.Close();
 						laconnexioon.Dispose();
 					} catch (Exception ex) {
+						laconnexioon.Dispose();
 						calculs.Erreur("entrainement 456789," + ex.Message);
 					}
 				}
@@ -107,8 +108,8 @@ namespace FENSARA
 			if ((Rot > 0)) {
 				ComboBox comboBoxe = ((ComboBox)(sender));
 				if (comboBoxe.Tag != null) {
+					SqlCeConnection laconnexioon = new SqlCeConnection(connexion_bdd.ConnexionString);
 					try {
-						SqlCeConnection laconnexioon = new SqlCeConnection(connexion_bdd.ConnexionString);
 						laconnexioon.Open();
 						int joueur = Convert.ToInt32(comboBoxe.Tag);
 						int session = comboBox3.SelectedIndex;
@@ -187,6 +188,7 @@ namespace FENSARA
 						laconnexioon.Close();
 						laconnexioon.Dispose();
 					} catch (Exception ex) {
+						laconnexioon.Dispose();
 						calculs.Erreur("entrainement etre," + ex.Message);
 					}
 				}

@@ -37,9 +37,9 @@ namespace FENSARA
             // outside 0..3 throws IndexOutOfRangeException, which the catch at the end reports,
             // and any slots not yet drawn keep their previous content.
             string[] TypeSeance = { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_PHYSIQUE"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_SYSTEME"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_JEU"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIV") };
+            SqlCeConnection maConnexion = new SqlCeConnection(connexion_bdd.ConnexionString);
             try
             {
-                SqlCeConnection maConnexion = new SqlCeConnection(connexion_bdd.ConnexionString);
                 maConnexion.Open();
                 frmSaisiesBoutons.aujourdhui.ToString(CultureInfo.InvariantCulture);
                 // Reads every calendar date where the team plays at home or away. The loop below
@@ -759,7 +759,7 @@ namespace FENSARA
                 maConnexion.Dispose();
             }
             catch (Exception ex)
-            { calculs.Erreur("entrainement 11," + ex.Message); }
+            { maConnexion.Dispose(); calculs.Erreur("entrainement 11," + ex.Message); }
         }
 
     }

@@ -21,7 +21,10 @@ namespace FENSARA
             try
             {
                 GlacialComponents.Controls.GlacialList list = (GlacialComponents.Controls.GlacialList)sender;
-                e.Graphics.DrawImage(new Bitmap("images/design/in game/colonne.bmp"), -(list.HeaderHeight), 0);
+                using (Bitmap fond = new Bitmap("images/design/in game/colonne.bmp"))
+                {
+                    e.Graphics.DrawImage(fond, -(list.HeaderHeight), 0);
+                }
                 Int32 i = 0;
                 SolidBrush sbrush1 = new SolidBrush(Color.White);
                 int position = 0;
@@ -31,7 +34,10 @@ namespace FENSARA
                     // appear.
                     try
                     {
-                        e.Graphics.DrawString(list.Columns[i].Text, new Font(FENSARA.frmSaisiesBoutons.DatagridColumnPolice, (float)FENSARA.frmSaisiesBoutons.DatagridColumnTaille, FENSARA.frmSaisiesBoutons.DatagridColumnFontStyle), sbrush1, new Point(position + FENSARA.frmSaisiesBoutons.DatagridColumnTextePositionX, FENSARA.frmSaisiesBoutons.DatagridColumnTextePositionY));
+                        using (Font police = new Font(FENSARA.frmSaisiesBoutons.DatagridColumnPolice, (float)FENSARA.frmSaisiesBoutons.DatagridColumnTaille, FENSARA.frmSaisiesBoutons.DatagridColumnFontStyle))
+                        {
+                            e.Graphics.DrawString(list.Columns[i].Text, police, sbrush1, new Point(position + FENSARA.frmSaisiesBoutons.DatagridColumnTextePositionX, FENSARA.frmSaisiesBoutons.DatagridColumnTextePositionY));
+                        }
                     }
                     catch
                     {
@@ -41,6 +47,7 @@ namespace FENSARA
                     // offset.
                     position += this.glacialList1.Columns[i].Width;
                 }
+                sbrush1.Dispose();
             }
             catch { }
         }

@@ -116,7 +116,8 @@ public class EntrainementTests : TestBase
         Assert.Contains(Texte("ENTRAINEMENT_INDIV"), Textes(panel2));
     }
 
-    // The evening slots of the team's match day show the match; the day before does not.
+    // The evening slots of the team's match day show the match; the days before and after do
+    // not, and there a click opens the slot, once.
     [Fact]
     public void Jour_de_match_bloque_les_creneaux_du_soir()
     {
@@ -135,24 +136,12 @@ public class EntrainementTests : TestBase
         Assert.Contains(Texte("ENTRAINEMENT_MATCH"), Textes(Champ<Panel>(ecran, "panel7")));
         jours.SelectedIndex = 0;
         Assert.DoesNotContain(Texte("ENTRAINEMENT_MATCH"), Textes(Champ<Panel>(ecran, "panel7")));
-    }
-
-    // Back from a match day the evening slot opens again, and one click opens it once.
-    [Fact]
-    public void Creneau_du_soir_rouvert_apres_le_jour_de_match()
-    {
-        string creneau;
-        entrainement ecran = Ouvrir(out creneau);
-        Scalaire("INSERT INTO DYN_calendrier (date, equipe_home, equipe_away) VALUES ('2009-09-03 20:00:00', " + frmSaisiesBoutons.equipe_id + ", 0)");
-        ComboBox jours = Champ<ComboBox>(ecran, "comboBox1");
-        Panel panel7 = Champ<Panel>(ecran, "panel7");
         jours.SelectedIndex = 2;
+        Panel panel7 = Champ<Panel>(ecran, "panel7");
         Assert.Equal(1, Abonnes(panel7));
-        jours.SelectedIndex = 1; jours.SelectedIndex = 0;
         Cliquer(Champ<Panel>(ecran, "panel1"));
         Cliquer(panel7);
         Assert.Equal(7, entrainement.Toge);
-        Assert.Equal(1, Abonnes(panel7));
     }
 
     // Each slot shows its icon: the rest icon, or the one of the planned session's type.

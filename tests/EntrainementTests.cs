@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data.SqlServerCe;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using FENSARA;
@@ -25,6 +27,20 @@ public class EntrainementTests : TestBase
         foreach (Control c in panel.Controls)
             t.Add(c.Text);
         return t;
+    }
+
+    static List<string> Icones(Control panel)
+    {
+        return panel.Controls.OfType<PictureBox>().Select(p => p.ImageLocation).ToList();
+    }
+
+    // How many times a click on the control runs its handlers.
+    static int Abonnes(Control c)
+    {
+        object cle = typeof(Control).GetField("ClickEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        EventHandlerList liste = (EventHandlerList)typeof(Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c, null);
+        Delegate abonnes = liste[cle];
+        return abonnes == null ? 0 : abonnes.GetInvocationList().Length;
     }
 
     static object Scalaire(string sql)
@@ -100,7 +116,8 @@ public class EntrainementTests : TestBase
         Assert.Contains(Texte("ENTRAINEMENT_INDIV"), Textes(panel2));
     }
 
-    // The evening slots of the team's match day show the match; the day before does not.
+    // The evening slots of the team's match day show the match; the days before and after do
+    // not, and there a click opens the slot, once.
     [Fact]
     public void Jour_de_match_bloque_les_creneaux_du_soir()
     {
@@ -119,5 +136,24 @@ public class EntrainementTests : TestBase
         Assert.Contains(Texte("ENTRAINEMENT_MATCH"), Textes(Champ<Panel>(ecran, "panel7")));
         jours.SelectedIndex = 0;
         Assert.DoesNotContain(Texte("ENTRAINEMENT_MATCH"), Textes(Champ<Panel>(ecran, "panel7")));
+        jours.SelectedIndex = 2;
+        Panel panel7 = Champ<Panel>(ecran, "panel7");
+        Assert.Equal(1, Abonnes(panel7));
+        Cliquer(Champ<Panel>(ecran, "panel1"));
+        Cliquer(panel7);
+        Assert.Equal(7, entrainement.Toge);
+    }
+
+    // Each slot shows its icon: the rest icon, or the one of the planned session's type.
+    [Fact]
+    public void Creneaux_montrent_leur_icone()
+    {
+        string creneau;
+        entrainement ecran = Ouvrir(out creneau);
+        Scalaire("INSERT INTO DYN_equipe_train (equipe_id, type, quand_jour, quand_mois, quand_annee, autre, heure, autre2) VALUES (" + frmSaisiesBoutons.equipe_id + ", 0, 2, 9, 2009, 1, 3, 2)");
+        ComboBox jours = Champ<ComboBox>(ecran, "comboBox1");
+        jours.SelectedIndex = 1; jours.SelectedIndex = 0;
+        Assert.Equal(new List<string> { "images/decor/icones/100.bmp" }, Icones(Champ<Panel>(ecran, "panel1")));
+        Assert.Equal(new List<string> { "images/decor/icones/0.bmp" }, Icones(Champ<Panel>(ecran, "panel3")));
     }
 }

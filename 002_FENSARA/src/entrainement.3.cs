@@ -56,12 +56,12 @@ namespace FENSARA
 
             // One connection serves every query in this method, including the DYN_systemes lookups
             // made while a row reader is still open on it.
+            System.Data.SqlServerCe.SqlCeConnection cnn;
+            // The connection string comes from connexion_bdd. Opening the connection happens
+            // inside the try block, so a failure to open is reported like any query error.
+            cnn = new System.Data.SqlServerCe.SqlCeConnection(connexion_bdd.ConnexionString);
             try
             {
-                System.Data.SqlServerCe.SqlCeConnection cnn;
-                // The connection string comes from connexion_bdd. Opening the connection happens
-                // inside the try block, so a failure to open is reported like any query error.
-                cnn = new System.Data.SqlServerCe.SqlCeConnection(connexion_bdd.ConnexionString);
                 cnn.Open();
 
 
@@ -84,7 +84,7 @@ namespace FENSARA
                     
                     // Clearing first removes what the previous call drew in this slot. Without it,
                     // each change of day would stack new labels over the old ones in panel1.
-                    panel1.Controls.Clear();
+                    ViderCreneau(panel1);
 
                     Label label5 = new Label();
                     // label5
@@ -104,8 +104,8 @@ namespace FENSARA
 
                     panel1.Controls.Add(label5);
 
-                    // Zero rows means a rest slot. Only the hour header and the rest label are
-                    // added.
+                    // Zero rows means a rest slot. Only the hour header, the rest label and the
+                    // rest icon are added.
                     if (valret == 0)
                     {
                         PictureBox pct20 = new PictureBox();
@@ -131,6 +131,7 @@ namespace FENSARA
                         // rest slot can be opened for editing like a planned one.
                         lbl12.Click +=new EventHandler(panel1_Click);
                         pct20.Click += new EventHandler(panel1_Click);
+                        panel1.Controls.Add(pct20);
                     }
                     else
                     {
@@ -311,6 +312,7 @@ namespace FENSARA
                         lbl13.Click += new EventHandler(panel1_Click);
                         lbl12.Click +=new EventHandler(panel1_Click);
                         pct20.Click += new EventHandler(panel1_Click);
+                        panel1.Controls.Add(pct20);
                       
                     }
                     // Only this branch opens a reader, so dr1 is disposed here and not after the
@@ -332,7 +334,7 @@ namespace FENSARA
                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
-                    panel2.Controls.Clear();
+                    ViderCreneau(panel2);
 
                     Label label5 = new Label();
                     // label5
@@ -369,6 +371,7 @@ namespace FENSARA
                         // Clicks on this rest slot go to panel2_Click.
                         lbl12.Click += new EventHandler(panel2_Click);
                         pct20.Click += new EventHandler(panel2_Click);
+                        panel2.Controls.Add(pct20);
                     }
                     else
                     {
@@ -516,6 +519,7 @@ namespace FENSARA
                             lbl13.Click += new EventHandler(panel2_Click);
                             lbl12.Click += new EventHandler(panel2_Click);
                             pct20.Click += new EventHandler(panel2_Click);
+                            panel2.Controls.Add(pct20);
 
                         }
                         dr1.Dispose();
@@ -536,7 +540,7 @@ namespace FENSARA
                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
-                    panel3.Controls.Clear();
+                    ViderCreneau(panel3);
 
                     Label label5 = new Label();
                     // label5
@@ -573,6 +577,7 @@ namespace FENSARA
                         // Clicks on this rest slot go to panel3_Click.
                         lbl12.Click += new EventHandler(panel3_Click);
                         pct20.Click += new EventHandler(panel3_Click);
+                        panel3.Controls.Add(pct20);
                     }
                     else
                     {
@@ -712,6 +717,7 @@ namespace FENSARA
                             lbl13.Click += new EventHandler(panel3_Click);
                             lbl12.Click += new EventHandler(panel3_Click);
                             pct20.Click += new EventHandler(panel3_Click);
+                            panel3.Controls.Add(pct20);
 
                         }
                         dr1.Dispose();
@@ -730,7 +736,7 @@ namespace FENSARA
                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
-                    panel4.Controls.Clear();
+                    ViderCreneau(panel4);
 
                     Label label5 = new Label();
                     // label5
@@ -767,6 +773,7 @@ namespace FENSARA
                         // Clicks on this rest slot go to panel4_Click.
                         lbl12.Click += new EventHandler(panel4_Click);
                         pct20.Click += new EventHandler(panel4_Click);
+                        panel4.Controls.Add(pct20);
                     }
                     else
                     {
@@ -906,6 +913,7 @@ namespace FENSARA
                             lbl13.Click += new EventHandler(panel4_Click);
                             lbl12.Click += new EventHandler(panel4_Click);
                             pct20.Click += new EventHandler(panel4_Click);
+                            panel4.Controls.Add(pct20);
 
                         }
                         dr1.Dispose();
@@ -925,7 +933,7 @@ namespace FENSARA
                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
-                    panel5.Controls.Clear();
+                    ViderCreneau(panel5);
 
                     Label label5 = new Label();
                     // label5
@@ -962,6 +970,7 @@ namespace FENSARA
                         // Clicks on this rest slot go to panel5_Click.
                         lbl12.Click += new EventHandler(panel5_Click);
                         pct20.Click += new EventHandler(panel5_Click);
+                        panel5.Controls.Add(pct20);
                     }
                     else
                     {
@@ -1098,6 +1107,7 @@ namespace FENSARA
                             lbl13.Click += new EventHandler(panel5_Click);
                             lbl12.Click +=new EventHandler(panel5_Click);
                             pct20.Click += new EventHandler(panel5_Click);
+                            panel5.Controls.Add(pct20);
 
                         }
                         dr1.Dispose();
@@ -1118,7 +1128,7 @@ namespace FENSARA
                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
-                    panel6.Controls.Clear();
+                    ViderCreneau(panel6);
 
                     Label label5 = new Label();
                     // label5
@@ -1155,6 +1165,7 @@ namespace FENSARA
                         // Clicks on this rest slot go to panel6_Click.
                         lbl12.Click += new EventHandler(panel6_Click);
                         pct20.Click += new EventHandler(panel6_Click);
+                        panel6.Controls.Add(pct20);
                     }
                     else
                     {
@@ -1296,6 +1307,7 @@ namespace FENSARA
                             lbl13.Click += new EventHandler(panel6_Click);
                             lbl12.Click += new EventHandler(panel6_Click);
                             pct20.Click += new EventHandler(panel6_Click);
+                            panel6.Controls.Add(pct20);
                             // The break leaves the row loop after its first pass, so the 17H-18H
                             // slot shows at most one session even when several rows match this
                             // team and day. The other six slots draw every matching row.
@@ -1318,7 +1330,7 @@ namespace FENSARA
                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
-                    panel7.Controls.Clear();
+                    ViderCreneau(panel7);
 
                     Label label5 = new Label();
                     // label5
@@ -1355,6 +1367,7 @@ namespace FENSARA
                         // Clicks on this rest slot go to panel7_Click.
                         lbl12.Click += new EventHandler(panel7_Click);
                         pct20.Click += new EventHandler(panel7_Click);
+                        panel7.Controls.Add(pct20);
                     }
                     else
                     {
@@ -1488,6 +1501,7 @@ namespace FENSARA
                             lbl13.Click += new EventHandler(panel7_Click);
                             lbl12.Click += new EventHandler(panel7_Click);
                             pct20.Click += new EventHandler(panel7_Click);
+                            panel7.Controls.Add(pct20);
 
                         }
                         dr1.Dispose();
@@ -1508,7 +1522,8 @@ namespace FENSARA
                 // Any failure in any slot ends up here, for example a bad index, a DBNull column
                 // or a database error. Slots handled before the failure stay drawn. The failing
                 // slot may be half built, because its panel was already cleared. Slots after it
-                // keep what the previous call drew.
+                // keep what the previous call drew. The connection is released first.
+                cnn.Dispose();
                 calculs.Erreur("entrainement fin," + exp.Message);
 
             }

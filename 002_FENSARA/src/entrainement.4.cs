@@ -11,7 +11,8 @@ namespace FENSARA
     {
         public static int Toge = 0;
         public static int Rot = 0;
-        public static int yes = 0;
+        // Per screen, as the click handlers it pairs with: 1 when the shown day is a match day.
+        public int yes = 0;
         public static int Retard = 0;
 
         private void glacialList1_Paint(object sender, PaintEventArgs e)
@@ -20,7 +21,10 @@ namespace FENSARA
             try
             {
                 GlacialComponents.Controls.GlacialList list = (GlacialComponents.Controls.GlacialList)sender;
-                e.Graphics.DrawImage(new Bitmap("images/design/in game/colonne.bmp"), -(list.HeaderHeight), 0);
+                using (Bitmap fond = new Bitmap("images/design/in game/colonne.bmp"))
+                {
+                    e.Graphics.DrawImage(fond, -(list.HeaderHeight), 0);
+                }
                 Int32 i = 0;
                 SolidBrush sbrush1 = new SolidBrush(Color.White);
                 int position = 0;
@@ -30,7 +34,10 @@ namespace FENSARA
                     // appear.
                     try
                     {
-                        e.Graphics.DrawString(list.Columns[i].Text, new Font(FENSARA.frmSaisiesBoutons.DatagridColumnPolice, (float)FENSARA.frmSaisiesBoutons.DatagridColumnTaille, FENSARA.frmSaisiesBoutons.DatagridColumnFontStyle), sbrush1, new Point(position + FENSARA.frmSaisiesBoutons.DatagridColumnTextePositionX, FENSARA.frmSaisiesBoutons.DatagridColumnTextePositionY));
+                        using (Font police = new Font(FENSARA.frmSaisiesBoutons.DatagridColumnPolice, (float)FENSARA.frmSaisiesBoutons.DatagridColumnTaille, FENSARA.frmSaisiesBoutons.DatagridColumnFontStyle))
+                        {
+                            e.Graphics.DrawString(list.Columns[i].Text, police, sbrush1, new Point(position + FENSARA.frmSaisiesBoutons.DatagridColumnTextePositionX, FENSARA.frmSaisiesBoutons.DatagridColumnTextePositionY));
+                        }
                     }
                     catch
                     {
@@ -40,6 +47,7 @@ namespace FENSARA
                     // offset.
                     position += this.glacialList1.Columns[i].Width;
                 }
+                sbrush1.Dispose();
             }
             catch { }
         }
@@ -49,6 +57,22 @@ namespace FENSARA
         {
             // MousePosition is in screen coordinates, as this Show overload expects.
             contextMenuStrip1.Show(MousePosition.X, MousePosition.Y);
+        }
+
+        /// <summary>
+        /// Empties a slot before it is drawn again: each control of the last drawing is removed and
+        /// disposed, with the font it was given (a font it takes from the panel stays).
+        /// </summary>
+        private static void ViderCreneau(Panel panel)
+        {
+            while (panel.Controls.Count > 0)
+            {
+                Control ancien = panel.Controls[0];
+                Font police = ancien.Font;
+                panel.Controls.Remove(ancien);
+                ancien.Dispose();
+                if (police != panel.Font) { police.Dispose(); }
+            }
         }
     }
 }

@@ -37,19 +37,19 @@ namespace FENSARA
             // outside 0..3 throws IndexOutOfRangeException, which the catch at the end reports,
             // and any slots not yet drawn keep their previous content.
             string[] TypeSeance = { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_PHYSIQUE"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_SYSTEME"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_JEU"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIV") };
+            SqlCeConnection maConnexion = new SqlCeConnection(connexion_bdd.ConnexionString);
             try
             {
-                SqlCeConnection maConnexion = new SqlCeConnection(connexion_bdd.ConnexionString);
                 maConnexion.Open();
                 frmSaisiesBoutons.aujourdhui.ToString(CultureInfo.InvariantCulture);
                 // Reads every calendar date where the team plays at home or away. The loop below
                 // compares those dates with the selected date d.
                 IDbCommand cmd4 = new SqlCeCommand("SELECT date FROM DYN_calendrier WHERE (equipe_home=" + frmSaisiesBoutons.equipe_id + " OR equipe_away=" + frmSaisiesBoutons.equipe_id + ") ORDER BY match_id ASC", maConnexion);
                 IDataReader rdr4 = cmd4.ExecuteReader();
-                // temp records whether the previous call ended with no match (yes == 0). It must
+                // temp records whether the previous call ended with a match (yes == 1). It must
                 // be read before yes is reset on the next line.
                 int temp = 0;
-                if (yes == 0) { temp = 1; }
+                if (yes == 1) { temp = 1; }
                 yes = 0;
                 while (rdr4.Read())
                 {
@@ -59,8 +59,8 @@ namespace FENSARA
                     if (jour.Year == d.Year && jour.Month == d.Month && jour.Day == d.Day)
                     { yes = 1; }
                 }
-                // The click handlers for panels 6 and 7 are attached again only when this call and
-                // the previous one both found no match. This pairs with their removal in the match
+                // The click handlers for panels 6 and 7 are attached again only when this call found
+                // no match and the previous one found one. This pairs with their removal in the match
                 // branch further down.
                 if ((yes == 0) && (temp == 1))
                 { panel6.Click += panel6_Click; panel7.Click += panel7_Click; }
@@ -71,12 +71,12 @@ namespace FENSARA
                 // the session rows are read and drawn.
                 IDbCommand cmd = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=1 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                 int existe = Convert.ToInt32(cmd.ExecuteScalar());
-                // Clear detaches the previous day's controls so the new day's controls do not
-                // stack on top of them.
-                panel1.Controls.Clear();
+                // ViderCreneau removes (and disposes) the previous day's controls so the new day's
+                // controls do not stack on top of them.
+                ViderCreneau(panel1);
                 Label labelbool = new Label();
-                // The hour header is rebuilt on every call because Clear removes it with the rest
-                // of the panel's controls.
+                // The hour header is rebuilt on every call because ViderCreneau removes it with the
+                // rest of the panel's controls.
                 labelbool.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
                 labelbool.AutoSize = true;
@@ -101,6 +101,7 @@ namespace FENSARA
                     label2.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                     panel1.Controls.Add(label2);
 
+                    panel1.Controls.Add(picturebox);
                     label2.Click += panel1_Click; picturebox.Click += panel1_Click;
 
                 }
@@ -170,6 +171,7 @@ namespace FENSARA
                         { label3.Font = new System.Drawing.Font("Microsoft Sans Serif", (9 - sz), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0))); sz++; }
                         // Every child forwards its click to panel1_Click, so a click anywhere in
                         // the slot behaves like a click on the panel itself.
+                        panel1.Controls.Add(picturebox);
                         label3.Click += panel1_Click; label2.Click += panel1_Click; picturebox.Click += panel1_Click;
                     }
                     // The reader must be disposed before the next slot's command runs on the same
@@ -182,7 +184,7 @@ namespace FENSARA
                 // and index ranges.
                 IDbCommand cmd5 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=2 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                 int existe1 = Convert.ToInt32(cmd5.ExecuteScalar());
-                panel2.Controls.Clear();
+                ViderCreneau(panel2);
                 Label labelbool1 = new Label();
                 labelbool1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
@@ -206,6 +208,7 @@ namespace FENSARA
                     panel2.Controls.Add(label5);
 
 
+                    panel2.Controls.Add(picturebox1);
                     label5.Click += panel2_Click; picturebox1.Click += panel2_Click;
 
 
@@ -260,6 +263,7 @@ namespace FENSARA
                         panel2.Controls.Add(label5); panel2.Controls.Add(label7); label7.BringToFront();
                         while (label7.Size.Width > 64 && (9 - sz) > 0)
                         { label7.Font = new System.Drawing.Font("Microsoft Sans Serif", (9 - sz), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0))); sz++; }
+                        panel2.Controls.Add(picturebox1);
                         label7.Click += panel2_Click; label5.Click += panel2_Click; picturebox1.Click += panel2_Click;
                     }
                     rdr1.Dispose();
@@ -270,7 +274,7 @@ namespace FENSARA
                 // Slot 3 (14H-15H, heure=3) on panel3, built the same way as slot 1.
                 IDbCommand cmd10 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=3 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                 int existe10 = Convert.ToInt32(cmd10.ExecuteScalar());
-                panel3.Controls.Clear();
+                ViderCreneau(panel3);
                 Label labelbool10 = new Label();
                 labelbool10.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
@@ -293,6 +297,7 @@ namespace FENSARA
                     label20.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                     panel3.Controls.Add(label20);
 
+                    panel3.Controls.Add(picturebox10);
                     label20.Click += panel3_Click; picturebox10.Click += panel3_Click;
 
 
@@ -343,6 +348,7 @@ namespace FENSARA
                         panel3.Controls.Add(label20); panel3.Controls.Add(label22); label22.BringToFront();
                         while (label22.Size.Width > 64 && (9 - sz) > 0)
                         { label22.Font = new System.Drawing.Font("Microsoft Sans Serif", (9 - sz), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0))); sz++; }
+                        panel3.Controls.Add(picturebox10);
                         label22.Click += panel3_Click; label20.Click += panel3_Click; picturebox10.Click += panel3_Click;
                     }
                     rdr10.Dispose();
@@ -352,7 +358,7 @@ namespace FENSARA
                 // Slot 4 (15H-16H, heure=4) on panel4.
                 IDbCommand cmd15 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=4 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                 int existe15 = Convert.ToInt32(cmd15.ExecuteScalar());
-                panel4.Controls.Clear();
+                ViderCreneau(panel4);
                 Label labelbool15 = new Label();
                 labelbool15.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
@@ -374,6 +380,7 @@ namespace FENSARA
                     label25.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                     panel4.Controls.Add(label25);
 
+                    panel4.Controls.Add(picturebox15);
                     label25.Click += panel4_Click; picturebox15.Click += panel4_Click;
 
 
@@ -423,6 +430,7 @@ namespace FENSARA
                         panel4.Controls.Add(label25); panel4.Controls.Add(label27); label27.BringToFront();
                         while (label27.Size.Width > 64 && (9 - sz) > 0)
                         { label27.Font = new System.Drawing.Font("Microsoft Sans Serif", (9 - sz), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0))); sz++; }
+                        panel4.Controls.Add(picturebox15);
                         label27.Click += panel4_Click; label25.Click += panel4_Click; picturebox15.Click += panel4_Click;
                     }
                     rdr15.Dispose();
@@ -433,7 +441,7 @@ namespace FENSARA
                 // there is a match.
                 IDbCommand cmd20 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=5 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                 int existe20 = Convert.ToInt32(cmd20.ExecuteScalar());
-                panel5.Controls.Clear();
+                ViderCreneau(panel5);
                 Label labelbool20 = new Label();
                 labelbool20.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
@@ -456,6 +464,7 @@ namespace FENSARA
                     label30.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                     panel5.Controls.Add(label30);
 
+                    panel5.Controls.Add(picturebox20);
                     label30.Click += panel5_Click; picturebox20.Click += panel5_Click;
 
 
@@ -507,6 +516,7 @@ namespace FENSARA
                         panel5.Controls.Add(label30); panel5.Controls.Add(label32); label32.BringToFront();
                         while (label32.Size.Width > 64 && (9 - sz) > 0)
                         { label32.Font = new System.Drawing.Font("Microsoft Sans Serif", (9 - sz), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0))); sz++; }
+                        panel5.Controls.Add(picturebox20);
                         label32.Click += panel5_Click; label30.Click += panel5_Click; picturebox20.Click += panel5_Click;
                     }
                     rdr20.Dispose();
@@ -520,7 +530,7 @@ namespace FENSARA
                     // Slot 6 (17H-18H, heure=6) on panel6.
                     IDbCommand cmd30 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=6 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                     int existe30 = Convert.ToInt32(cmd30.ExecuteScalar());
-                    panel6.Controls.Clear();
+                    ViderCreneau(panel6);
                     Label labelbool30 = new Label();
                     labelbool30.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                                 | System.Windows.Forms.AnchorStyles.Right)));
@@ -543,6 +553,7 @@ namespace FENSARA
                         label35.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                         panel6.Controls.Add(label35);
 
+                        panel6.Controls.Add(picturebox30);
                         label35.Click += panel6_Click; picturebox30.Click += panel6_Click;
 
 
@@ -594,6 +605,7 @@ namespace FENSARA
                             panel6.Controls.Add(label35); panel6.Controls.Add(label37); label37.BringToFront();
                             while (label37.Size.Width > 64 && (9 - sz) > 0)
                             { label37.Font = new System.Drawing.Font("Microsoft Sans Serif", (9 - sz), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0))); sz++; }
+                            panel6.Controls.Add(picturebox30);
                             label37.Click += panel6_Click; label35.Click += panel6_Click; picturebox30.Click += panel6_Click;
                             // The loop leaves after the first row, so slot 6 only ever shows one
                             // session even if the table holds several for that hour.
@@ -609,7 +621,7 @@ namespace FENSARA
                     // Slot 7 (18H-19H, heure=7) on panel7.
                     IDbCommand cmd40 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=7 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                     int existe40 = Convert.ToInt32(cmd40.ExecuteScalar());
-                    panel7.Controls.Clear();
+                    ViderCreneau(panel7);
                     Label labelbool40 = new Label();
                     labelbool40.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                                 | System.Windows.Forms.AnchorStyles.Right)));
@@ -633,6 +645,7 @@ namespace FENSARA
                         label40.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                         panel7.Controls.Add(label40);
 
+                        panel7.Controls.Add(picturebox40);
                         label40.Click += panel7_Click; picturebox40.Click += panel7_Click;
 
 
@@ -683,6 +696,7 @@ namespace FENSARA
                             panel7.Controls.Add(label40); panel7.Controls.Add(label42); label42.BringToFront();
                             while (label42.Size.Width > 64 && (9 - sz) > 0)
                             { label42.Font = new System.Drawing.Font("Microsoft Sans Serif", (9 - sz), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0))); sz++; }
+                            panel7.Controls.Add(picturebox40);
                             label42.Click += panel7_Click; label40.Click += panel7_Click; picturebox40.Click += panel7_Click;
                         }
                         rdr40.Dispose();
@@ -693,7 +707,7 @@ namespace FENSARA
                 {
                     // Match day: slot 6 shows only its hour header and the match text, with no
                     // image and no session.
-                    panel6.Controls.Clear();
+                    ViderCreneau(panel6);
                     Label labelbool51 = new Label();
                     labelbool51.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                                 | System.Windows.Forms.AnchorStyles.Right)));
@@ -715,7 +729,7 @@ namespace FENSARA
                     // day. It is attached again at the top of a later call when no match is found.
                     panel6.Click -= panel6_Click;
                     // Slot 7 gets the same match notice as slot 6.
-                    panel7.Controls.Clear();
+                    ViderCreneau(panel7);
 
                     Label labelbool61 = new Label();
                     labelbool61.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
@@ -745,7 +759,7 @@ namespace FENSARA
                 maConnexion.Dispose();
             }
             catch (Exception ex)
-            { calculs.Erreur("entrainement 11," + ex.Message); }
+            { maConnexion.Dispose(); calculs.Erreur("entrainement 11," + ex.Message); }
         }
 
     }

@@ -169,7 +169,8 @@ public class ServicesTests : TestBase
     }
 
     // My players, each worn out by a match (fatigue 100 outlasts the day's recovery) and prone to injury: the day's roll
-    // injures some of them, each with his history row, his injury, the trainer's message and the league's news.
+    // injures some of them (and may injure other teams' players), each with his history row, his injury, the trainer's
+    // message and the league's news.
     [Fact]
     public void Un_joueur_tres_fatigue_se_blesse()
     {
@@ -177,12 +178,12 @@ public class ServicesTests : TestBase
         new SqlCeCommand("UPDATE DYN_joueur SET cache_frequence_blessure=1400 WHERE team_id=1", c).ExecuteNonQuery();
         new SqlCeCommand("INSERT INTO DYN_joueur_fatigue (id_joueur, type, combien) SELECT joueur_id, 0, 100 FROM DYN_joueur WHERE team_id=1", c).ExecuteNonQuery();
         GestionForme();
-        int blesses = Entier("SELECT COUNT(*) FROM DYN_historique_blessure");
+        int blesses = Entier("SELECT COUNT(*) FROM DYN_historique_blessure, DYN_joueur WHERE idj=joueur_id AND team_id=1");
         Assert.True(blesses > 0);
         Assert.Equal(blesses, Entier("SELECT COUNT(*) FROM DYN_joueur WHERE team_id=1 AND blesse=2"));
-        Assert.Equal(blesses, Entier("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE type=3"));
+        Assert.Equal(blesses, Entier("SELECT COUNT(*) FROM DYN_joueur_fatigue, DYN_joueur WHERE id_joueur=joueur_id AND team_id=1 AND type=3"));
         Assert.Equal(blesses, Entier("SELECT COUNT(*) FROM DYN_messages WHERE type=19"));
-        Assert.Equal(blesses, Entier("SELECT COUNT(*) FROM DYN_info_ligue WHERE type=8"));
+        Assert.Equal(blesses, Entier("SELECT COUNT(*) FROM DYN_info_ligue WHERE type=8 AND info2=1"));
     }
 
     // Every player injured since today for 30 days (his injury row, type 3, combien 80) and no fatigue: his injury is
@@ -206,10 +207,33 @@ public class ServicesTests : TestBase
         new SqlCeCommand("INSERT INTO DYN_joueur_fatigue (id_joueur, type, combien, duree, debut_jour, debut_mois, debut_annee, type_blessure) SELECT joueur_id, 3, 80, 5, 20, 6, 2010, 1 FROM DYN_joueur WHERE team_id=1", c).ExecuteNonQuery();
         int joueurs = Entier("SELECT COUNT(*) FROM DYN_joueur WHERE team_id=1");
         GestionForme();
-        Assert.Equal(0, Entier("SELECT COUNT(*) FROM DYN_joueur WHERE blesse>0"));
-        Assert.Equal(0, Entier("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE type=3"));
+        Assert.Equal(0, Entier("SELECT COUNT(*) FROM DYN_joueur WHERE team_id=1 AND blesse>0"));
+        Assert.Equal(0, Entier("SELECT COUNT(*) FROM DYN_joueur_fatigue, DYN_joueur WHERE id_joueur=joueur_id AND team_id=1 AND type=3"));
         Assert.Equal(joueurs, Entier("SELECT COUNT(*) FROM DYN_messages WHERE type=23"));
         Assert.Equal(joueurs, Entier("SELECT COUNT(*) FROM DYN_info_ligue WHERE type=9"));
+    }
+
+    // Every player of a team worn out by a match, with his frequency of injury as in the seed (most are below 14) and a
+    // fitness coach of level 3: the roll injures players below 14 too, and each injury lasts from its minimum to its
+    // maximum (the coach's 60 % of the range, give or take 30).
+    [Fact]
+    public void Les_blessures_suivent_la_frequence_et_le_preparateur()
+    {
+        new SqlCeCommand("UPDATE DYN_staff SET preparateur_physique=3", c).ExecuteNonQuery();
+        new SqlCeCommand("INSERT INTO DYN_joueur_fatigue (id_joueur, type, combien) SELECT joueur_id, 0, 100 FROM DYN_joueur WHERE team_id>0", c).ExecuteNonQuery();
+        GestionForme();
+        Assert.True(Entier("SELECT COUNT(*) FROM DYN_historique_blessure, DYN_joueur WHERE idj=joueur_id AND cache_frequence_blessure<14") > 0);
+        Assert.Equal(0, Entier("SELECT COUNT(*) FROM DYN_historique_blessure, STA_blessure WHERE type=id AND (duree<jour_mini OR duree>jour_max)"));
+    }
+
+    // Every player of a team tired by 22 from a match: the day's recovery (10 to 14, and 1 to 5 more by his team's fitness
+    // coach) takes from his own rows only, so each keeps what is left of his fatigue.
+    [Fact]
+    public void La_recuperation_ne_prend_que_la_fatigue_du_joueur()
+    {
+        new SqlCeCommand("INSERT INTO DYN_joueur_fatigue (id_joueur, type, combien) SELECT joueur_id, 0, 22 FROM DYN_joueur WHERE team_id>0", c).ExecuteNonQuery();
+        GestionForme();
+        Assert.Equal(Entier("SELECT COUNT(*) FROM DYN_joueur WHERE team_id>0"), Entier("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE type=0 AND combien>0"));
     }
 
     [Fact]

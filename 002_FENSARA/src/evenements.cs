@@ -146,6 +146,10 @@ namespace FENSARA
             }//fin for parcours tous les pays
         }//fin fonction définir sélection
 
+        // One generator for the whole form run: one seeded from the clock for each player gave the players of the
+        // same clock tick, and the injury roll of calculBlessures, the same numbers.
+        private static readonly Random hasardForme = new Random();
+
         /// <summary>
         /// Returns { injury id, days out }. Both stay 0 when the roll gives no injury or something
         /// fails, and the caller only records an injury when both are above 0.
@@ -155,7 +159,7 @@ namespace FENSARA
             int[] blessures = new int[2];
             try
             {
-                Random hasard3 = new Random((int)DateTime.Now.Ticks);
+                Random hasard3 = hasardForme;
                 double mauvaise_fatigue = 1;
                 // Fatigue multiplier: 0.8 at 5 or less, 1 up to 10, 1.15 up to 20, 1.35 up to 30,
                 // 1.6 up to 45, 2 above that.
@@ -203,7 +207,7 @@ namespace FENSARA
                 {
                     mauvaise_forme = 1.2;
                 }
-                double frequence_bien_s = Convert.ToDouble(frequenceblessure / 14);
+                double frequence_bien_s = Convert.ToDouble(frequenceblessure) / 14;
                 double ajustement_blesure = hasard3.Next(0, 500) * mauvaise_forme * mauvaise_fatigue * frequence_bien_s;
 
                 // The roll runs from 0 to 499 and must be above 510, so the combined factor has to
@@ -220,7 +224,7 @@ namespace FENSARA
                     //On modifie les jours en fonction du préparateur
 
                     int nomodif = 6 - preparateur;
-                    double mdecimal = 100 * (nomodif / 5) + hasard3.Next(-30, 30);
+                    double mdecimal = 100 * (nomodif / 5.0) + hasard3.Next(-30, 30);
                     //calcul du nj jour de blessure pour que l'on ne puisse pas voir de résultat infinie avec un prepa 6
                     double nrjour = (mdecimal * (frmSaisiesBoutons.Blessures.ListeBlessures[noblessure].JourMax - frmSaisiesBoutons.Blessures.ListeBlessures[noblessure].JourMini)) / 100;
                     typeblessurerandj = Convert.ToInt32(System.Math.Round(nrjour, 0));
@@ -297,9 +301,7 @@ namespace FENSARA
                     }
 
 
-                    DateTime dj = DateTime.Now;
-
-                    Random hasard2 = new Random((int)dj.Ticks);
+                    Random hasard2 = hasardForme;
 
 
 
@@ -316,10 +318,10 @@ namespace FENSARA
                         //On enleve ses points de fatigues selon leur régen et les conditions d'entrainements
                         int combienenlever = 10 + hasard2.Next(0, 5) + nivprepa;
 
-                        // Rows that recovery would take to zero or below are deleted before the
-                        // subtraction, so no fatigue rows of type below 3 are left at zero or
+                        // The player's rows that recovery would take to zero or below are deleted
+                        // before the subtraction, so no fatigue rows of type below 3 are left at zero or
                         // negative. Injuries (type 3) are never touched here.
-                        IDbCommand command88pp = new SqlCeCommand("DELETE FROM DYN_joueur_fatigue WHERE (combien<=" + combienenlever + " AND type<3) OR combien<0", connev);
+                        IDbCommand command88pp = new SqlCeCommand("DELETE FROM DYN_joueur_fatigue WHERE ((combien<=" + combienenlever + " AND type<3) OR combien<0) AND id_joueur=" + idj, connev);
                         command88pp.ExecuteNonQuery();
                         command88pp.Dispose();
                         command88pp = null;
@@ -457,7 +459,9 @@ namespace FENSARA
                     }
 
                     //50 % de chance que l'on vérifie si le joueur se blesse
-                    if (hasard2.Next(0, 2) == 0)
+                    // A player still injured (blesse 1 or 2) is not rolled: the branch above follows one injury
+                    // at a time, and the end of the first would set him fit while the second stayed for ever.
+                    if (ListeJ[xd].blesse == 0 && hasard2.Next(0, 2) == 0)
                     {
                         try
                         {

@@ -139,6 +139,35 @@ public class JourSuivantTests : JeuTestBase
         Assert.True(objectif >= 2);
     }
 
+    // Two days in one click (NBSIMU 2, which no control of the window sets yet): the 21st is processed only once the
+    // threads of the 20th's cup round have ended.
+    [Fact]
+    public void PlusieursJoursAttendentLesMatchsDuJourAvant()
+    {
+        Carriere(12);
+        JourSuivant();
+        Date(20, 10, 2010);
+        typeof(frmSaisiesBoutons).GetField("NBSIMU", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(fenetre, 2);
+        FieldInfo thread1 = typeof(frmSaisiesBoutons).GetField("thread1", BindingFlags.NonPublic | BindingFlags.Instance);
+        bool pendant = false;
+        using (System.Windows.Forms.Timer espion = new System.Windows.Forms.Timer { Interval = 1 })
+        {
+            // A day is being processed (its progress bar shown) while a match thread still runs
+            espion.Tick += delegate
+            {
+                Thread t = (Thread)thread1.GetValue(fenetre);
+                pendant |= frmSaisiesBoutons.Avancement.Visible && t != null && t.IsAlive;
+            };
+            espion.Start();
+            JourSuivant();
+        }
+
+        Assert.False(pendant);
+        Assert.Equal(22, Nombre("SELECT date_jour FROM DYN_date"));
+        Assert.Equal(4, Nombre("SELECT COUNT(*) FROM DYN_resultat"));
+        Assert.Empty(boites);
+    }
+
     // A click while a match thread of the day before still runs does nothing but say so.
     [Fact]
     public void UnClicPendantUneSimulationEstRefuse()

@@ -37,13 +37,23 @@ namespace FENSARA
             // match day ends it.
             while (i < NBSIMU || NBSIMU == -1)
             {
+               // In a run of several days, the day before's match threads end before the next day is
+               // processed and they are replaced.
+               if (thread1 != null && thread1.IsAlive)
+               {
+                  thread1.Join();
+               }
+               if (thread2 != null && thread2.IsAlive)
+               {
+                  thread2.Join();
+               }
                Avancement.Location = new System.Drawing.Point(25, 25);
                Avancement.Minimum = 0;
                Avancement.Visible = true;
                Avancement2.Location = new System.Drawing.Point(25, Avancement.Height + 25 + 10);
                int i2 = 0;
                DateTime DateActuelSimuJour = default(DateTime);
-               SqlCeConnection myConnection;
+               SqlCeConnection myConnection = null;
                try
                {
                   myConnection = new SqlCeConnection(connexion_bdd.ConnexionString);
@@ -303,7 +313,14 @@ namespace FENSARA
                   // removed so its click handlers are dropped along with it.
                   Non_lu.Controls.Clear();
                   panel_gauche.Controls.Remove(Non_lu);
-                  
+                  // The old badge, its count label, their image and font are released.
+                  nb.Font.Dispose();
+                  nb.Dispose();
+                  if (Non_lu.BackgroundImage != null)
+                  {
+                     Non_lu.BackgroundImage.Dispose();
+                  }
+                  Non_lu.Dispose();
                   Non_lu = null;
                   Non_lu = new System.Windows.Forms.Panel();
                   Non_lu.Size = new System.Drawing.Size(43, 34);
@@ -360,6 +377,10 @@ namespace FENSARA
                catch (Exception ex11)
                {
                   calculs.Erreur(("Erreur 4" + ex11.Message));
+                  if (myConnection != null)
+                  {
+                     myConnection.Dispose();
+                  }
                }
                try
                {
@@ -554,6 +575,10 @@ namespace FENSARA
                catch (Exception ex19)
                {
                   calculs.Erreur(("Probleme pendant la simu des matchs !" + ex19.Message));
+               }
+               finally
+               {
+                  myConnection.Dispose();
                }
                i++;
             }

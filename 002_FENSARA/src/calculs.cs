@@ -122,5 +122,21 @@ namespace FENSARA
 		{
 			return Math.Max(1, Math.Min(5, (int)Math.Floor(moyenne / 2) - 3));
 		}
+
+		/// <summary>
+		/// Empties a panel before it is drawn again: each control of the last drawing is removed and
+		/// disposed, with the font it was given (a font it takes from the panel stays).
+		/// </summary>
+		public static void ViderConteneur(Control conteneur)
+		{
+			while (conteneur.Controls.Count > 0)
+			{
+				Control ancien = conteneur.Controls[0];
+				System.Drawing.Font police = ancien.Font;
+				conteneur.Controls.Remove(ancien);
+				ancien.Dispose();
+				if (police != conteneur.Font) { police.Dispose(); }
+			}
+		}
 	}
 }

@@ -504,15 +504,11 @@ namespace FENSARA
 
             // Cleared before the query, so a day without a match leaves the panel empty. The previous day's
             // labels and logos are released first, with their fonts and images (the logo files stay locked otherwise).
-            for (int n = this.tableLayoutPanel1.Controls.Count - 1; n >= 0; n--)
+            foreach (Control ancien in this.tableLayoutPanel1.Controls)
             {
-                Control ancien = this.tableLayoutPanel1.Controls[n];
-                Font police = ancien.Font == this.tableLayoutPanel1.Font ? null : ancien.Font;
-                Image logo = ancien is PictureBox ? ((PictureBox)ancien).Image : null;
-                ancien.Dispose();
-                if (police != null) police.Dispose();
-                if (logo != null) logo.Dispose();
+                if (ancien is PictureBox) ((PictureBox)ancien).Image.Dispose();
             }
+            calculs.ViderConteneur(this.tableLayoutPanel1);
             this.tableLayoutPanel1.Controls.Clear();
 
             SqlCeConnection connection3 = new SqlCeConnection(connexion_bdd.ConnexionString);

@@ -84,7 +84,7 @@ namespace FENSARA
                     
                     // Clearing first removes what the previous call drew in this slot. Without it,
                     // each change of day would stack new labels over the old ones in panel1.
-                    ViderCreneau(panel1);
+                    calculs.ViderConteneur(panel1);
 
                     Label label5 = new Label();
                     // label5
@@ -334,7 +334,7 @@ namespace FENSARA
                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
-                    ViderCreneau(panel2);
+                    calculs.ViderConteneur(panel2);
 
                     Label label5 = new Label();
                     // label5
@@ -540,7 +540,7 @@ namespace FENSARA
                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
-                    ViderCreneau(panel3);
+                    calculs.ViderConteneur(panel3);
 
                     Label label5 = new Label();
                     // label5
@@ -736,7 +736,7 @@ namespace FENSARA
                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
-                    ViderCreneau(panel4);
+                    calculs.ViderConteneur(panel4);
 
                     Label label5 = new Label();
                     // label5
@@ -933,7 +933,7 @@ namespace FENSARA
                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
-                    ViderCreneau(panel5);
+                    calculs.ViderConteneur(panel5);
 
                     Label label5 = new Label();
                     // label5
@@ -1128,7 +1128,7 @@ namespace FENSARA
                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
-                    ViderCreneau(panel6);
+                    calculs.ViderConteneur(panel6);
 
                     Label label5 = new Label();
                     // label5
@@ -1330,7 +1330,7 @@ namespace FENSARA
                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
-                    ViderCreneau(panel7);
+                    calculs.ViderConteneur(panel7);
 
                     Label label5 = new Label();
                     // label5

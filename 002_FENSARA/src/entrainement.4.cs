@@ -58,21 +58,5 @@ namespace FENSARA
             // MousePosition is in screen coordinates, as this Show overload expects.
             contextMenuStrip1.Show(MousePosition.X, MousePosition.Y);
         }
-
-        /// <summary>
-        /// Empties a slot before it is drawn again: each control of the last drawing is removed and
-        /// disposed, with the font it was given (a font it takes from the panel stays).
-        /// </summary>
-        private static void ViderCreneau(Panel panel)
-        {
-            while (panel.Controls.Count > 0)
-            {
-                Control ancien = panel.Controls[0];
-                Font police = ancien.Font;
-                panel.Controls.Remove(ancien);
-                ancien.Dispose();
-                if (police != panel.Font) { police.Dispose(); }
-            }
-        }
     }
 }

@@ -71,11 +71,11 @@ namespace FENSARA
                 // the session rows are read and drawn.
                 IDbCommand cmd = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=1 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                 int existe = Convert.ToInt32(cmd.ExecuteScalar());
-                // ViderCreneau removes (and disposes) the previous day's controls so the new day's
+                // calculs.ViderConteneur removes (and disposes) the previous day's controls so the new day's
                 // controls do not stack on top of them.
-                ViderCreneau(panel1);
+                calculs.ViderConteneur(panel1);
                 Label labelbool = new Label();
-                // The hour header is rebuilt on every call because ViderCreneau removes it with the
+                // The hour header is rebuilt on every call because calculs.ViderConteneur removes it with the
                 // rest of the panel's controls.
                 labelbool.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
@@ -184,7 +184,7 @@ namespace FENSARA
                 // and index ranges.
                 IDbCommand cmd5 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=2 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                 int existe1 = Convert.ToInt32(cmd5.ExecuteScalar());
-                ViderCreneau(panel2);
+                calculs.ViderConteneur(panel2);
                 Label labelbool1 = new Label();
                 labelbool1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
@@ -274,7 +274,7 @@ namespace FENSARA
                 // Slot 3 (14H-15H, heure=3) on panel3, built the same way as slot 1.
                 IDbCommand cmd10 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=3 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                 int existe10 = Convert.ToInt32(cmd10.ExecuteScalar());
-                ViderCreneau(panel3);
+                calculs.ViderConteneur(panel3);
                 Label labelbool10 = new Label();
                 labelbool10.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
@@ -358,7 +358,7 @@ namespace FENSARA
                 // Slot 4 (15H-16H, heure=4) on panel4.
                 IDbCommand cmd15 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=4 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                 int existe15 = Convert.ToInt32(cmd15.ExecuteScalar());
-                ViderCreneau(panel4);
+                calculs.ViderConteneur(panel4);
                 Label labelbool15 = new Label();
                 labelbool15.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
@@ -441,7 +441,7 @@ namespace FENSARA
                 // there is a match.
                 IDbCommand cmd20 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=5 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                 int existe20 = Convert.ToInt32(cmd20.ExecuteScalar());
-                ViderCreneau(panel5);
+                calculs.ViderConteneur(panel5);
                 Label labelbool20 = new Label();
                 labelbool20.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
@@ -530,7 +530,7 @@ namespace FENSARA
                     // Slot 6 (17H-18H, heure=6) on panel6.
                     IDbCommand cmd30 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=6 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                     int existe30 = Convert.ToInt32(cmd30.ExecuteScalar());
-                    ViderCreneau(panel6);
+                    calculs.ViderConteneur(panel6);
                     Label labelbool30 = new Label();
                     labelbool30.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                                 | System.Windows.Forms.AnchorStyles.Right)));
@@ -621,7 +621,7 @@ namespace FENSARA
                     // Slot 7 (18H-19H, heure=7) on panel7.
                     IDbCommand cmd40 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=7 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                     int existe40 = Convert.ToInt32(cmd40.ExecuteScalar());
-                    ViderCreneau(panel7);
+                    calculs.ViderConteneur(panel7);
                     Label labelbool40 = new Label();
                     labelbool40.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                                 | System.Windows.Forms.AnchorStyles.Right)));
@@ -707,7 +707,7 @@ namespace FENSARA
                 {
                     // Match day: slot 6 shows only its hour header and the match text, with no
                     // image and no session.
-                    ViderCreneau(panel6);
+                    calculs.ViderConteneur(panel6);
                     Label labelbool51 = new Label();
                     labelbool51.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                                 | System.Windows.Forms.AnchorStyles.Right)));
@@ -729,7 +729,7 @@ namespace FENSARA
                     // day. It is attached again at the top of a later call when no match is found.
                     panel6.Click -= panel6_Click;
                     // Slot 7 gets the same match notice as slot 6.
-                    ViderCreneau(panel7);
+                    calculs.ViderConteneur(panel7);
 
                     Label labelbool61 = new Label();
                     labelbool61.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)

@@ -138,12 +138,7 @@ namespace FENSARA
 			panel_systeme.BringToFront();
 			// The entry form is rebuilt from scratch on each click. Controls and handlers from an
 			// earlier click are disposed with it, and so are the labels' fonts.
-			for (int c = panel_systeme.Controls.Count - 1; c >= 0; c--)
-			{
-				Control ancien = panel_systeme.Controls[c];
-				ancien.Dispose();
-				if (ancien is Label) { ancien.Font.Dispose(); }
-			}
+			calculs.ViderConteneur(panel_systeme);
 			panel_systeme.Controls.Clear();
 
 			Label LabelTitre = new Label();

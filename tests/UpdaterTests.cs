@@ -1,4 +1,4 @@
-// Tests of the updater (001_SYRINOR, Form1). A real FTP server (pyftpdlib) serves a folder holding the files and a
+// Tests of the updater (SYRINOR, Form1). A real FTP server (pyftpdlib) serves a folder holding the files and a
 // version.txt written from them; Form1 runs as Program runs it (Application.Run), in a domain that reads its settings
 // from SYRINOR.exe.config of the test's application folder (the current directory). FENSARA.exe in
 // Application.StartupPath is a small generated program, version 1.0.0.0 unless a test copies another, that notes its start.

@@ -91,7 +91,7 @@ namespace SYRINOR
                 this.VersionJeu = fileVersionInfo.FileVersion;
 
                 //Appel la fonction pour lire la version sur le fichier TXT
-                Dir();
+                ProposerMiseAJour();
             }
         }
 
@@ -117,23 +117,20 @@ namespace SYRINOR
 
         #endregion
 
-        #region Dir
+        #region ProposerMiseAJour
 
-        private void Dir()
+        private void ProposerMiseAJour()
         {
             //Lit le fichier txt dans le FTP à la ligne 0 qui correspond a la version du jeu
             GetFileText();
 
             if (ListeFichiers != null && ListeFichiers.Length > 0)
             {
-                DialogResult result1;
-                result1 = MessageBox.Show("New Version (" + VersionServeur + " - " + ConversionOctets(SizeTotale) + "mo) available ! Download it ?", "Update", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-
-                if (result1 == DialogResult.Yes)
+                if (MessageBox.Show("New Version (" + VersionServeur + " - " + ConversionOctets(SizeTotale) + "mo) available ! Download it ?", "Update", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     //Lance un téléchargement asynchrone
                     progressBar1.Maximum = ListeFichiers.Length;
-                    DownloadAsyn();
+                    DownloadAsync();
                 }
                 else
                 {
@@ -150,12 +147,12 @@ namespace SYRINOR
 
         #endregion
 
-        #region DownloadAsyn
+        #region DownloadAsync
 
-        private void DownloadAsyn()
+        private void DownloadAsync()
         {
-            string dossierDestination = ListeDossiers[U];
-            string fileName = ListeFichiers[U];
+            string dossierDestination = ListeDossiers[IndexFichier];
+            string fileName = ListeFichiers[IndexFichier];
             string FullPath = "ftp://" + ftpServerIP + dossierDestination + fileName;
 
             progressBar2.Value = 0;
@@ -206,13 +203,13 @@ namespace SYRINOR
 
         void client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            string AdresseLocal = ListeDossiers[U].Substring(1) + ListeFichiers[U];
+            string AdresseLocal = ListeDossiers[IndexFichier].Substring(1) + ListeFichiers[IndexFichier];
 
             try
             {
                 //Un téléchargement en erreur, annulé ou dont la taille n'est pas celle de version.txt n'est pas gardé
-                if (e.Error != null || e.Cancelled || new FileInfo(AdresseLocal + ".maj").Length != SizeFichiers[U])
-                    throw e.Error ?? new WebException("Wrong file size : " + ListeFichiers[U]);
+                if (e.Error != null || e.Cancelled || new FileInfo(AdresseLocal + ".maj").Length != SizeFichiers[IndexFichier])
+                    throw e.Error ?? new WebException("Wrong file size : " + ListeFichiers[IndexFichier]);
 
                 //Remplace l'ancien fichier par le nouveau
                 File.Delete(AdresseLocal);
@@ -228,16 +225,14 @@ namespace SYRINOR
             }
 
             //Si le téléchargement est fini
-            U++;
+            IndexFichier++;
 
-            if (U == ListeFichiers.Length)
+            if (IndexFichier == ListeFichiers.Length)
             {
                 this.progressBar1.Value += 1;
                 Application.DoEvents();
 
-                DialogResult result1;
-                result1 = MessageBox.Show("Update finished !", "End", MessageBoxButtons.OK);
-                if (result1 == DialogResult.OK)
+                if (MessageBox.Show("Update finished !", "End", MessageBoxButtons.OK) == DialogResult.OK)
                 {
                     //Ferme la fenêtre
                     Application.Exit();
@@ -248,7 +243,7 @@ namespace SYRINOR
                 //Télécharge le fichier suivant, après DoEvents : sous Mono, un DoEvents qui finit le dernier fichier perd l'Application.Exit
                 this.progressBar1.Value += 1;
                 Application.DoEvents();
-                DownloadAsyn();
+                DownloadAsync();
             }
         }
 
@@ -266,7 +261,7 @@ namespace SYRINOR
 
         public int[] SizeFichiers;
 
-        public int U;
+        public int IndexFichier;
 
         public void GetFileText()
         {
@@ -327,7 +322,7 @@ namespace SYRINOR
                                         {
                                             DateTime dateMAJ = DateTime.Parse(lineItems[1], System.Globalization.CultureInfo.InvariantCulture);
 
-                                            //Si le fichier n'existeX pas, je l'ajoute
+                                            //Si le fichier n'existe pas, je l'ajoute
                                             if (!System.IO.File.Exists(lineItems[2].Substring(1) + lineItems[3]))
                                             {
                                                 arrSize.Add(Convert.ToInt32(lineItems[0]));
@@ -354,7 +349,7 @@ namespace SYRINOR
                                         }
                                         else
                                         {
-                                            //Si le fichier n'existeX pas, je l'ajoute
+                                            //Si le fichier n'existe pas, je l'ajoute
                                             if (!System.IO.File.Exists(lineItems[2].Substring(1) + lineItems[3]))
                                             {
                                                 arrSize.Add(Convert.ToInt32(lineItems[0]));
@@ -408,8 +403,8 @@ namespace SYRINOR
             try
             {
                 //Permet d'obtenir des info sur l'ulr en cas d'erreur pour faire une analyse
-                string dossierDestination = ListeDossiers[U];
-                string fileName = ListeFichiers[U];
+                string dossierDestination = ListeDossiers[IndexFichier];
+                string fileName = ListeFichiers[IndexFichier];
 
                 string FullPath = "ftp://" + ftpServerIP + dossierDestination + fileName;
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Mono.Data.Sqlite;
 
 // Gives each test its own fresh copy of the game database and of the systems database, made from the
-// scripts of 002_FENSARA/data, points connexion_bdd at them, and deletes them afterwards. Every message box
+// scripts of FENSARA/data, points connexion_bdd at them, and deletes them afterwards. Every message box
 // opened meanwhile is answered (reponse) and its text kept in boites.
 public abstract class TestBase : IDisposable
 {
@@ -38,7 +38,7 @@ public abstract class TestBase : IDisposable
 
     string Creer(string nom)
     {
-        string script = Path.Combine(Path.GetDirectoryName(typeof(TestBase).Assembly.Location), "../../002_FENSARA/data/" + nom + ".sql");
+        string script = Path.Combine(Path.GetDirectoryName(typeof(TestBase).Assembly.Location), "../../FENSARA/data/" + nom + ".sql");
         string fichier = Path.Combine(Dossier, nom + ".sdf");
         using (SqliteConnection c = new SqliteConnection("Data Source=" + fichier))
         {

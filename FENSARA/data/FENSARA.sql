@@ -1,4 +1,4 @@
--- Base de données du jeu (FENSARA.sdf): toutes les tables et colonnes que lit ou écrit le code de 002_FENSARA/src,
+-- Base de données du jeu (FENSARA.sdf): toutes les tables et colonnes que lit ou écrit le code de FENSARA/src,
 -- et la partie de départ la plus simple: saison 2010-2011, le 1er juillet 2010.
 -- La construction en fait out/FENSARA.sdf (sqlite3) quand il n'existe pas; chaque test en fait sa propre copie.
 -- Types: int (rendu Int32), bigint (Int64), float (Double), nvarchar/ntext (texte), datetime (texte 'yyyy-MM-dd HH:mm:ss', rendu DateTime).

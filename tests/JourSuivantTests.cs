@@ -7,7 +7,7 @@ using FENSARA;
 using Xunit;
 
 // The next-day button of the game's window as Program makes it, after a new career: one click runs one day
-// (frmSaisiesBoutons.3.cs, jour_suivant_Click). The message boxes are answered OK, which is not Yes: SIMULER_MATCH
+// (frmSaisiesBoutons.JourSuivant.cs, jour_suivant_Click). The message boxes are answered OK, which is not Yes: SIMULER_MATCH
 // takes its No path.
 public class JourSuivantTests : JeuTestBase
 {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using FENSARA;
 using Xunit;
 
-// The day's services of frmSaisiesBoutons.3.cs (contracts, youths, arena, training, scenarios) on a fresh copy of the seed.
+// The day's services of frmSaisiesBoutons.JourSuivant.cs (contracts, youths, arena, training, scenarios) on a fresh copy of the seed.
 // An error box (calculs.Erreur) is closed and fails the test.
 public class ServicesTests : TestBase
 {

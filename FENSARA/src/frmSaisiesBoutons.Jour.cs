@@ -9,7 +9,7 @@ using System.Windows.Forms;
 namespace FENSARA
 {
 	/// <summary>
-	/// The in-game views that jour_suivant_Click (frmSaisiesBoutons.3.cs) refreshes every day, in the column right of
+	/// The in-game views that jour_suivant_Click (frmSaisiesBoutons.JourSuivant.cs) refreshes every day, in the column right of
 	/// panel_centre: the standings of the manager's league, his players' statistics and his season's calendar; the strip
 	/// of his coming matches below panel_centre; and the season's objectives settled on 30 June.
 	/// </summary>

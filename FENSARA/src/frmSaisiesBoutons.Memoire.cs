@@ -3,7 +3,7 @@ using System;
 namespace FENSARA
 {
 	/// <summary>
-	/// The game state that the start-up loaders (frmSaisiesBoutons.2.cs) keep in memory for the whole career.
+	/// The game state that the start-up loaders (frmSaisiesBoutons.Simulation.cs) keep in memory for the whole career.
 	/// </summary>
 	public partial class frmSaisiesBoutons : System.Windows.Forms.Form
 	{

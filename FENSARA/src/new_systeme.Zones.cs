@@ -10,7 +10,7 @@ namespace FENSARA
 			}
 			base.Dispose(disposing);
 		}
-		#region codes générés par le concepteur
+		#region Positions des défenseurs en zone, taille du ballon
 		private int Zone_2_3_x(int poste, int Xb, int Yb)
 		{
 			int a = 0;

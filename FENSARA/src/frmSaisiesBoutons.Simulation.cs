@@ -146,8 +146,8 @@ namespace FENSARA
 		{
 			try
 			{
-				IDbCommand cmdSourcelum=new SqlCeCommand("SELECT entrainement_on FROM DYN_param_partie",connev);
-				if(Convert.ToInt32(cmdSourcelum.ExecuteScalar())==1)
+				IDbCommand cmdEntrainementOn=new SqlCeCommand("SELECT entrainement_on FROM DYN_param_partie",connev);
+				if(Convert.ToInt32(cmdEntrainementOn.ExecuteScalar())==1)
 				{
 					EntrainementOn=true;;
 				}
@@ -217,10 +217,10 @@ namespace FENSARA
 			}
 			try
 			{
-				IDbCommand cmdPays=new SqlCeCommand("SELECT COUNT(*) FROM STA_blessure",connev);
-				int compte=Convert.ToInt32(cmdPays.ExecuteScalar());
-				IDbCommand cmdPays1z=new SqlCeCommand("SELECT * FROM STA_blessure ORDER BY id ASC",connev);
-				IDataReader readerBle=cmdPays1z.ExecuteReader();
+				IDbCommand cmdBlessures=new SqlCeCommand("SELECT COUNT(*) FROM STA_blessure",connev);
+				int compte=Convert.ToInt32(cmdBlessures.ExecuteScalar());
+				IDbCommand cmdBlessures1=new SqlCeCommand("SELECT * FROM STA_blessure ORDER BY id ASC",connev);
+				IDataReader readerBle=cmdBlessures1.ExecuteReader();
 				Blessures=new calculblessure(readerBle,compte);
 			}
 			catch(Exception ex)

@@ -667,13 +667,13 @@ namespace FENSARA
       public void depart_match(Object sender, System.EventArgs e)
       {
          Button b = (Button) sender;
-         int i = Convert.ToInt32(b.Tag);
+         int id_match = Convert.ToInt32(b.Tag);
     
          fond_composition.Controls.Clear();
          // The horizontal offset centres a 1024-wide area. The subtraction and division are
          // integer, so WIDTH 1280 gives (1280 - 1024) / 2 = 128, and the rounding has nothing left
          // to round.
-         match Showmatch = new match(i, this.Controls, Convert.ToInt32(Math.Round(Convert.ToDouble((WIDTH - 1024) / 2), 0)));
+         match Showmatch = new match(id_match, this.Controls, Convert.ToInt32(Math.Round(Convert.ToDouble((WIDTH - 1024) / 2), 0)));
          Showmatch.Location = new System.Drawing.Point(Convert.ToInt32(Math.Round(Convert.ToDouble((WIDTH - 1024) / 2), 0)) + 4, 4);
          Showmatch.Size = new System.Drawing.Size(1016, 760);
           Showmatch.checkBox1.CheckedChanged += RetourMatch;
@@ -712,25 +712,25 @@ namespace FENSARA
             DateTime DateSimuleeMatch = aujourdhui.AddDays(-1.0).AddHours(-1.0);
             System.Data.IDbCommand myCommand = new SqlCeCommand("SELECT date,match_id FROM DYN_calendrier WHERE (equipe_home=" + equipe_id + " OR equipe_away=" + equipe_id + ") AND date>='" + DateSimuleeMatch.ToString(CultureInfo.InvariantCulture) + "' ORDER BY date ASC", myConnection);
             System.Data.IDataReader myReader = myCommand.ExecuteReader();
-            int i = 0;
+            int id_match = 0;
             int j = 0;
             while (myReader.Read())
             {
-               DateTime ddddd = myReader.GetDateTime(0);
+               DateTime DateMatch = myReader.GetDateTime(0);
                // Only the first row dated on that day is used. A match id of 0 means no match was
                // found.
-               if (ddddd.Year == DateSimuleeMatch.Year && ddddd.Month == DateSimuleeMatch.Month && ddddd.Day == DateSimuleeMatch.Day && j == 0)
+               if (DateMatch.Year == DateSimuleeMatch.Year && DateMatch.Month == DateSimuleeMatch.Month && DateMatch.Day == DateSimuleeMatch.Day && j == 0)
                {
-                  i = myReader.GetInt32(1);
+                  id_match = myReader.GetInt32(1);
                   j++;
                }
             }
             myReader.Dispose();
-            if (i > 0)
+            if (id_match > 0)
             {
                try
                {
-                  ShowPrematch = new prematch(i, Controls);
+                  ShowPrematch = new prematch(id_match, Controls);
                   ShowPrematch.Location = new System.Drawing.Point(Convert.ToInt32(Math.Round(Convert.ToDouble((WIDTH - 1024) / 2), 0)) + 4, 4);
                   ShowPrematch.checkBox1.CheckedChanged += Enlever_prematch;
                   ShowPrematch.Size = new System.Drawing.Size(1024, 768);

@@ -671,10 +671,9 @@ namespace FENSARA
     
          fond_composition.Controls.Clear();
          // The horizontal offset centres a 1024-wide area. The subtraction and division are
-         // integer, so WIDTH 1280 gives (1280 - 1024) / 2 = 128, and the rounding has nothing left
-         // to round.
-         match Showmatch = new match(id_match, this.Controls, Convert.ToInt32(Math.Round(Convert.ToDouble((WIDTH - 1024) / 2), 0)));
-         Showmatch.Location = new System.Drawing.Point(Convert.ToInt32(Math.Round(Convert.ToDouble((WIDTH - 1024) / 2), 0)) + 4, 4);
+         // integer, so WIDTH 1280 gives (1280 - 1024) / 2 = 128.
+         match Showmatch = new match(id_match, this.Controls, (WIDTH - 1024) / 2);
+         Showmatch.Location = new System.Drawing.Point((WIDTH - 1024) / 2 + 4, 4);
          Showmatch.Size = new System.Drawing.Size(1016, 760);
           Showmatch.checkBox1.CheckedChanged += RetourMatch;
          
@@ -731,7 +730,7 @@ namespace FENSARA
                try
                {
                   ShowPrematch = new prematch(id_match, Controls);
-                  ShowPrematch.Location = new System.Drawing.Point(Convert.ToInt32(Math.Round(Convert.ToDouble((WIDTH - 1024) / 2), 0)) + 4, 4);
+                  ShowPrematch.Location = new System.Drawing.Point((WIDTH - 1024) / 2 + 4, 4);
                   ShowPrematch.checkBox1.CheckedChanged += Enlever_prematch;
                   ShowPrematch.Size = new System.Drawing.Size(1024, 768);
                   try

@@ -311,7 +311,7 @@ namespace FENSARA
 		}
 
 		// L'historique grandit quand ActuelArriere arrive au bout
-		private void MAJArrierre()
+		private void MAJArriere()
 		{
 			if (ActuelArriere >= ArrayArriere.Length)
 				Array.Resize(ref ArrayArriere, ArrayArriere.Length * 2);

@@ -527,7 +527,7 @@ namespace FENSARA
                            // The message screen is pushed onto the back-navigation history. The
                            // index is moved forward before the entry is written.
                            ActuelArriere++;
-                           MAJArrierre();
+                           MAJArriere();
                            ArrayArriere[ActuelArriere] = "afficher_messagerie_back";
                            AppelMessagerie("auteur_sujet_ItemSelectionChanged");
                         }
@@ -562,7 +562,7 @@ namespace FENSARA
                         show_messagerie.auteur_sujet.CellClick += new DataGridViewCellEventHandler(auteur_sujet_ItemSelectionChanged);
                         panel_centre.Controls.Add(show_messagerie);
                         ActuelArriere++;
-                        MAJArrierre();
+                        MAJArriere();
                         ArrayArriere[ActuelArriere] = "afficher_messagerie_back";
                         AppelMessagerie("auteur_sujet_ItemSelectionChanged");
                      }

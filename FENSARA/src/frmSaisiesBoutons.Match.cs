@@ -35,7 +35,7 @@ namespace FENSARA
 				myConnection.Close();
 				afficher_messagerie(this, EventArgs.Empty);
 				ActuelArriere++;
-				MAJArrierre();
+				MAJArriere();
 				ArrayArriere[ActuelArriere] = "afficher_messagerie_back";
 				AppelMessagerie("auteur_sujet_ItemSelectionChanged");
 			}

@@ -63,17 +63,17 @@ namespace FENSARA {
 					{
 						SqlCeConnection con = new SqlCeConnection(connexion_bdd.ConnexionString);
 						con.Open();
-						SqlCeCommand cmdd = new SqlCeCommand("SELECT id,abreviation FROM DYN_pays ORDER BY nom_pays ASC", con);
-						SqlCeDataReader readerr = cmdd.ExecuteReader();
+						SqlCeCommand cmdPays = new SqlCeCommand("SELECT id,abreviation FROM DYN_pays ORDER BY nom_pays ASC", con);
+						SqlCeDataReader readerPays = cmdPays.ExecuteReader();
 						//On a récupéré le pays de l'user froom the czombobox
-						int cor2 = 0;
+						int NationaliteNewCoach = 0;
 
 						// Corres turns the combo box position into a country id. If the result is
 						// zero or below, no coach row is inserted.
-						cor2=choisir_equipe.Corres[selectionneNationalite];
+						NationaliteNewCoach=choisir_equipe.Corres[selectionneNationalite];
 						
 						//On ajoute les infos du coach dans la bdd
-						if ((cor2>0) && (NomNewCoach!=null) && (PrenomNewCoach!=null) && (DateNaissanceMoisNewCoach>0) && (DateNaissanceJourNewCoach>0) && (DateNaissanceAnneeNewCoach>0))
+						if ((NationaliteNewCoach>0) && (NomNewCoach!=null) && (PrenomNewCoach!=null) && (DateNaissanceMoisNewCoach>0) && (DateNaissanceJourNewCoach>0) && (DateNaissanceAnneeNewCoach>0))
 						{
 							//On vérifie que la date est correcte
 							int verif = 0;
@@ -120,7 +120,7 @@ namespace FENSARA {
 								param2.Value=PrenomNewCoach;
 								
 								//On ajoute dans la bdd
-								IDbCommand cmd = new SqlCeCommand("INSERT INTO DYN_coach (nom, prenom, jour_naissance, mois_naissance, annee_naissance,age, nationalite_id, equipe_id, attribut_mental, attribut_formation, attribut_experience, attribut_coaching, attribut_entrainement, attribut_sang_froid, attribut_controle_user,id_coach) VALUES(@name, @prename, " + DateNaissanceJourNewCoach + ", " + DateNaissanceMoisNewCoach + ", " + DateNaissanceAnneeNewCoach + ", 0, " + cor2 + ", 0, 7, 7,7,7,7,7,1,1)", con);
+								IDbCommand cmd = new SqlCeCommand("INSERT INTO DYN_coach (nom, prenom, jour_naissance, mois_naissance, annee_naissance,age, nationalite_id, equipe_id, attribut_mental, attribut_formation, attribut_experience, attribut_coaching, attribut_entrainement, attribut_sang_froid, attribut_controle_user,id_coach) VALUES(@name, @prename, " + DateNaissanceJourNewCoach + ", " + DateNaissanceMoisNewCoach + ", " + DateNaissanceAnneeNewCoach + ", 0, " + NationaliteNewCoach + ", 0, 7, 7,7,7,7,7,1,1)", con);
 								cmd.Parameters.Add(param);
 								cmd.Parameters.Add(param2);
 								cmd.ExecuteNonQuery();

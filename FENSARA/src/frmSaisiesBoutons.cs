@@ -286,13 +286,13 @@ namespace FENSARA {
 						// example, a sum of 1300 gives 50.00.
 						moyennejoueur=Math.Round(moyennejoueur/26d,2);
 						
-						DateTime temp = new DateTime((int)drBisTest["annee_naissance"],
+						DateTime naissancejoueur = new DateTime((int)drBisTest["annee_naissance"],
 							(int)drBisTest["mois_naissance"],(int)drBisTest["jour_naissance"]);
 						// A year difference alone overstates the age before the birthday. For a
 						// game date of 2011-07-01 and a birth date of 1990-09-15, the difference
 						// is 21, and because 1990-09-15 falls after 1990-07-01 the age becomes 20.
-						int agejoueur =DateTimeTest.Year - temp.Year;
-						if (temp > DateTimeTest.AddYears(-agejoueur)) 
+						int agejoueur =DateTimeTest.Year - naissancejoueur.Year;
+						if (naissancejoueur > DateTimeTest.AddYears(-agejoueur)) 
 							agejoueur--;
 						SqlCeParameter param=new SqlCeParameter("@moy",SqlDbType.Float);
 						param.Value=moyennejoueur;
@@ -319,9 +319,9 @@ namespace FENSARA {
 						// Every player gets a form row with forme 0 and this fixed last-physical
 						// date. The same command object is reused, and its @moy parameter is still
 						// attached.
-						DateTime temp2 = new DateTime(2010,7,1);
+						DateTime dernierphysique = new DateTime(2010,7,1);
 						cmdBis.CommandText="INSERT INTO DYN_joueur_forme (idj, forme, dernier_physique) VALUES ("+
-							Convert.ToInt32(drBisTest["joueur_id"]) + ", 0, '"+temp2.ToString(CultureInfo.InvariantCulture)+"')";
+							Convert.ToInt32(drBisTest["joueur_id"]) + ", 0, '"+dernierphysique.ToString(CultureInfo.InvariantCulture)+"')";
 						cmdBis.ExecuteNonQuery();
 						cmdBis.Dispose();
 					}

@@ -462,8 +462,7 @@ namespace FENSARA
                   myCommand3.Dispose();
                   // The hour is set to 1 so that lancer_match_click's AddDays(-1).AddHours(-1)
                   // lands at midnight of the processed day.
-                  DateTime DateSimuleJourSuivant = new DateTime(date_annee, date_mois, date_jour, 1, 0, 0);
-                  aujourdhui = DateSimuleJourSuivant;
+                  aujourdhui = new DateTime(date_annee, date_mois, date_jour, 1, 0, 0);
                   SqlCeCommand myCommand4 = new SqlCeCommand(("SELECT date,match_id, pays_id, competition_id, coupe  FROM DYN_calendrier WHERE (equipe_home=" + equipe_id + " OR equipe_away=" + equipe_id + ") AND date>='" + DateSimuleeFullSimu.ToString(CultureInfo.InvariantCulture) + "' ORDER BY date ASC"), myConnection);
                   System.Data.IDataReader myReader4 = myCommand4.ExecuteReader();
                   DateTime ProchainDateMatch = default(DateTime);
@@ -494,8 +493,7 @@ namespace FENSARA
                      try
                      {
                         NBSIMU = 0;
-                        DialogResult result = MessageBox.Show(RM.GetString("SIMULER_MATCH"), " ", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                        if (result == System.Windows.Forms.DialogResult.Yes)
+                        if (MessageBox.Show(RM.GetString("SIMULER_MATCH"), " ", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                         {
                            Avancement.Visible = false;
                            Avancement2.Visible = false;
@@ -704,8 +702,7 @@ namespace FENSARA
             catch { }
             Controls.Add(fond_composition);
             fond_composition.BringToFront();
-            DateTime Dateactuelle = new DateTime(date_annee, date_mois, date_jour, 1, 0, 0);
-            aujourdhui = Dateactuelle;
+            aujourdhui = new DateTime(date_annee, date_mois, date_jour, 1, 0, 0);
             // The stored date has hour 1, so going back one day and one hour gives midnight of the
             // day just processed.
             DateTime DateSimuleeMatch = aujourdhui.AddDays(-1.0).AddHours(-1.0);

@@ -167,14 +167,14 @@ namespace FENSARA
 						// calcul de la moyenne
 						IDbCommand requete_moy_10 = new SqlCeCommand("SELECT moyenne FROM DYN_joueur WHERE team_id=" + rs_e_id, sql_connexion);
 						IDataReader rs_moy_10 = requete_moy_10.ExecuteReader();
-						double moy_10_j = 0;
+						double somme_ecarts_j = 0;
 						while (rs_moy_10.Read())
 						{
 							if (!rs_moy_10.IsDBNull(0))
 							{
 								// Sums each rating's squared distance from moy_team, which gives
 								// the numerator of a population variance.
-								moy_10_j += (Convert.ToDouble(rs_moy_10["moyenne"]) - moy_team) * (Convert.ToDouble(rs_moy_10["moyenne"]) - moy_team);
+								somme_ecarts_j += (Convert.ToDouble(rs_moy_10["moyenne"]) - moy_team) * (Convert.ToDouble(rs_moy_10["moyenne"]) - moy_team);
 							}
 						}
 						rs_moy_10.Dispose();
@@ -183,7 +183,7 @@ namespace FENSARA
 						int nb_j_same = Convert.ToInt32(requete_same.ExecuteScalar());
 						// Standard deviation of the team's ratings. For example, ratings of 50 and
 						// 60 around moy_team 55 give sqrt((25 + 25) / 2) = 5.
-						double moy_10_sp = Math.Sqrt(moy_10_j / nb_j_same);
+						double ecart_type_j = Math.Sqrt(somme_ecarts_j / nb_j_same);
 
 						// utilisation de la formule proportionelle
 						// Moyenne meneur
@@ -237,7 +237,7 @@ namespace FENSARA
 									// a standard deviation of 5 on a mean of 50 gives 10. diff_m
 									// and diff_p are how far the best meneur and best pivot sit
 									// above the mean, in percent.
-									double diff = moy_10_sp / moy_team * 100;
+									double diff = ecart_type_j / moy_team * 100;
 									double diff_m = (moy_base_m - moy_team) / moy_team * 100;
 									double diff_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -281,7 +281,7 @@ namespace FENSARA
 
 								// Equipe Mouvement
 								case 1:
-									double diff_m2 = moy_10_sp / moy_team * 100;
+									double diff_m2 = ecart_type_j / moy_team * 100;
 									double diff_2_m = (moy_base_m - moy_team) / moy_team * 100;
 									double diff_2_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -330,7 +330,7 @@ namespace FENSARA
 
 								// Equipe Flow
 								case 2:
-									double diff_m3 = moy_10_sp / moy_team * 100;
+									double diff_m3 = ecart_type_j / moy_team * 100;
 									double diff_3_m = (moy_base_m - moy_team) / moy_team * 100;
 									double diff_3_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -377,7 +377,7 @@ namespace FENSARA
 
 								// Equipe Victoria
 								case 3:
-									double diff_m4 = moy_10_sp / moy_team * 100;
+									double diff_m4 = ecart_type_j / moy_team * 100;
 									double diff_4_m = (moy_base_m - moy_team) / moy_team * 100;
 									double diff_4_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -426,7 +426,7 @@ namespace FENSARA
 
 								// Equipe Perimetre
 								case 4:
-									double diff_m5 = moy_10_sp / moy_team * 100;
+									double diff_m5 = ecart_type_j / moy_team * 100;
 									double diff_5_m = (moy_base_m - moy_team) / moy_team * 100;
 									double diff_5_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -488,7 +488,7 @@ namespace FENSARA
 									{
 										// Equipe sans meneurs
 										case 0:
-											double diff = moy_10_sp / moy_team * 100;
+											double diff = ecart_type_j / moy_team * 100;
 											double diff_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -518,7 +518,7 @@ namespace FENSARA
 
 										// Equipe avec un meneurs
 										case 1:
-											double diff_1m = moy_10_sp / moy_team * 100;
+											double diff_1m = ecart_type_j / moy_team * 100;
 											double diff_1m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_1m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -548,7 +548,7 @@ namespace FENSARA
 
 										// Equipe avec deux meneurs
 										case 2:
-											double diff_2m = moy_10_sp / moy_team * 100;
+											double diff_2m = ecart_type_j / moy_team * 100;
 											double diff_2m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_2m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -577,7 +577,7 @@ namespace FENSARA
 											break;
 										//Equipe avec 3 meneurs
 										default:
-											double diff_3m = moy_10_sp / moy_team * 100;
+											double diff_3m = ecart_type_j / moy_team * 100;
 											double diff_3m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_3m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -614,7 +614,7 @@ namespace FENSARA
 									{
 										// Equipe avec 0 meneurs
 										case 0:
-											double diff = moy_10_sp / moy_team * 100;
+											double diff = ecart_type_j / moy_team * 100;
 											double diff_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -644,7 +644,7 @@ namespace FENSARA
 
 										// Equipe avec un meneur 
 										case 1:
-											double diff_1m = moy_10_sp / moy_team * 100;
+											double diff_1m = ecart_type_j / moy_team * 100;
 											double diff_1m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_1m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -680,7 +680,7 @@ namespace FENSARA
 											break;
 										// Equipe avec 3 meneurs
 										default:
-											double diff_m3 = moy_10_sp / moy_team * 100;
+											double diff_m3 = ecart_type_j / moy_team * 100;
 											double diff_3_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_3_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -717,7 +717,7 @@ namespace FENSARA
 									{
 										// Equipe avec 0 meneurs
 										case 0:
-											double diff = moy_10_sp / moy_team * 100;
+											double diff = ecart_type_j / moy_team * 100;
 											double diff_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -746,7 +746,7 @@ namespace FENSARA
 											break;
 										// Equipe avec 1 meneur
 										case 1:
-											double diff_1m = moy_10_sp / moy_team * 100;
+											double diff_1m = ecart_type_j / moy_team * 100;
 											double diff_1m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_1m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -775,7 +775,7 @@ namespace FENSARA
 											break;
 										// Equipe avec 2 meneurs
 										case 2:
-											double diff_2m = moy_10_sp / moy_team * 100;
+											double diff_2m = ecart_type_j / moy_team * 100;
 											double diff_2m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_2m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -805,7 +805,7 @@ namespace FENSARA
 										// Equipe avec 3 meneurs
 										case 3:
 
-											double diff_3m = moy_10_sp / moy_team * 100;
+											double diff_3m = ecart_type_j / moy_team * 100;
 											double diff_3m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_3m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -834,7 +834,7 @@ namespace FENSARA
 											break;
 										// Equipe avec plus de 3 meneurs
 										default:
-											double diff_4m = moy_10_sp / moy_team * 100;
+											double diff_4m = ecart_type_j / moy_team * 100;
 											double diff_4m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_4m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -871,7 +871,7 @@ namespace FENSARA
 									{
 										// Equipe avec 0 meneurs
 										case 0:
-											double diff = moy_10_sp / moy_team * 100;
+											double diff = ecart_type_j / moy_team * 100;
 											double diff_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -900,7 +900,7 @@ namespace FENSARA
 											break;
 										// Equipe avec 1 meneur
 										case 1:
-											double diff_1m = moy_10_sp / moy_team * 100;
+											double diff_1m = ecart_type_j / moy_team * 100;
 											double diff_1m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_1m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -929,7 +929,7 @@ namespace FENSARA
 											break;
 										// Equipe avec 2 meneurs 
 										case 2:
-											double diff_2m = moy_10_sp / moy_team * 100;
+											double diff_2m = ecart_type_j / moy_team * 100;
 											double diff_2m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_2m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -958,7 +958,7 @@ namespace FENSARA
 											break;
 										// Equipe avec 3 meneurs
 										case 3:
-											double diff_3m = moy_10_sp / moy_team * 100;
+											double diff_3m = ecart_type_j / moy_team * 100;
 											double diff_3m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_3m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -987,7 +987,7 @@ namespace FENSARA
 											break;
 										// Equipe avec plus de 3 meneurs
 										default:
-											double diff_4m = moy_10_sp / moy_team * 100;
+											double diff_4m = ecart_type_j / moy_team * 100;
 											double diff_4m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_4m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1024,7 +1024,7 @@ namespace FENSARA
 									{
 										// Equipe avec 0 meneurs
 										case 0:
-											double diff = moy_10_sp / moy_team * 100;
+											double diff = ecart_type_j / moy_team * 100;
 											double diff_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1053,7 +1053,7 @@ namespace FENSARA
 											break;
 										// Equipe avec 1 meneur
 										case 1:
-											double diff_1m = moy_10_sp / moy_team * 100;
+											double diff_1m = ecart_type_j / moy_team * 100;
 											double diff_1m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_1m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1082,7 +1082,7 @@ namespace FENSARA
 											break;
 										// Equipe avec 2 meneurs 
 										case 2:
-											double diff_2m = moy_10_sp / moy_team * 100;
+											double diff_2m = ecart_type_j / moy_team * 100;
 											double diff_2m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_2m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1111,7 +1111,7 @@ namespace FENSARA
 											break;
 										// Equipe avec 3 meneurs
 										case 3:
-											double diff_3m = moy_10_sp / moy_team * 100;
+											double diff_3m = ecart_type_j / moy_team * 100;
 											double diff_3m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_3m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1140,7 +1140,7 @@ namespace FENSARA
 											break;
 										// Equipe avec plus de 3 meneurs
 										default:
-											double diff_4m = moy_10_sp / moy_team * 100;
+											double diff_4m = ecart_type_j / moy_team * 100;
 											double diff_4m_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_4m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1196,7 +1196,7 @@ namespace FENSARA
 											// count selects 3/2/1.
 											if (nb_j_pvm == 0)
 											{
-												double diff = moy_10_sp / moy_team * 100;
+												double diff = ecart_type_j / moy_team * 100;
 												double diff_m = (moy_base_m - moy_team) / moy_team * 100;
 												double diff_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1224,7 +1224,7 @@ namespace FENSARA
 
 											else
 											{
-												double diff_1 = moy_10_sp / moy_team * 100;
+												double diff_1 = ecart_type_j / moy_team * 100;
 												double diff_1_m = (moy_base_m - moy_team) / moy_team * 100;
 												double diff_1_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1259,7 +1259,7 @@ namespace FENSARA
 											switch (nb_j_pvm)
 											{
 												case 0:
-													double diff_1m = moy_10_sp / moy_team * 100;
+													double diff_1m = ecart_type_j / moy_team * 100;
 													double diff_1m_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_1m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1287,7 +1287,7 @@ namespace FENSARA
 													break;
 
 												case 1:
-													double diff_1_2 = moy_10_sp / moy_team * 100;
+													double diff_1_2 = ecart_type_j / moy_team * 100;
 													double diff_1_m2 = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_1_p2 = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1315,7 +1315,7 @@ namespace FENSARA
 													break;
 
 												case 2:
-													double diff_2_2 = moy_10_sp / moy_team * 100;
+													double diff_2_2 = ecart_type_j / moy_team * 100;
 													double diff_2_m2 = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_2_p2 = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1343,7 +1343,7 @@ namespace FENSARA
 													break;
 
 												default:
-													double diff_3_2 = moy_10_sp / moy_team * 100;
+													double diff_3_2 = ecart_type_j / moy_team * 100;
 													double diff_3_m2 = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_3_p2 = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1378,7 +1378,7 @@ namespace FENSARA
 											switch (nb_j_pvm)
 											{
 												case 0:
-													double diff_m = moy_10_sp / moy_team * 100;
+													double diff_m = ecart_type_j / moy_team * 100;
 													double diff_1m_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_1m_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1406,7 +1406,7 @@ namespace FENSARA
 													break;
 
 												case 1:
-													double diff = moy_10_sp / moy_team * 100;
+													double diff = ecart_type_j / moy_team * 100;
 													double diff_2_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_2_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1434,7 +1434,7 @@ namespace FENSARA
 													break;
 
 												case 2:
-													double diff_3 = moy_10_sp / moy_team * 100;
+													double diff_3 = ecart_type_j / moy_team * 100;
 													double diff_3_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_3_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1462,7 +1462,7 @@ namespace FENSARA
 													break;
 
 												default:
-													double diff_4 = moy_10_sp / moy_team * 100;
+													double diff_4 = ecart_type_j / moy_team * 100;
 													double diff_4_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_4_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1497,7 +1497,7 @@ namespace FENSARA
 											switch (nb_j_pvm)
 											{
 												case 0:
-													double diff_1 = moy_10_sp / moy_team * 100;
+													double diff_1 = ecart_type_j / moy_team * 100;
 													double diff_1_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_1_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1525,7 +1525,7 @@ namespace FENSARA
 													break;
 
 												case 1:
-													double diff = moy_10_sp / moy_team * 100;
+													double diff = ecart_type_j / moy_team * 100;
 													double diff_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_p = (moy_base_p - moy_team) / moy_team * 100;
 													// Equipe tendace Defensive
@@ -1552,7 +1552,7 @@ namespace FENSARA
 													break;
 
 												case 2:
-													double diff_2 = moy_10_sp / moy_team * 100;
+													double diff_2 = ecart_type_j / moy_team * 100;
 													double diff_2_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_2_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1580,7 +1580,7 @@ namespace FENSARA
 													break;
 
 												default:
-													double diff_3 = moy_10_sp / moy_team * 100;
+													double diff_3 = ecart_type_j / moy_team * 100;
 													double diff_3_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_3_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1655,7 +1655,7 @@ namespace FENSARA
 
 										// Equipe Flow
 										case 2:
-											double diff = moy_10_sp / moy_team * 100;
+											double diff = ecart_type_j / moy_team * 100;
 											double diff_m = (moy_base_m - moy_team) / moy_team * 100;
 											double diff_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1687,7 +1687,7 @@ namespace FENSARA
 											switch (nb_j_pvm)
 											{
 												case 0:
-													double diff_0 = moy_10_sp / moy_team * 100;
+													double diff_0 = ecart_type_j / moy_team * 100;
 													double diff_0_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_0_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1715,7 +1715,7 @@ namespace FENSARA
 													break;
 
 												case 1:
-													double diff_1 = moy_10_sp / moy_team * 100;
+													double diff_1 = ecart_type_j / moy_team * 100;
 													double diff_1_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_1_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1743,7 +1743,7 @@ namespace FENSARA
 													break;
 
 												default:
-													double diff_2 = moy_10_sp / moy_team * 100;
+													double diff_2 = ecart_type_j / moy_team * 100;
 													double diff_2_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_2_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1778,7 +1778,7 @@ namespace FENSARA
 											switch (nb_j_pvm)
 											{
 												case 0:
-													double diff_1 = moy_10_sp / moy_team * 100;
+													double diff_1 = ecart_type_j / moy_team * 100;
 													double diff_1_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_1_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1806,7 +1806,7 @@ namespace FENSARA
 													break;
 
 												case 1:
-													double diff_2 = moy_10_sp / moy_team * 100;
+													double diff_2 = ecart_type_j / moy_team * 100;
 													double diff_2_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_2_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1834,7 +1834,7 @@ namespace FENSARA
 													break;
 
 												default:
-													double diff_3 = moy_10_sp / moy_team * 100;
+													double diff_3 = ecart_type_j / moy_team * 100;
 													double diff_3_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_3_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1878,7 +1878,7 @@ namespace FENSARA
 											switch (nb_j_pvm)
 											{
 												case 0:
-													double diff = moy_10_sp / moy_team * 100;
+													double diff = ecart_type_j / moy_team * 100;
 													double diff_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1906,7 +1906,7 @@ namespace FENSARA
 													break;
 
 												case 1:
-													double diff_1 = moy_10_sp / moy_team * 100;
+													double diff_1 = ecart_type_j / moy_team * 100;
 													double diff_1_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_1_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1934,7 +1934,7 @@ namespace FENSARA
 													break;
 
 												case 2:
-													double diff_2 = moy_10_sp / moy_team * 100;
+													double diff_2 = ecart_type_j / moy_team * 100;
 													double diff_2_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_2_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1962,7 +1962,7 @@ namespace FENSARA
 													break;
 
 												default:
-													double diff_3 = moy_10_sp / moy_team * 100;
+													double diff_3 = ecart_type_j / moy_team * 100;
 													double diff_3_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_3_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -1997,7 +1997,7 @@ namespace FENSARA
 											switch (nb_j_pvm)
 											{
 												case 0:
-													double diff = moy_10_sp / moy_team * 100;
+													double diff = ecart_type_j / moy_team * 100;
 													double diff_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -2025,7 +2025,7 @@ namespace FENSARA
 													break;
 
 												case 1:
-													double diff_1 = moy_10_sp / moy_team * 100;
+													double diff_1 = ecart_type_j / moy_team * 100;
 													double diff_1_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_1_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -2053,7 +2053,7 @@ namespace FENSARA
 													break;
 
 												case 2:
-													double diff_2 = moy_10_sp / moy_team * 100;
+													double diff_2 = ecart_type_j / moy_team * 100;
 													double diff_2_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_2_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -2081,7 +2081,7 @@ namespace FENSARA
 													break;
 
 												default:
-													double diff_3 = moy_10_sp / moy_team * 100;
+													double diff_3 = ecart_type_j / moy_team * 100;
 													double diff_3_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_3_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -2116,7 +2116,7 @@ namespace FENSARA
 											switch (nb_j_pvm)
 											{
 												case 0:
-													double diff = moy_10_sp / moy_team * 100;
+													double diff = ecart_type_j / moy_team * 100;
 													double diff_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -2144,7 +2144,7 @@ namespace FENSARA
 													break;
 
 												case 1:
-													double diff_1 = moy_10_sp / moy_team * 100;
+													double diff_1 = ecart_type_j / moy_team * 100;
 													double diff_1_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_1_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -2172,7 +2172,7 @@ namespace FENSARA
 													break;
 
 												case 2:
-													double diff_2 = moy_10_sp / moy_team * 100;
+													double diff_2 = ecart_type_j / moy_team * 100;
 													double diff_2_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_2_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -2200,7 +2200,7 @@ namespace FENSARA
 													break;
 
 												default:
-													double diff_3 = moy_10_sp / moy_team * 100;
+													double diff_3 = ecart_type_j / moy_team * 100;
 													double diff_3_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_3_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -2235,7 +2235,7 @@ namespace FENSARA
 											switch (nb_j_pvm)
 											{
 												case 0:
-													double diff = moy_10_sp / moy_team * 100;
+													double diff = ecart_type_j / moy_team * 100;
 													double diff_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -2263,7 +2263,7 @@ namespace FENSARA
 													break;
 
 												case 1:
-													double diff_1 = moy_10_sp / moy_team * 100;
+													double diff_1 = ecart_type_j / moy_team * 100;
 													double diff_1_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_1_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -2291,7 +2291,7 @@ namespace FENSARA
 													break;
 
 												default:
-													double diff_2 = moy_10_sp / moy_team * 100;
+													double diff_2 = ecart_type_j / moy_team * 100;
 													double diff_2_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_2_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -2326,7 +2326,7 @@ namespace FENSARA
 											switch (nb_j_pvm)
 											{
 												case 0:
-													double diff = moy_10_sp / moy_team * 100;
+													double diff = ecart_type_j / moy_team * 100;
 													double diff_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -2354,7 +2354,7 @@ namespace FENSARA
 													break;
 
 												case 1:
-													double diff_1 = moy_10_sp / moy_team * 100;
+													double diff_1 = ecart_type_j / moy_team * 100;
 													double diff_1_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_1_p = (moy_base_p - moy_team) / moy_team * 100;
 
@@ -2382,7 +2382,7 @@ namespace FENSARA
 													break;
 
 												default:
-													double diff_2 = moy_10_sp / moy_team * 100;
+													double diff_2 = ecart_type_j / moy_team * 100;
 													double diff_2_m = (moy_base_m - moy_team) / moy_team * 100;
 													double diff_2_p = (moy_base_p - moy_team) / moy_team * 100;
 

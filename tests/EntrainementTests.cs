@@ -141,7 +141,7 @@ public class EntrainementTests : TestBase
         Assert.Equal(1, Abonnes(panel7));
         Cliquer(Champ<Panel>(ecran, "panel1"));
         Cliquer(panel7);
-        Assert.Equal(7, entrainement.Toge);
+        Assert.Equal(7, entrainement.Creneau);
     }
 
     // Each slot shows its icon: the rest icon, or the one of the planned session's type.

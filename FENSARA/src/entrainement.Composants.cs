@@ -9,7 +9,7 @@ namespace FENSARA
     /// Training planner: the seven hourly slots of the day picked in comboBox1 (panel1 to panel7),
     /// the session editor (comboBox4 kind, comboBox2 category, comboBox3 drill, comboBox5
     /// intensity) and the per-player grid glacialList1. comboBox6 is hidden: the handlers toggle
-    /// it to redraw slot Toge after a save.
+    /// it to redraw slot Creneau after a save.
     /// </summary>
     public partial class entrainement : System.Windows.Forms.UserControl
     {
@@ -120,7 +120,7 @@ namespace FENSARA
             this.comboBox2.Name = "comboBox2"; this.comboBox3.Name = "comboBox3"; this.comboBox4.Name = "comboBox4"; this.comboBox5.Name = "comboBox5";
             // 
             // comboBox6: hidden, two items so that "SelectedIndex = 1; SelectedIndex = a" always
-            // changes the index and redraws slot Toge
+            // changes the index and redraws slot Creneau
             // 
             this.comboBox6.Items.AddRange(new object[] { "0", "1" });
             this.comboBox6.SelectedIndex = 0;

@@ -11,7 +11,7 @@ namespace FENSARA
 
         /// <summary>
         /// This handler rebuilds the training slots for one day. It computes the day from comboBox1
-        /// and Retard, stores it in Datet, then redraws the slot or slots chosen by Toge from
+        /// and Retard, stores it in Datet, then redraws the slot or slots chosen by Creneau from
         /// DYN_equipe_train for frmSaisiesBoutons.equipe_id. Each slot shows either a rest marker
         /// or, for each planned row, the kind of session, its focus and, for types 0 and 2, an
         /// intensity. Any exception is reported through calls.Erreur and stops the remaining slots.
@@ -65,10 +65,10 @@ namespace FENSARA
                 cnn.Open();
 
 
-                // Toge selects what to rebuild. 0 redraws all seven slots, and 1 to 7 redraw only
-                // the slot whose heure equals Toge. The seven checks are independent ifs, so with
+                // Creneau selects what to rebuild. 0 redraws all seven slots, and 1 to 7 redraw only
+                // the slot whose heure equals Creneau. The seven checks are independent ifs, so with
                 // 0 they run in order from heure 1 to heure 7 on the one open connection.
-                if (Toge == 1 || Toge == 0)
+                if (Creneau == 1 || Creneau == 0)
                 {
                    
                     // The count decides between the rest marker and the session rows. A slot with
@@ -325,7 +325,7 @@ namespace FENSARA
                     dbcmde.Dispose();
                 }
 
-                if (Toge == 2 || Toge == 0)
+                if (Creneau == 2 || Creneau == 0)
                 {
 
                     // This is the same count as for heure 1, now for heure 2 and panel2.
@@ -527,7 +527,7 @@ namespace FENSARA
 
                     dbcmde.Dispose();
                 }
-                if (Toge == 3 || Toge == 0)
+                if (Creneau == 3 || Creneau == 0)
                 {
 
                
@@ -726,7 +726,7 @@ namespace FENSARA
 
                     dbcmde.Dispose();
                 }
-                if (Toge == 4 || Toge == 0)
+                if (Creneau == 4 || Creneau == 0)
                 {
 
                     // This block handles heure 4 in panel4, with the same count-then-read steps as
@@ -923,7 +923,7 @@ namespace FENSARA
                     dbcmde.Dispose();
                 }
 
-                if (Toge == 5 || Toge == 0)
+                if (Creneau == 5 || Creneau == 0)
                 {
 
                     // This block handles heure 5 in panel5, with the same count-then-read steps as
@@ -1118,7 +1118,7 @@ namespace FENSARA
                 }
 
 
-                if (Toge == 6 || Toge == 0)
+                if (Creneau == 6 || Creneau == 0)
                 {
 
                     // This block handles heure 6 in panel6. Unlike the other slots, it draws only
@@ -1321,7 +1321,7 @@ namespace FENSARA
                     dbcmde.Dispose();
                 }
 
-                if (Toge == 7 || Toge == 0)
+                if (Creneau == 7 || Creneau == 0)
                 {
 
                     // This block handles heure 7 in panel7, the last slot of the day.

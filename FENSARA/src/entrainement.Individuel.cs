@@ -197,7 +197,7 @@ namespace FENSARA
 
 		private static void parametres_date(SqlCeCommand commande)
 		{
-			commande.Parameters.AddWithValue("@heure", Toge);
+			commande.Parameters.AddWithValue("@heure", Creneau);
 			commande.Parameters.AddWithValue("@jour", Datet.Day);
 			commande.Parameters.AddWithValue("@mois", Datet.Month);
 			commande.Parameters.AddWithValue("@annee", Datet.Year);

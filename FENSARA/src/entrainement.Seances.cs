@@ -23,7 +23,7 @@ namespace FENSARA
 
         private static void AjouterCreneau(IDbCommand commande)
         {
-            AjouterParametre(commande, "@heure", Toge);
+            AjouterParametre(commande, "@heure", Creneau);
             AjouterParametre(commande, "@jour", Datet.Day);
             AjouterParametre(commande, "@mois", Datet.Month);
             AjouterParametre(commande, "@annee", Datet.Year);
@@ -50,9 +50,9 @@ namespace FENSARA
             comboBox4.Items.Clear();
             comboBox4.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIVIDUEL"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_COLLECTIF"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_AUCUN") });
             glacialList1.Visible = false;
-            // Toge must be set before anything is saved, because AjouterCreneau reads it to key
+            // Creneau must be set before anything is saved, because AjouterCreneau reads it to key
             // every row for this slot.
-            Toge = 1;
+            Creneau = 1;
         }
 
         private void panel2_Click(object sender, EventArgs e)
@@ -68,7 +68,7 @@ namespace FENSARA
             comboBox4.Items.Clear();
             comboBox4.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIVIDUEL"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_COLLECTIF"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_AUCUN") });
             glacialList1.Visible = false;
-            Toge = 2;
+            Creneau = 2;
         }
 
         private void panel3_Click(object sender, EventArgs e)
@@ -84,7 +84,7 @@ namespace FENSARA
             comboBox4.Items.Clear();
             comboBox4.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIVIDUEL"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_COLLECTIF"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_AUCUN") });
             glacialList1.Visible = false;
-            Toge = 3;
+            Creneau = 3;
         }
 
         private void panel4_Click(object sender, EventArgs e)
@@ -101,7 +101,7 @@ namespace FENSARA
 
             comboBox4.Items.Clear();
             comboBox4.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIVIDUEL"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_COLLECTIF"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_AUCUN") });
-            Toge = 4;
+            Creneau = 4;
         }
 
         private void panel5_Click(object sender, EventArgs e)
@@ -117,7 +117,7 @@ namespace FENSARA
             comboBox4.Items.Clear();
             comboBox4.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIVIDUEL"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_COLLECTIF"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_AUCUN") });
             glacialList1.Visible = false;
-            Toge = 5;
+            Creneau = 5;
         }
 
         private void panel6_Click(object sender, EventArgs e)
@@ -133,7 +133,7 @@ namespace FENSARA
             comboBox4.Items.Clear();
             comboBox4.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIVIDUEL"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_COLLECTIF"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_AUCUN") });
             glacialList1.Visible = false;
-            Toge = 6;
+            Creneau = 6;
         }
 
         private void panel7_Click(object sender, EventArgs e)
@@ -149,7 +149,7 @@ namespace FENSARA
             comboBox4.Items.Clear();
             comboBox4.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIVIDUEL"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_COLLECTIF"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_AUCUN") });
             glacialList1.Visible = false;
-            Toge = 7;
+            Creneau = 7;
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace FENSARA
 		//Comportements
 		private void changer_poste(object sender, System.EventArgs e)
 		{
-			if ((Rot > 0)) {
+			if ((GrilleChargee > 0)) {
 				ComboBox comboBoxe = ((ComboBox)(sender));
 				if (comboBoxe.Tag != null) {
 					SqlCeConnection laconnexion = new SqlCeConnection(connexion_bdd.ConnexionString);
@@ -105,7 +105,7 @@ namespace FENSARA
 
 		private void changer_intensite(object sender, System.EventArgs e)
 		{
-			if ((Rot > 0)) {
+			if ((GrilleChargee > 0)) {
 				ComboBox comboBoxe = ((ComboBox)(sender));
 				if (comboBoxe.Tag != null) {
 					SqlCeConnection laconnexion = new SqlCeConnection(connexion_bdd.ConnexionString);

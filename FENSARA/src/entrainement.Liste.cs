@@ -10,7 +10,7 @@ namespace FENSARA
     public partial class entrainement : UserControl
     {
         public static int Creneau = 0;
-        public static int Rot = 0;
+        public static int GrilleChargee = 0;
         // Per screen, as the click handlers it pairs with: 1 when the shown day is a match day.
         public int yes = 0;
         public static int Retard = 0;

@@ -309,9 +309,9 @@ namespace FENSARA
             switch (comboBox4.SelectedIndex)
             {
                 case 0:
-                    // Rot is 0 while the grid is being built and is set to 1 only after every row
+                    // GrilleChargee is 0 while the grid is being built and is set to 1 only after every row
                     // has been added.
-                    Rot = 0;
+                    GrilleChargee = 0;
                     glacialList1.Visible = true;
                     glacialList1.Columns[0].Text = frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_JOUEUR");
                     glacialList1.Columns[1].Text = frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_TYPE_I");
@@ -384,18 +384,18 @@ namespace FENSARA
                             // tell which player the control belongs to.
                             t1.Tag = (reader["joueur_id"]);
                             item1.SubItems[1].Control = t1;
-                            string[] t1111 = { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_PEU_INTENSE"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INTENSE"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_TRES_INTENSE") };
+                            string[] tabIntensite = { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_PEU_INTENSE"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INTENSE"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_TRES_INTENSE") };
                             ComboBox t11;
                             t11 = new ComboBox();
                             t11.DropDownStyle = ComboBoxStyle.DropDownList;
-                            t11.Items.AddRange(t1111);
+                            t11.Items.AddRange(tabIntensite);
                             t11.Height = 17;
                             t11.Width = 45;
                             t11.ItemHeight = 17;
                             t11.Name = (Convert.ToString(reader["joueur_id"]));
                             // This handler is attached before SelectedIndex is set. Restoring a
                             // saved intensity other than -1 therefore does call changer_intensite,
-                            // while Rot is still 0.
+                            // while GrilleChargee is still 0.
                             t11.SelectedIndexChanged += new System.EventHandler(changer_intensite);
                             t11.Tag = (reader["joueur_id"]);
                             t11.SelectedIndex = b;
@@ -403,7 +403,7 @@ namespace FENSARA
                         }
                         reader.Dispose();
                         MyCommande2.Dispose();
-                        Rot = 1;
+                        GrilleChargee = 1;
                         MaConnection.Close();
                         MaConnection.Dispose();
                     }

@@ -12,7 +12,7 @@ namespace FENSARA
         public static int Creneau = 0;
         public static int GrilleChargee = 0;
         // Per screen, as the click handlers it pairs with: 1 when the shown day is a match day.
-        public int yes = 0;
+        public int JourDeMatch = 0;
         public static int Retard = 0;
 
         private void glacialList1_Paint(object sender, PaintEventArgs e)

@@ -13,7 +13,7 @@ namespace FENSARA
         /// <summary>
         /// Rebuilds the seven hourly slot panels for the day picked in comboBox1. Slots panel1 to
         /// panel7 match heure values 1 to 7 in DYN_equipe_train and the labels 10H-11H through
-        /// 18H-19H. Panels 6 and 7 show a match notice instead of training when yes is set.
+        /// 18H-19H. Panels 6 and 7 show a match notice instead of training when JourDeMatch is set.
         /// </summary>
         private void comboBox1_SelectedIndexChanged(object sender, System.EventArgs e)
         {
@@ -46,23 +46,23 @@ namespace FENSARA
                 // compares those dates with the selected date d.
                 IDbCommand cmd4 = new SqlCeCommand("SELECT date FROM DYN_calendrier WHERE (equipe_home=" + frmSaisiesBoutons.equipe_id + " OR equipe_away=" + frmSaisiesBoutons.equipe_id + ") ORDER BY match_id ASC", maConnexion);
                 IDataReader rdr4 = cmd4.ExecuteReader();
-                // temp records whether the previous call ended with a match (yes == 1). It must
-                // be read before yes is reset on the next line.
+                // temp records whether the previous call ended with a match (JourDeMatch == 1). It must
+                // be read before JourDeMatch is reset on the next line.
                 int temp = 0;
-                if (yes == 1) { temp = 1; }
-                yes = 0;
+                if (JourDeMatch == 1) { temp = 1; }
+                JourDeMatch = 0;
                 while (rdr4.Read())
                 {
                     DateTime jour = rdr4.GetDateTime(0);
                     // Compares year, month and day separately, so the time part of the stored date
                     // never affects the match test.
                     if (jour.Year == d.Year && jour.Month == d.Month && jour.Day == d.Day)
-                    { yes = 1; }
+                    { JourDeMatch = 1; }
                 }
                 // The click handlers for panels 6 and 7 are attached again only when this call found
                 // no match and the previous one found one. This pairs with their removal in the match
                 // branch further down.
-                if ((yes == 0) && (temp == 1))
+                if ((JourDeMatch == 0) && (temp == 1))
                 { panel6.Click += panel6_Click; panel7.Click += panel7_Click; }
                 // The reader is disposed before the next command runs on the same connection.
                 rdr4.Dispose();
@@ -525,7 +525,7 @@ namespace FENSARA
 
                 // With no match found, the evening slots 6 and 7 are drawn as training slots.
                 // Otherwise both show the match notice.
-                if (yes == 0)
+                if (JourDeMatch == 0)
                 {
                     // Slot 6 (17H-18H, heure=6) on panel6.
                     IDbCommand cmd30 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=6 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);

@@ -362,12 +362,12 @@ namespace FENSARA
             // catch below.
             try
             {
-                SqlCeConnection connention = new SqlCeConnection(connexion_bdd.ConnexionString);
-                connention.Open();
-                Remplir(connention);
-                Remplir_futurs_mvt(connention);
-                Remplir_envoyes(connention);
-                connention.Close();
+                SqlCeConnection connexion = new SqlCeConnection(connexion_bdd.ConnexionString);
+                connexion.Open();
+                Remplir(connexion);
+                Remplir_futurs_mvt(connexion);
+                Remplir_envoyes(connexion);
+                connexion.Close();
 
             }
             catch (Exception e)

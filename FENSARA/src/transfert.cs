@@ -349,14 +349,14 @@ namespace FENSARA
           
 
 
-            SqlCeConnection chaineconnexion52 = new SqlCeConnection(connexion_bdd.ConnexionString);
+            SqlCeConnection connexion = new SqlCeConnection(connexion_bdd.ConnexionString);
             IDataReader resultat = null;
             try
             {
-                chaineconnexion52.Open();
+                connexion.Open();
 
 
-                SqlCeCommand commande = new SqlCeCommand("SELECT * FROM DYN_joueur WHERE joueur_id=@joueur", chaineconnexion52);
+                SqlCeCommand commande = new SqlCeCommand("SELECT * FROM DYN_joueur WHERE joueur_id=@joueur", connexion);
                 commande.Parameters.AddWithValue("@joueur", IdJoueur);
                 resultat = commande.ExecuteReader();
 
@@ -383,7 +383,7 @@ namespace FENSARA
                     // and 2 hold captions, and columns 1 and 3 hold values.
                     note(moyenne,3,1);
 
-                    SqlCeCommand commande2 = new SqlCeCommand("SELECT nom_court_equipe FROM DYN_equipe WHERE id_equipe=@equipe", chaineconnexion52);
+                    SqlCeCommand commande2 = new SqlCeCommand("SELECT nom_court_equipe FROM DYN_equipe WHERE id_equipe=@equipe", connexion);
                     commande2.Parameters.AddWithValue("@equipe", Convert.ToInt32(resultat["team_id"]));
 
                     string equipe = (string)commande2.ExecuteScalar();
@@ -413,7 +413,7 @@ namespace FENSARA
 
                     // The flag file is images/pays/ followed by the country's abreviation and
                     // ".png". A missing file leaves the small picture box without an image.
-                    SqlCeCommand commande3 = new SqlCeCommand("SELECT abreviation FROM DYN_pays WHERE id=@pays", chaineconnexion52);
+                    SqlCeCommand commande3 = new SqlCeCommand("SELECT abreviation FROM DYN_pays WHERE id=@pays", connexion);
                     commande3.Parameters.AddWithValue("@pays", resultat["nationalite"]);
 
                     tableLayoutPanel1.Controls.Add(new PictureBox()
@@ -528,12 +528,12 @@ namespace FENSARA
                          // When more than one accepted offer is stored for the player, every
                          // accepted offer for him is deleted. The recount below can then only be 0
                          // or 1.
-                         SqlCeCommand listeclubs3 = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE accepte=1 AND DYN_contrat.id_joueur=@joueur", chaineconnexion52);
+                         SqlCeCommand listeclubs3 = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE accepte=1 AND DYN_contrat.id_joueur=@joueur", connexion);
                          listeclubs3.Parameters.AddWithValue("@joueur", IdJoueur);
 
                          if(Convert.ToInt32(listeclubs3.ExecuteScalar())>1)
                          {
-                             SqlCeCommand listeclubs4 = new SqlCeCommand("DELETE FROM DYN_contrat WHERE accepte=1 AND DYN_contrat.id_joueur=@joueur", chaineconnexion52);
+                             SqlCeCommand listeclubs4 = new SqlCeCommand("DELETE FROM DYN_contrat WHERE accepte=1 AND DYN_contrat.id_joueur=@joueur", connexion);
                              listeclubs4.Parameters.AddWithValue("@joueur", IdJoueur);
 
                              listeclubs4.ExecuteNonQuery();
@@ -544,7 +544,7 @@ namespace FENSARA
 
                          // The recount decides the panel. Exactly one accepted offer shows who he
                          // signed with and from when. None opens a new offer form.
-                         SqlCeCommand listeclubs5 = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE accepte=1 AND DYN_contrat.id_joueur=@joueur", chaineconnexion52);
+                         SqlCeCommand listeclubs5 = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE accepte=1 AND DYN_contrat.id_joueur=@joueur", connexion);
                          listeclubs5.Parameters.AddWithValue("@joueur", IdJoueur);
 
                          if (Convert.ToInt32(listeclubs5.ExecuteScalar()) == 1)
@@ -559,7 +559,7 @@ namespace FENSARA
                              // start date. The debut_* fields must form a valid date, or the
                              // DateTime constructor throws and the outer catch reports it.
                              SqlCeCommand listeclubs6 = new SqlCeCommand("SELECT nom_court_equipe, debut_jour, debut_mois,debut_annee  FROM DYN_contrat, DYN_equipe WHERE DYN_contrat.accepte=1 AND DYN_contrat.id_joueur=@joueur"
-                           + " AND DYN_equipe.id_equipe=DYN_contrat.id_equipe", chaineconnexion52);
+                           + " AND DYN_equipe.id_equipe=DYN_contrat.id_equipe", connexion);
                              listeclubs6.Parameters.AddWithValue("@joueur", IdJoueur);
 
                              IDataReader resultat3 = listeclubs6.ExecuteReader();
@@ -598,7 +598,7 @@ namespace FENSARA
                         // Reads the end date of the contract linking the player to his current
                         // team. When several rows match, the last one read wins.
                         SqlCeCommand commande1 = new SqlCeCommand("SELECT fin_annee, fin_mois, fin_jour FROM DYN_contrat WHERE DYN_contrat.id_joueur=@joueur"
-                            + " AND DYN_contrat.id_equipe=@equipe", chaineconnexion52);
+                            + " AND DYN_contrat.id_equipe=@equipe", connexion);
                         commande1.Parameters.AddWithValue("@joueur", IdJoueur);
                         commande1.Parameters.AddWithValue("@equipe", Convert.ToInt32(resultat["team_id"]));
 
@@ -624,12 +624,12 @@ namespace FENSARA
 
                         // Same rule as in the free-agent branch: more than one accepted offer
                         // removes them all before the recount.
-                        SqlCeCommand listeclubs = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE accepte=1 AND DYN_contrat.id_joueur=@joueur", chaineconnexion52);
+                        SqlCeCommand listeclubs = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE accepte=1 AND DYN_contrat.id_joueur=@joueur", connexion);
                         listeclubs.Parameters.AddWithValue("@joueur", IdJoueur);
 
                         if (Convert.ToInt32(listeclubs.ExecuteScalar()) > 1)
                         {
-                            SqlCeCommand listeclubs1 = new SqlCeCommand("DELETE FROM DYN_contrat WHERE accepte=1 AND DYN_contrat.id_joueur=@joueur", chaineconnexion52);
+                            SqlCeCommand listeclubs1 = new SqlCeCommand("DELETE FROM DYN_contrat WHERE accepte=1 AND DYN_contrat.id_joueur=@joueur", connexion);
                             listeclubs1.Parameters.AddWithValue("@joueur", IdJoueur);
 
                             listeclubs1.ExecuteNonQuery();
@@ -637,7 +637,7 @@ namespace FENSARA
                             listeclubs1.Dispose();
                         }
 
-                        listeclubs = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE accepte=1 AND DYN_contrat.id_joueur=@joueur", chaineconnexion52);
+                        listeclubs = new SqlCeCommand("SELECT COUNT(*) FROM DYN_contrat WHERE accepte=1 AND DYN_contrat.id_joueur=@joueur", connexion);
                         listeclubs.Parameters.AddWithValue("@joueur", IdJoueur);
 
                         if (Convert.ToInt32(listeclubs.ExecuteScalar()) == 1)
@@ -651,7 +651,7 @@ namespace FENSARA
                             erreur1.Text = (string)frmSaisiesBoutons.RM.GetString("ERREUR_CONTRAT_SIGNE");
                            
                             SqlCeCommand listeclubs3 = new SqlCeCommand("SELECT nom_court_equipe, debut_jour, debut_mois,debut_annee  FROM DYN_contrat, DYN_equipe WHERE DYN_contrat.accepte=1 AND DYN_contrat.id_joueur=@joueur"
-                          + " AND DYN_equipe.id_equipe=DYN_contrat.id_equipe", chaineconnexion52);
+                          + " AND DYN_equipe.id_equipe=DYN_contrat.id_equipe", connexion);
                             listeclubs3.Parameters.AddWithValue("@joueur", IdJoueur);
 
                             IDataReader resultat3 = listeclubs3.ExecuteReader();
@@ -735,7 +735,7 @@ namespace FENSARA
                 // On success and on failure alike
                 if (resultat != null)
                     resultat.Dispose();
-                chaineconnexion52.Dispose();
+                connexion.Dispose();
             }
            
 
@@ -784,17 +784,17 @@ namespace FENSARA
             g.DrawLine(rougeclaire5, orougeclaire5, frougeclaire5);
 
 
-            String toCut="";
+            String titre="";
 
             // Free agents and contracts ending soon get the contract offer heading. Type 2 gets
             // the transfer offer heading.
             if (TypeContrat == 0 || TypeContrat==1)
             {
-                toCut = frmSaisiesBoutons.RM.GetString("TRANSFERT_OFFRE_CONTRAT");
+                titre = frmSaisiesBoutons.RM.GetString("TRANSFERT_OFFRE_CONTRAT");
             }
             else
             {
-                toCut = frmSaisiesBoutons.RM.GetString("TRANSFERT_OFFRE_TRANSFERT");
+                titre = frmSaisiesBoutons.RM.GetString("TRANSFERT_OFFRE_TRANSFERT");
             }
 
             System.Drawing.Font policeany = new Font("MICROSOFT SANS SHERIF", 10, FontStyle.Bold);
@@ -803,7 +803,7 @@ namespace FENSARA
 
             Point oany = new Point(3, 10);
 
-            g.DrawString(toCut, policeany, brush5, oany);
+            g.DrawString(titre, policeany, brush5, oany);
             rougeclaire.Dispose(); rougesombre2.Dispose(); rougeclaire2.Dispose(); rougeclaire3.Dispose(); rougeclaire4.Dispose(); rougeclaire5.Dispose();
             policeany.Dispose(); brush5.Dispose();
         }

@@ -34,7 +34,7 @@ namespace FENSARA
                     // appear.
                     try
                     {
-                        using (Font police = new Font(FENSARA.frmSaisiesBoutons.DatagridColumnPolice, (float)FENSARA.frmSaisiesBoutons.DatagridColumnTaille, FENSARA.frmSaisiesBoutons.DatagridColumnFontStyle))
+                        using (Font police = new Font(FENSARA.frmSaisiesBoutons.DatagridColumnPolice, FENSARA.frmSaisiesBoutons.DatagridColumnTaille, FENSARA.frmSaisiesBoutons.DatagridColumnFontStyle))
                         {
                             e.Graphics.DrawString(list.Columns[i].Text, police, sbrush1, new Point(position + FENSARA.frmSaisiesBoutons.DatagridColumnTextePositionX, FENSARA.frmSaisiesBoutons.DatagridColumnTextePositionY));
                         }

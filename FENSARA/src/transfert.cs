@@ -268,10 +268,10 @@ namespace FENSARA
 
                 // The text must start with six hex digits in the order red, green, blue. For
                 // example, "FF8000" gives (255, 128, 0). A shorter value makes Substring throw.
-                string couleur = Convert.ToString(noeud4.Current.Value);
-                string rouge = Convert.ToString(couleur.Substring(0, 2));
-                string vert = Convert.ToString(couleur.Substring(2, 2));
-                string bleu = Convert.ToString(couleur.Substring(4, 2));
+                string couleur = noeud4.Current.Value;
+                string rouge = couleur.Substring(0, 2);
+                string vert = couleur.Substring(2, 2);
+                string bleu = couleur.Substring(4, 2);
 
 
 
@@ -553,7 +553,7 @@ namespace FENSARA
                              erreur1.Location = new System.Drawing.Point(5, 30);
                              erreur1.AutoSize = false;
                              erreur1.Size = new System.Drawing.Size(panel1.Width - 10, 50);
-                             erreur1.Text = (string)frmSaisiesBoutons.RM.GetString("ERREUR_CONTRAT_SIGNE");
+                             erreur1.Text = frmSaisiesBoutons.RM.GetString("ERREUR_CONTRAT_SIGNE");
                              
                              // Joins the accepted offer to its team to get the short name and
                              // start date. The debut_* fields must form a valid date, or the
@@ -648,7 +648,7 @@ namespace FENSARA
                             erreur1.Location = new System.Drawing.Point(5, 30);
                             erreur1.AutoSize = false;
                             erreur1.Size = new System.Drawing.Size(panel1.Width - 10, 50);
-                            erreur1.Text = (string)frmSaisiesBoutons.RM.GetString("ERREUR_CONTRAT_SIGNE");
+                            erreur1.Text = frmSaisiesBoutons.RM.GetString("ERREUR_CONTRAT_SIGNE");
                            
                             SqlCeCommand listeclubs3 = new SqlCeCommand("SELECT nom_court_equipe, debut_jour, debut_mois,debut_annee  FROM DYN_contrat, DYN_equipe WHERE DYN_contrat.accepte=1 AND DYN_contrat.id_joueur=@joueur"
                           + " AND DYN_equipe.id_equipe=DYN_contrat.id_equipe", connexion);

@@ -231,9 +231,7 @@ namespace FENSARA
                             // If no system has that id, ExecuteScalar returns null and
                             // Convert.ToString turns it into an empty string. The focus line then
                             // stays blank instead of failing.
-                            String vrt = Convert.ToString(dbcomde.ExecuteScalar());
-
-                            lbl13.Text = vrt;
+                            lbl13.Text = Convert.ToString(dbcomde.ExecuteScalar());
                         }
                         else if (Convert.ToInt32(dr1["type"]) == 2)
                         {
@@ -449,9 +447,7 @@ namespace FENSARA
                                 // The system name lookup behaves as in the heure 1 block. A
                                 // missing id leaves the focus line empty.
                                 System.Data.IDbCommand dbcomde = new System.Data.SqlServerCe.SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(dr1["autre"]) + "", cnn);
-                                String vrt = Convert.ToString(dbcomde.ExecuteScalar());
-
-                                lbl13.Text = vrt;
+                                lbl13.Text = Convert.ToString(dbcomde.ExecuteScalar());
                             }
                             else if (Convert.ToInt32(dr1["type"]) == 2)
                             {
@@ -651,9 +647,7 @@ namespace FENSARA
                                 // For type 1 the system name is looked up by id, as in the earlier
                                 // slots.
                                 System.Data.IDbCommand dbcomde = new System.Data.SqlServerCe.SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(dr1["autre"]) + "", cnn);
-                                String vrt = Convert.ToString(dbcomde.ExecuteScalar());
-
-                                lbl13.Text = vrt;
+                                lbl13.Text = Convert.ToString(dbcomde.ExecuteScalar());
                             }
                             else if (Convert.ToInt32(dr1["type"]) == 2)
                             {
@@ -847,9 +841,7 @@ namespace FENSARA
                                 // For type 1 the system name is looked up by id, as in the earlier
                                 // slots.
                                 System.Data.IDbCommand dbcomde = new System.Data.SqlServerCe.SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(dr1["autre"]) + "", cnn);
-                                String vrt = Convert.ToString(dbcomde.ExecuteScalar());
-
-                                lbl13.Text = vrt;
+                                lbl13.Text = Convert.ToString(dbcomde.ExecuteScalar());
                             }
                             else if (Convert.ToInt32(dr1["type"]) == 2)
                             {
@@ -1045,9 +1037,7 @@ namespace FENSARA
                                 // slots. Only the line break in the query differs.
                                 System.Data.IDbCommand dbcomde = new System.Data.SqlServerCe.SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id="
                                                        + Convert.ToInt32(dr1["autre"]) + "", cnn);
-                                String vrt = Convert.ToString(dbcomde.ExecuteScalar());
-
-                                lbl13.Text = vrt;
+                                lbl13.Text = Convert.ToString(dbcomde.ExecuteScalar());
                             }
                             else if (Convert.ToInt32(dr1["type"]) == 2)
                             {
@@ -1240,9 +1230,7 @@ namespace FENSARA
                             {
                                 System.Data.IDbCommand dbcomde = new System.Data.SqlServerCe.SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id="
                                                   + Convert.ToInt32(dr1["autre"]) + "", cnn);
-                                String vrt = Convert.ToString(dbcomde.ExecuteScalar());
-
-                                lbl13.Text = vrt;
+                                lbl13.Text = Convert.ToString(dbcomde.ExecuteScalar());
                             }
                             else if (Convert.ToInt32(dr1["type"]) == 2)
                             {
@@ -1438,9 +1426,7 @@ namespace FENSARA
                             else if (Convert.ToInt32(dr1["type"]) == 1)
                             {
                                 System.Data.IDbCommand dbcomde = new System.Data.SqlServerCe.SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(dr1["autre"]) + "", cnn);
-                                String vrt = Convert.ToString(dbcomde.ExecuteScalar());
-
-                                lbl13.Text = vrt;
+                                lbl13.Text = Convert.ToString(dbcomde.ExecuteScalar());
                             }
                             else if (Convert.ToInt32(dr1["type"]) == 2)
                             {

@@ -148,7 +148,7 @@ namespace FENSARA
                             // ExecuteScalar returns null and Convert.ToString turns it into an
                             // empty string, so the focus label stays blank.
                             IDbCommand cmd2 = new SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(rdr["autre"]) + "", maConnexion);
-                            string def = Convert.ToString(cmd2.ExecuteScalar()); label3.Text = def;
+                            label3.Text = Convert.ToString(cmd2.ExecuteScalar());
                         }
                         else if (Convert.ToInt32(rdr["type"]) == 2)
                         {
@@ -244,7 +244,7 @@ namespace FENSARA
                         else if (Convert.ToInt32(rdr1["type"]) == 1)
                         {
                             IDbCommand cmd2 = new SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(rdr1["autre"]) + "", maConnexion);
-                            string def = Convert.ToString(cmd2.ExecuteScalar()); label7.Text = def;
+                            label7.Text = Convert.ToString(cmd2.ExecuteScalar());
                         }
                         else if (Convert.ToInt32(rdr1["type"]) == 2)
                         {
@@ -331,7 +331,7 @@ namespace FENSARA
                         else if (Convert.ToInt32(rdr10["type"]) == 1)
                         {
                             IDbCommand cmd2 = new SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(rdr10["autre"]) + "", maConnexion);
-                            string def = Convert.ToString(cmd2.ExecuteScalar()); label22.Text = def;
+                            label22.Text = Convert.ToString(cmd2.ExecuteScalar());
                         }
                         else if (Convert.ToInt32(rdr10["type"]) == 2)
                         {
@@ -412,7 +412,7 @@ namespace FENSARA
                         else if (Convert.ToInt32(rdr15["type"]) == 1)
                         {
                             IDbCommand cmd2 = new SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(rdr15["autre"]) + "", maConnexion);
-                            string def = Convert.ToString(cmd2.ExecuteScalar()); label27.Text = def;
+                            label27.Text = Convert.ToString(cmd2.ExecuteScalar());
                         }
                         else if (Convert.ToInt32(rdr15["type"]) == 2)
                         {
@@ -498,7 +498,7 @@ namespace FENSARA
                         else if (Convert.ToInt32(rdr20["type"]) == 1)
                         {
                             IDbCommand cmd2 = new SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(rdr20["autre"]) + "", maConnexion);
-                            string def = Convert.ToString(cmd2.ExecuteScalar()); label32.Text = def;
+                            label32.Text = Convert.ToString(cmd2.ExecuteScalar());
                         }
                         else if (Convert.ToInt32(rdr20["type"]) == 2)
                         {
@@ -587,7 +587,7 @@ namespace FENSARA
                             else if (Convert.ToInt32(rdr30["type"]) == 1)
                             {
                                 IDbCommand cmd2 = new SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(rdr30["autre"]) + "", maConnexion);
-                                string def = Convert.ToString(cmd2.ExecuteScalar()); label37.Text = def;
+                                label37.Text = Convert.ToString(cmd2.ExecuteScalar());
                             }
                             else if (Convert.ToInt32(rdr30["type"]) == 2)
                             {
@@ -678,7 +678,7 @@ namespace FENSARA
                             else if (Convert.ToInt32(rdr40["type"]) == 1)
                             {
                                 IDbCommand cmd2 = new SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(rdr40["autre"]) + "", maConnexion);
-                                string def = Convert.ToString(cmd2.ExecuteScalar()); label42.Text = def;
+                                label42.Text = Convert.ToString(cmd2.ExecuteScalar());
                             }
                             else if (Convert.ToInt32(rdr40["type"]) == 2)
                             {

@@ -14,7 +14,7 @@ namespace FENSARA
         /// and Retard, stores it in Datet, then redraws the slot or slots chosen by Creneau from
         /// DYN_equipe_train for frmSaisiesBoutons.equipe_id. Each slot shows either a rest marker
         /// or, for each planned row, the kind of session, its focus and, for types 0 and 2, an
-        /// intensity. Any exception is reported through calls.Erreur and stops the remaining slots.
+        /// intensity. Any exception is reported through calculs.Erreur and stops the remaining slots.
         /// </summary>
         private void comboBox6_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -162,7 +162,7 @@ namespace FENSARA
 
                        
 
-                        int count28 = Convert.ToInt32(dr1["heure"]);
+                        int heure = Convert.ToInt32(dr1["heure"]);
 
                         
                         Label lbl12 = new Label();
@@ -393,7 +393,7 @@ namespace FENSARA
 
 
 
-                            int count28 = Convert.ToInt32(dr1["heure"]);
+                            int heure = Convert.ToInt32(dr1["heure"]);
 
 
                             Label lbl12 = new Label();
@@ -595,7 +595,7 @@ namespace FENSARA
 
 
 
-                            int count28 = Convert.ToInt32(dr1["heure"]);
+                            int heure = Convert.ToInt32(dr1["heure"]);
 
 
                             Label lbl12 = new Label();
@@ -789,7 +789,7 @@ namespace FENSARA
 
 
 
-                            int count28 = Convert.ToInt32(dr1["heure"]);
+                            int heure = Convert.ToInt32(dr1["heure"]);
 
 
                             Label lbl12 = new Label();
@@ -984,7 +984,7 @@ namespace FENSARA
 
 
 
-                            int count28 = Convert.ToInt32(dr1["heure"]);
+                            int heure = Convert.ToInt32(dr1["heure"]);
 
 
                             Label lbl12 = new Label();
@@ -1179,7 +1179,7 @@ namespace FENSARA
 
 
 
-                            int count28 = Convert.ToInt32(dr1["heure"]);
+                            int heure = Convert.ToInt32(dr1["heure"]);
 
 
                             Label lbl12 = new Label();
@@ -1376,7 +1376,7 @@ namespace FENSARA
 
 
 
-                            int count28 = Convert.ToInt32(dr1["heure"]);
+                            int heure = Convert.ToInt32(dr1["heure"]);
 
 
                             Label lbl12 = new Label();

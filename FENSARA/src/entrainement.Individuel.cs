@@ -52,10 +52,10 @@ namespace FENSARA
 							SqlCeCommand myCommand1 = new SqlCeCommand("SELECT COUNT(*) AS Nbr FROM DYN_equipe_train WHERE equipe_id=@equipe AND heure=@heure AND quand_jour=@jour AND quand_mois=@mois AND quand_annee=@annee", laconnexion);
 							myCommand1.Parameters.AddWithValue("@equipe", frmSaisiesBoutons.equipe_id);
 							parametres_date(myCommand1);
-							int num_also = Convert.ToInt32(myCommand1.ExecuteScalar());
+							int existe = Convert.ToInt32(myCommand1.ExecuteScalar());
 							myCommand1.Dispose();
 							int session_numb = 0;
-							if ((num_also > 0)) {
+							if ((existe > 0)) {
 								SqlCeCommand myCommand3 = new SqlCeCommand("SELECT autre FROM DYN_equipe_train WHERE equipe_id=@equipe AND heure=@heure AND quand_jour=@jour AND quand_mois=@mois AND quand_annee=@annee ORDER BY autre DESC", laconnexion);
 								myCommand3.Parameters.AddWithValue("@equipe", frmSaisiesBoutons.equipe_id);
 								parametres_date(myCommand3);
@@ -144,10 +144,10 @@ namespace FENSARA
                             SqlCeCommand myCommand1 = new SqlCeCommand("SELECT COUNT(*) AS Nbr FROM DYN_equipe_train WHERE equipe_id=@equipe AND heure=@heure AND quand_jour=@jour AND quand_mois=@mois AND quand_annee=@annee", laconnexion);
 							myCommand1.Parameters.AddWithValue("@equipe", frmSaisiesBoutons.equipe_id);
 							parametres_date(myCommand1);
-							int num_also = Convert.ToInt32(myCommand1.ExecuteScalar());
+							int existe = Convert.ToInt32(myCommand1.ExecuteScalar());
 							myCommand1.Dispose();
 							int session_numb = 0;
-							if ((num_also > 0)) {
+							if ((existe > 0)) {
                                 SqlCeCommand myCommand3 = new SqlCeCommand("SELECT autre FROM DYN_equipe_train WHERE equipe_id=@equipe AND heure=@heure AND quand_jour=@jour AND quand_mois=@mois AND quand_annee=@annee ORDER BY autre DESC", laconnexion);
 								myCommand3.Parameters.AddWithValue("@equipe", frmSaisiesBoutons.equipe_id);
 								parametres_date(myCommand3);

@@ -14,7 +14,7 @@ namespace FENSARA
     public partial class entrainement : System.Windows.Forms.UserControl
     {
         /// <summary>Day shown; every slot read and saved is keyed by it.</summary>
-        public static DateTime Datet;
+        public static DateTime JourAffiche;
 
         private System.ComponentModel.IContainer components = null;
         private Panel panel1, panel2, panel3, panel4, panel5, panel6, panel7;

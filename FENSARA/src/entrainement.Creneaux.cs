@@ -11,7 +11,7 @@ namespace FENSARA
 
         /// <summary>
         /// This handler rebuilds the training slots for one day. It computes the day from comboBox1
-        /// and Retard, stores it in Datet, then redraws the slot or slots chosen by Creneau from
+        /// and Retard, stores it in JourAffiche, then redraws the slot or slots chosen by Creneau from
         /// DYN_equipe_train for frmSaisiesBoutons.equipe_id. Each slot shows either a rest marker
         /// or, for each planned row, the kind of session, its focus and, for types 0 and 2, an
         /// intensity. Any exception is reported through calculs.Erreur and stops the remaining slots.
@@ -39,9 +39,9 @@ namespace FENSARA
             // compared to its own integer column. Changing how fins is computed changes which rows
             // all seven slots read.
             DateTime fins = frmSaisiesBoutons.aujourdhui.AddDays(i + Retard);
-            // Datet is assigned before any database work, so it already holds the new day even if
+            // JourAffiche is assigned before any database work, so it already holds the new day even if
             // a query below throws.
-            Datet = fins;
+            JourAffiche = fins;
 
             // txtloc1 is indexed by each row's type column: 0 PHYSIQUE, 1 SYSTEME, 2 JEU, 3 INDIV.
             // The order must match the stored values. A type outside 0 to 3 throws

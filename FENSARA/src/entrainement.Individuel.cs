@@ -198,9 +198,9 @@ namespace FENSARA
 		private static void parametres_date(SqlCeCommand commande)
 		{
 			commande.Parameters.AddWithValue("@heure", Creneau);
-			commande.Parameters.AddWithValue("@jour", Datet.Day);
-			commande.Parameters.AddWithValue("@mois", Datet.Month);
-			commande.Parameters.AddWithValue("@annee", Datet.Year);
+			commande.Parameters.AddWithValue("@jour", JourAffiche.Day);
+			commande.Parameters.AddWithValue("@mois", JourAffiche.Month);
+			commande.Parameters.AddWithValue("@annee", JourAffiche.Year);
 		}
 	}
 }

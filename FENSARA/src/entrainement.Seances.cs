@@ -24,9 +24,9 @@ namespace FENSARA
         private static void AjouterCreneau(IDbCommand commande)
         {
             AjouterParametre(commande, "@heure", Creneau);
-            AjouterParametre(commande, "@jour", Datet.Day);
-            AjouterParametre(commande, "@mois", Datet.Month);
-            AjouterParametre(commande, "@annee", Datet.Year);
+            AjouterParametre(commande, "@jour", JourAffiche.Day);
+            AjouterParametre(commande, "@mois", JourAffiche.Month);
+            AjouterParametre(commande, "@annee", JourAffiche.Year);
         }
 
         /// <summary>

@@ -29,9 +29,9 @@ namespace FENSARA
             else
             { sel = comboBox1.SelectedIndex + 1; }
             DateTime d = frmSaisiesBoutons.aujourdhui.AddDays(sel + Retard);
-            // Datet keeps the displayed date for the rest of the control, so it must be set before
+            // JourAffiche keeps the displayed date for the rest of the control, so it must be set before
             // any slot is drawn.
-            Datet = d;
+            JourAffiche = d;
 
             // Indexed by the "type" column: 0 physical, 1 system, 2 game, 3 individual. A type
             // outside 0..3 throws IndexOutOfRangeException, which the catch at the end reports,

@@ -11,10 +11,10 @@ namespace FENSARA
 
         /// <summary>
         /// This handler rebuilds the training slots for one day. It computes the day from comboBox1
-        /// and Retard, stores it in Datet, then redraws the slot or slots chosen by Toge from
+        /// and Retard, stores it in JourAffiche, then redraws the slot or slots chosen by Creneau from
         /// DYN_equipe_train for frmSaisiesBoutons.equipe_id. Each slot shows either a rest marker
         /// or, for each planned row, the kind of session, its focus and, for types 0 and 2, an
-        /// intensity. Any exception is reported through calls.Erreur and stops the remaining slots.
+        /// intensity. Any exception is reported through calculs.Erreur and stops the remaining slots.
         /// </summary>
         private void comboBox6_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -39,9 +39,9 @@ namespace FENSARA
             // compared to its own integer column. Changing how fins is computed changes which rows
             // all seven slots read.
             DateTime fins = frmSaisiesBoutons.aujourdhui.AddDays(i + Retard);
-            // Datet is assigned before any database work, so it already holds the new day even if
+            // JourAffiche is assigned before any database work, so it already holds the new day even if
             // a query below throws.
-            Datet = fins;
+            JourAffiche = fins;
 
             // txtloc1 is indexed by each row's type column: 0 PHYSIQUE, 1 SYSTEME, 2 JEU, 3 INDIV.
             // The order must match the stored values. A type outside 0 to 3 throws
@@ -65,10 +65,10 @@ namespace FENSARA
                 cnn.Open();
 
 
-                // Toge selects what to rebuild. 0 redraws all seven slots, and 1 to 7 redraw only
-                // the slot whose heure equals Toge. The seven checks are independent ifs, so with
+                // Creneau selects what to rebuild. 0 redraws all seven slots, and 1 to 7 redraw only
+                // the slot whose heure equals Creneau. The seven checks are independent ifs, so with
                 // 0 they run in order from heure 1 to heure 7 on the one open connection.
-                if (Toge == 1 || Toge == 0)
+                if (Creneau == 1 || Creneau == 0)
                 {
                    
                     // The count decides between the rest marker and the session rows. A slot with
@@ -162,7 +162,7 @@ namespace FENSARA
 
                        
 
-                        int count28 = Convert.ToInt32(dr1["heure"]);
+                        int heure = Convert.ToInt32(dr1["heure"]);
 
                         
                         Label lbl12 = new Label();
@@ -231,9 +231,7 @@ namespace FENSARA
                             // If no system has that id, ExecuteScalar returns null and
                             // Convert.ToString turns it into an empty string. The focus line then
                             // stays blank instead of failing.
-                            String vrt = Convert.ToString(dbcomde.ExecuteScalar());
-
-                            lbl13.Text = vrt;
+                            lbl13.Text = Convert.ToString(dbcomde.ExecuteScalar());
                         }
                         else if (Convert.ToInt32(dr1["type"]) == 2)
                         {
@@ -325,7 +323,7 @@ namespace FENSARA
                     dbcmde.Dispose();
                 }
 
-                if (Toge == 2 || Toge == 0)
+                if (Creneau == 2 || Creneau == 0)
                 {
 
                     // This is the same count as for heure 1, now for heure 2 and panel2.
@@ -395,7 +393,7 @@ namespace FENSARA
 
 
 
-                            int count28 = Convert.ToInt32(dr1["heure"]);
+                            int heure = Convert.ToInt32(dr1["heure"]);
 
 
                             Label lbl12 = new Label();
@@ -449,9 +447,7 @@ namespace FENSARA
                                 // The system name lookup behaves as in the heure 1 block. A
                                 // missing id leaves the focus line empty.
                                 System.Data.IDbCommand dbcomde = new System.Data.SqlServerCe.SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(dr1["autre"]) + "", cnn);
-                                String vrt = Convert.ToString(dbcomde.ExecuteScalar());
-
-                                lbl13.Text = vrt;
+                                lbl13.Text = Convert.ToString(dbcomde.ExecuteScalar());
                             }
                             else if (Convert.ToInt32(dr1["type"]) == 2)
                             {
@@ -527,7 +523,7 @@ namespace FENSARA
 
                     dbcmde.Dispose();
                 }
-                if (Toge == 3 || Toge == 0)
+                if (Creneau == 3 || Creneau == 0)
                 {
 
                
@@ -599,7 +595,7 @@ namespace FENSARA
 
 
 
-                            int count28 = Convert.ToInt32(dr1["heure"]);
+                            int heure = Convert.ToInt32(dr1["heure"]);
 
 
                             Label lbl12 = new Label();
@@ -651,9 +647,7 @@ namespace FENSARA
                                 // For type 1 the system name is looked up by id, as in the earlier
                                 // slots.
                                 System.Data.IDbCommand dbcomde = new System.Data.SqlServerCe.SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(dr1["autre"]) + "", cnn);
-                                String vrt = Convert.ToString(dbcomde.ExecuteScalar());
-
-                                lbl13.Text = vrt;
+                                lbl13.Text = Convert.ToString(dbcomde.ExecuteScalar());
                             }
                             else if (Convert.ToInt32(dr1["type"]) == 2)
                             {
@@ -726,7 +720,7 @@ namespace FENSARA
 
                     dbcmde.Dispose();
                 }
-                if (Toge == 4 || Toge == 0)
+                if (Creneau == 4 || Creneau == 0)
                 {
 
                     // This block handles heure 4 in panel4, with the same count-then-read steps as
@@ -795,7 +789,7 @@ namespace FENSARA
 
 
 
-                            int count28 = Convert.ToInt32(dr1["heure"]);
+                            int heure = Convert.ToInt32(dr1["heure"]);
 
 
                             Label lbl12 = new Label();
@@ -847,9 +841,7 @@ namespace FENSARA
                                 // For type 1 the system name is looked up by id, as in the earlier
                                 // slots.
                                 System.Data.IDbCommand dbcomde = new System.Data.SqlServerCe.SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(dr1["autre"]) + "", cnn);
-                                String vrt = Convert.ToString(dbcomde.ExecuteScalar());
-
-                                lbl13.Text = vrt;
+                                lbl13.Text = Convert.ToString(dbcomde.ExecuteScalar());
                             }
                             else if (Convert.ToInt32(dr1["type"]) == 2)
                             {
@@ -923,7 +915,7 @@ namespace FENSARA
                     dbcmde.Dispose();
                 }
 
-                if (Toge == 5 || Toge == 0)
+                if (Creneau == 5 || Creneau == 0)
                 {
 
                     // This block handles heure 5 in panel5, with the same count-then-read steps as
@@ -992,7 +984,7 @@ namespace FENSARA
 
 
 
-                            int count28 = Convert.ToInt32(dr1["heure"]);
+                            int heure = Convert.ToInt32(dr1["heure"]);
 
 
                             Label lbl12 = new Label();
@@ -1045,9 +1037,7 @@ namespace FENSARA
                                 // slots. Only the line break in the query differs.
                                 System.Data.IDbCommand dbcomde = new System.Data.SqlServerCe.SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id="
                                                        + Convert.ToInt32(dr1["autre"]) + "", cnn);
-                                String vrt = Convert.ToString(dbcomde.ExecuteScalar());
-
-                                lbl13.Text = vrt;
+                                lbl13.Text = Convert.ToString(dbcomde.ExecuteScalar());
                             }
                             else if (Convert.ToInt32(dr1["type"]) == 2)
                             {
@@ -1118,7 +1108,7 @@ namespace FENSARA
                 }
 
 
-                if (Toge == 6 || Toge == 0)
+                if (Creneau == 6 || Creneau == 0)
                 {
 
                     // This block handles heure 6 in panel6. Unlike the other slots, it draws only
@@ -1189,7 +1179,7 @@ namespace FENSARA
 
 
 
-                            int count28 = Convert.ToInt32(dr1["heure"]);
+                            int heure = Convert.ToInt32(dr1["heure"]);
 
 
                             Label lbl12 = new Label();
@@ -1240,9 +1230,7 @@ namespace FENSARA
                             {
                                 System.Data.IDbCommand dbcomde = new System.Data.SqlServerCe.SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id="
                                                   + Convert.ToInt32(dr1["autre"]) + "", cnn);
-                                String vrt = Convert.ToString(dbcomde.ExecuteScalar());
-
-                                lbl13.Text = vrt;
+                                lbl13.Text = Convert.ToString(dbcomde.ExecuteScalar());
                             }
                             else if (Convert.ToInt32(dr1["type"]) == 2)
                             {
@@ -1321,7 +1309,7 @@ namespace FENSARA
                     dbcmde.Dispose();
                 }
 
-                if (Toge == 7 || Toge == 0)
+                if (Creneau == 7 || Creneau == 0)
                 {
 
                     // This block handles heure 7 in panel7, the last slot of the day.
@@ -1388,7 +1376,7 @@ namespace FENSARA
 
 
 
-                            int count28 = Convert.ToInt32(dr1["heure"]);
+                            int heure = Convert.ToInt32(dr1["heure"]);
 
 
                             Label lbl12 = new Label();
@@ -1438,9 +1426,7 @@ namespace FENSARA
                             else if (Convert.ToInt32(dr1["type"]) == 1)
                             {
                                 System.Data.IDbCommand dbcomde = new System.Data.SqlServerCe.SqlCeCommand("SELECT nom FROM DYN_systemes WHERE id=" + Convert.ToInt32(dr1["autre"]) + "", cnn);
-                                String vrt = Convert.ToString(dbcomde.ExecuteScalar());
-
-                                lbl13.Text = vrt;
+                                lbl13.Text = Convert.ToString(dbcomde.ExecuteScalar());
                             }
                             else if (Convert.ToInt32(dr1["type"]) == 2)
                             {

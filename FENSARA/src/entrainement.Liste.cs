@@ -9,10 +9,10 @@ namespace FENSARA
 {
     public partial class entrainement : UserControl
     {
-        public static int Toge = 0;
-        public static int Rot = 0;
+        public static int Creneau = 0;
+        public static int GrilleChargee = 0;
         // Per screen, as the click handlers it pairs with: 1 when the shown day is a match day.
-        public int yes = 0;
+        public int JourDeMatch = 0;
         public static int Retard = 0;
 
         private void glacialList1_Paint(object sender, PaintEventArgs e)
@@ -34,7 +34,7 @@ namespace FENSARA
                     // appear.
                     try
                     {
-                        using (Font police = new Font(FENSARA.frmSaisiesBoutons.DatagridColumnPolice, (float)FENSARA.frmSaisiesBoutons.DatagridColumnTaille, FENSARA.frmSaisiesBoutons.DatagridColumnFontStyle))
+                        using (Font police = new Font(FENSARA.frmSaisiesBoutons.DatagridColumnPolice, FENSARA.frmSaisiesBoutons.DatagridColumnTaille, FENSARA.frmSaisiesBoutons.DatagridColumnFontStyle))
                         {
                             e.Graphics.DrawString(list.Columns[i].Text, police, sbrush1, new Point(position + FENSARA.frmSaisiesBoutons.DatagridColumnTextePositionX, FENSARA.frmSaisiesBoutons.DatagridColumnTextePositionY));
                         }

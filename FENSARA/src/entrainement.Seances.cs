@@ -23,10 +23,10 @@ namespace FENSARA
 
         private static void AjouterCreneau(IDbCommand commande)
         {
-            AjouterParametre(commande, "@heure", Toge);
-            AjouterParametre(commande, "@jour", Datet.Day);
-            AjouterParametre(commande, "@mois", Datet.Month);
-            AjouterParametre(commande, "@annee", Datet.Year);
+            AjouterParametre(commande, "@heure", Creneau);
+            AjouterParametre(commande, "@jour", JourAffiche.Day);
+            AjouterParametre(commande, "@mois", JourAffiche.Month);
+            AjouterParametre(commande, "@annee", JourAffiche.Year);
         }
 
         /// <summary>
@@ -50,9 +50,9 @@ namespace FENSARA
             comboBox4.Items.Clear();
             comboBox4.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIVIDUEL"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_COLLECTIF"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_AUCUN") });
             glacialList1.Visible = false;
-            // Toge must be set before anything is saved, because AjouterCreneau reads it to key
+            // Creneau must be set before anything is saved, because AjouterCreneau reads it to key
             // every row for this slot.
-            Toge = 1;
+            Creneau = 1;
         }
 
         private void panel2_Click(object sender, EventArgs e)
@@ -68,7 +68,7 @@ namespace FENSARA
             comboBox4.Items.Clear();
             comboBox4.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIVIDUEL"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_COLLECTIF"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_AUCUN") });
             glacialList1.Visible = false;
-            Toge = 2;
+            Creneau = 2;
         }
 
         private void panel3_Click(object sender, EventArgs e)
@@ -84,7 +84,7 @@ namespace FENSARA
             comboBox4.Items.Clear();
             comboBox4.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIVIDUEL"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_COLLECTIF"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_AUCUN") });
             glacialList1.Visible = false;
-            Toge = 3;
+            Creneau = 3;
         }
 
         private void panel4_Click(object sender, EventArgs e)
@@ -101,7 +101,7 @@ namespace FENSARA
 
             comboBox4.Items.Clear();
             comboBox4.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIVIDUEL"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_COLLECTIF"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_AUCUN") });
-            Toge = 4;
+            Creneau = 4;
         }
 
         private void panel5_Click(object sender, EventArgs e)
@@ -117,7 +117,7 @@ namespace FENSARA
             comboBox4.Items.Clear();
             comboBox4.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIVIDUEL"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_COLLECTIF"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_AUCUN") });
             glacialList1.Visible = false;
-            Toge = 5;
+            Creneau = 5;
         }
 
         private void panel6_Click(object sender, EventArgs e)
@@ -133,7 +133,7 @@ namespace FENSARA
             comboBox4.Items.Clear();
             comboBox4.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIVIDUEL"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_COLLECTIF"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_AUCUN") });
             glacialList1.Visible = false;
-            Toge = 6;
+            Creneau = 6;
         }
 
         private void panel7_Click(object sender, EventArgs e)
@@ -149,7 +149,7 @@ namespace FENSARA
             comboBox4.Items.Clear();
             comboBox4.Items.AddRange(new object[] { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INDIVIDUEL"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_COLLECTIF"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_AUCUN") });
             glacialList1.Visible = false;
-            Toge = 7;
+            Creneau = 7;
         }
 
         /// <summary>
@@ -309,9 +309,9 @@ namespace FENSARA
             switch (comboBox4.SelectedIndex)
             {
                 case 0:
-                    // Rot is 0 while the grid is being built and is set to 1 only after every row
+                    // GrilleChargee is 0 while the grid is being built and is set to 1 only after every row
                     // has been added.
-                    Rot = 0;
+                    GrilleChargee = 0;
                     glacialList1.Visible = true;
                     glacialList1.Columns[0].Text = frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_JOUEUR");
                     glacialList1.Columns[1].Text = frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_TYPE_I");
@@ -384,18 +384,18 @@ namespace FENSARA
                             // tell which player the control belongs to.
                             t1.Tag = (reader["joueur_id"]);
                             item1.SubItems[1].Control = t1;
-                            string[] t1111 = { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_PEU_INTENSE"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INTENSE"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_TRES_INTENSE") };
+                            string[] tabIntensite = { frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_PEU_INTENSE"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_INTENSE"), frmSaisiesBoutons.RM.GetString("ENTRAINEMENT_TRES_INTENSE") };
                             ComboBox t11;
                             t11 = new ComboBox();
                             t11.DropDownStyle = ComboBoxStyle.DropDownList;
-                            t11.Items.AddRange(t1111);
+                            t11.Items.AddRange(tabIntensite);
                             t11.Height = 17;
                             t11.Width = 45;
                             t11.ItemHeight = 17;
                             t11.Name = (Convert.ToString(reader["joueur_id"]));
                             // This handler is attached before SelectedIndex is set. Restoring a
                             // saved intensity other than -1 therefore does call changer_intensite,
-                            // while Rot is still 0.
+                            // while GrilleChargee is still 0.
                             t11.SelectedIndexChanged += new System.EventHandler(changer_intensite);
                             t11.Tag = (reader["joueur_id"]);
                             t11.SelectedIndex = b;
@@ -403,7 +403,7 @@ namespace FENSARA
                         }
                         reader.Dispose();
                         MyCommande2.Dispose();
-                        Rot = 1;
+                        GrilleChargee = 1;
                         MaConnection.Close();
                         MaConnection.Dispose();
                     }

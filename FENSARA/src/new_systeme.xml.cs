@@ -404,9 +404,9 @@ namespace FENSARA
 						xmlDoc.Save("tactiques/systemes/" + NomCopie + ".xml");
 					}
 				}
-				catch (Exception eee)
+				catch (Exception excep)
 				{
-					calculs.Erreur("oloiu" + eee.Message);
+					calculs.Erreur("oloiu" + excep.Message);
 				}
 
 				try
@@ -428,16 +428,16 @@ namespace FENSARA
 
 						//configuration des positions initiales
 
-						System.Data.IDbCommand oCmSG = new SqlCeCommand("SELECT * FROM STA_tactiques WHERE id=@id", db);
+						System.Data.IDbCommand oCmdFormation = new SqlCeCommand("SELECT * FROM STA_tactiques WHERE id=@id", db);
 						// The formation combo index starts at 0 and the table ids start at 1, so
 						// the first entry reads row id 1. The combo order must stay aligned with
 						// STA_tactiques.
-						oCmSG.Parameters.Add(new SqlCeParameter("@id", IdFormationDepart + 1));
-						System.Data.IDataReader oRdSG = oCmSG.ExecuteReader();
+						oCmdFormation.Parameters.Add(new SqlCeParameter("@id", IdFormationDepart + 1));
+						System.Data.IDataReader oRdFormation = oCmdFormation.ExecuteReader();
 
 						// If no row matches, the positions keep the template values. The file is
 						// saved inside the loop, once for each row read.
-						while (oRdSG.Read())
+						while (oRdFormation.Read())
 						{
 							str_requeteMili = "//milliseconde[@id='1']";
 							Xiter_nodeMili = XPath_NAVMili.Select(XPath_NAVMili.Compile(str_requeteMili));
@@ -452,39 +452,39 @@ namespace FENSARA
 								// nodes: x, y and one node that is left as it is. Adding or
 								// removing a node in base.xml shifts every value written after it.
 								Xiter_nodeMili.Current.MoveToFirstChild();
-								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["meneur_x"]));
+								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["meneur_x"]));
 								Xiter_nodeMili.Current.MoveToNext();
-								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["meneur_y"]));
+								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["meneur_y"]));
 								Xiter_nodeMili.Current.MoveToNext();
 								Xiter_nodeMili.Current.MoveToNext();
 
 								// These values must convert to Int32 because they are used as
 								// numbers for the ball position.
-								int x = Convert.ToInt32(oRdSG["meneur_x"]);
-								int y = Convert.ToInt32(oRdSG["meneur_y"]);
+								int x = Convert.ToInt32(oRdFormation["meneur_x"]);
+								int y = Convert.ToInt32(oRdFormation["meneur_y"]);
 
 								Xiter_nodeMili.Current.MoveToNext();
-								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["arriere_x"]));
+								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["arriere_x"]));
 								Xiter_nodeMili.Current.MoveToNext();
-								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["arriere_y"]));
-								Xiter_nodeMili.Current.MoveToNext();
-								Xiter_nodeMili.Current.MoveToNext();
-								Xiter_nodeMili.Current.MoveToNext();
-								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["ailier_x"]));
-								Xiter_nodeMili.Current.MoveToNext();
-								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["ailier_y"]));
+								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["arriere_y"]));
 								Xiter_nodeMili.Current.MoveToNext();
 								Xiter_nodeMili.Current.MoveToNext();
 								Xiter_nodeMili.Current.MoveToNext();
-								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["interieur_x"]));
+								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["ailier_x"]));
 								Xiter_nodeMili.Current.MoveToNext();
-								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["interieur_y"]));
+								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["ailier_y"]));
 								Xiter_nodeMili.Current.MoveToNext();
 								Xiter_nodeMili.Current.MoveToNext();
 								Xiter_nodeMili.Current.MoveToNext();
-								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["pivot_x"]));
+								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["interieur_x"]));
 								Xiter_nodeMili.Current.MoveToNext();
-								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["pivot_y"]));
+								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["interieur_y"]));
+								Xiter_nodeMili.Current.MoveToNext();
+								Xiter_nodeMili.Current.MoveToNext();
+								Xiter_nodeMili.Current.MoveToNext();
+								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["pivot_x"]));
+								Xiter_nodeMili.Current.MoveToNext();
+								Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["pivot_y"]));
 								Xiter_nodeMili.Current.MoveToNext();
 								Xiter_nodeMili.Current.MoveToNext();
 
@@ -507,29 +507,29 @@ namespace FENSARA
 								{
 									//INDIVIDUELLE
 									Xiter_nodeMili.Current.MoveToNext();
-									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["defenseur1_x"]));
+									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["defenseur1_x"]));
 									Xiter_nodeMili.Current.MoveToNext();
-									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["defenseur1_y"]));
-									Xiter_nodeMili.Current.MoveToNext();
-									Xiter_nodeMili.Current.MoveToNext();
-									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["defenseur2_x"]));
-									Xiter_nodeMili.Current.MoveToNext();
-									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["defenseur2_y"]));
+									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["defenseur1_y"]));
 									Xiter_nodeMili.Current.MoveToNext();
 									Xiter_nodeMili.Current.MoveToNext();
-									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["defenseur3_x"]));
+									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["defenseur2_x"]));
 									Xiter_nodeMili.Current.MoveToNext();
-									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["defenseur3_y"]));
-									Xiter_nodeMili.Current.MoveToNext();
-									Xiter_nodeMili.Current.MoveToNext();
-									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["defenseur4_x"]));
-									Xiter_nodeMili.Current.MoveToNext();
-									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["defenseur4_y"]));
+									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["defenseur2_y"]));
 									Xiter_nodeMili.Current.MoveToNext();
 									Xiter_nodeMili.Current.MoveToNext();
-									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["defenseur5_x"]));
+									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["defenseur3_x"]));
 									Xiter_nodeMili.Current.MoveToNext();
-									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdSG["defenseur5_y"]));
+									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["defenseur3_y"]));
+									Xiter_nodeMili.Current.MoveToNext();
+									Xiter_nodeMili.Current.MoveToNext();
+									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["defenseur4_x"]));
+									Xiter_nodeMili.Current.MoveToNext();
+									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["defenseur4_y"]));
+									Xiter_nodeMili.Current.MoveToNext();
+									Xiter_nodeMili.Current.MoveToNext();
+									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["defenseur5_x"]));
+									Xiter_nodeMili.Current.MoveToNext();
+									Xiter_nodeMili.Current.SetValue(Convert.ToString(oRdFormation["defenseur5_y"]));
 								}
 								else if (Facea == 2 | Facea == 5)
 								{
@@ -620,7 +620,7 @@ namespace FENSARA
 							}
 						}
 						// The reader is closed before the insert runs on the same connection.
-						oRdSG.Dispose();
+						oRdFormation.Dispose();
 
 						//Création de la tactique dans la table DYN_systemes
 
@@ -651,9 +651,9 @@ namespace FENSARA
 						db.Dispose();
 					}
 				}
-				catch (Exception ecep)
+				catch (Exception excep)
 				{
-					calculs.Erreur("new systeme 3" + ecep.Message);
+					calculs.Erreur("new systeme 3" + excep.Message);
 				}
 			}
 
@@ -710,10 +710,10 @@ namespace FENSARA
 				// Called whether or not a new system was created, but not after a failed copy.
 				this.Charger_Systeme();
 			}
-			catch (Exception ecep)
+			catch (Exception excep)
 			{
 
-				calculs.Erreur("eeli" + ecep.Message);
+				calculs.Erreur("eeli" + excep.Message);
 			}
 
 

@@ -29,9 +29,9 @@ namespace FENSARA
         public int TypeDemande;
         public int TypeMessage;
 
-        public int h;
+        public int equipe;
         public int ecart;
-        public int au;
+        public int adversaire;
 
         private int gain;
 
@@ -209,7 +209,7 @@ namespace FENSARA
             button1.Text = frmSaisiesBoutons.RM.GetString("RETOUR_MATCH");
             label1.Text = frmSaisiesBoutons.RM.GetString("TEMPS_MORT")+" :";
             label3.Text = frmSaisiesBoutons.RM.GetString("TM_COLLECTIF") + " :";
-            this.h = M.Score.UserId;
+            this.equipe = M.Score.UserId;
             this.dur = duree;
             GainFatigue(duree);
         }
@@ -227,10 +227,10 @@ namespace FENSARA
                 ecart1 = M.Score.ScoreAway - M.Score.ScoreHome;
             }
             this.ecart = ecart1;
-            au = 0;
+            adversaire = 0;
             if (M.Score.UserId == 0)
             {
-                au = 1;
+                adversaire = 1;
             }
             if (ecart1 > 18)
             {
@@ -361,20 +361,20 @@ namespace FENSARA
                         break;
                 }
                 comboBox1.Enabled = false;
-                string gg = "";
+                string message = "";
                 if (gain < -6)
                 {
-                    gg = frmSaisiesBoutons.RM.GetString("TM_NEGATIF");
+                    message = frmSaisiesBoutons.RM.GetString("TM_NEGATIF");
                 }
                 else if (gain <= 6)
                 {
-                    gg = frmSaisiesBoutons.RM.GetString("TM_NEUTRE");
+                    message = frmSaisiesBoutons.RM.GetString("TM_NEUTRE");
                 }
                 else
                 {
-                    gg = frmSaisiesBoutons.RM.GetString("TM_POSITIF");
+                    message = frmSaisiesBoutons.RM.GetString("TM_POSITIF");
                 }
-                MessageBox.Show(gg);
+                MessageBox.Show(message);
                 checkBox1.Checked = true;
             }
         }
@@ -451,24 +451,24 @@ namespace FENSARA
                         int z2 = M.Score.EquipeReussi.Count - 7;
                         if (M.Score.EquipeReussi.Count > 7)
                         {
-                            int ty = 0;
+                            int paniersAdverses = 0;
                             while (z >= z2 && z >= 0)
                             {
-                                if ((int)M.Score.EquipeReussi[z] == au)
+                                if ((int)M.Score.EquipeReussi[z] == adversaire)
                                 {
-                                    ty++;
+                                    paniersAdverses++;
                                 }
                                 z--;
                             }
-                            if (ty >= 3)
+                            if (paniersAdverses >= 3)
                             {
                                 AugmenterMental(rdm, 2, 7);
                             }
-                            else if (ty > 0)
+                            else if (paniersAdverses > 0)
                             {
                                 AugmenterMental(rdm, 1, 5);
                             }
-                            else if (ty == 0)
+                            else if (paniersAdverses == 0)
                             {
                                 AugmenterMental(rdm, -5, 2);
                             }
@@ -571,24 +571,24 @@ namespace FENSARA
                         int z2 = M.Score.EquipeReussi.Count - 7;
                         if (M.Score.EquipeReussi.Count > 7)
                         {
-                            int ty = 0;
+                            int paniersAdverses = 0;
                             while (z >= z2 && z >= 0)
                             {
-                                if ((int)M.Score.EquipeReussi[z] == au)
+                                if ((int)M.Score.EquipeReussi[z] == adversaire)
                                 {
-                                    ty++;
+                                    paniersAdverses++;
                                 }
                                 z--;
                             }
-                            if (ty >= 3)
+                            if (paniersAdverses >= 3)
                             {
                                 AugmenterMental(rdm, 3, 8);
                             }
-                            else if (ty > 0)
+                            else if (paniersAdverses > 0)
                             {
                                 AugmenterMental(rdm, 2, 8);
                             }
-                            else if (ty == 0)
+                            else if (paniersAdverses == 0)
                             {
                                 AugmenterMental(rdm, -3, 2);
                             }
@@ -692,24 +692,24 @@ namespace FENSARA
                         int z2 = M.Score.EquipeReussi.Count - 7;
                         if (M.Score.EquipeReussi.Count > 7)
                         {
-                            int ty = 0;
+                            int paniersAdverses = 0;
                             while (z >= z2 && z >= 0)
                             {
-                                if ((int)M.Score.EquipeReussi[z] == au)
+                                if ((int)M.Score.EquipeReussi[z] == adversaire)
                                 {
-                                    ty++;
+                                    paniersAdverses++;
                                 }
                                 z--;
                             }
-                            if (ty >= 3)
+                            if (paniersAdverses >= 3)
                             {
                                 AugmenterMental(rdm, -4, 5);
                             }
-                            else if (ty > 0)
+                            else if (paniersAdverses > 0)
                             {
                                 AugmenterMental(rdm, -5, 4);
                             }
-                            else if (ty == 0)
+                            else if (paniersAdverses == 0)
                             {
                                 AugmenterMental(rdm, -5, 3);
                             }
@@ -813,24 +813,24 @@ namespace FENSARA
                         int z2 = M.Score.EquipeReussi.Count - 7;
                         if (M.Score.EquipeReussi.Count > 7)
                         {
-                            int ty = 0;
+                            int paniersAdverses = 0;
                             while (z >= z2 && z >= 0)
                             {
-                                if ((int)M.Score.EquipeReussi[z] == au)
+                                if ((int)M.Score.EquipeReussi[z] == adversaire)
                                 {
-                                    ty++;
+                                    paniersAdverses++;
                                 }
                                 z--;
                             }
-                            if (ty >= 3)
+                            if (paniersAdverses >= 3)
                             {
                                 AugmenterMental(rdm, -1, 5);
                             }
-                            else if (ty > 0)
+                            else if (paniersAdverses > 0)
                             {
                                 AugmenterMental(rdm, -2, 4);
                             }
-                            else if (ty == 0)
+                            else if (paniersAdverses == 0)
                             {
                                 AugmenterMental(rdm, -5, 4);
                             }
@@ -937,24 +937,24 @@ namespace FENSARA
                         int z2 = M.Score.EquipeReussi.Count - 7;
                         if (M.Score.EquipeReussi.Count > 7)
                         {
-                            int ty = 0;
+                            int paniersAdverses = 0;
                             while (z >= z2 && z >= 0)
                             {
-                                if ((int)M.Score.EquipeReussi[z] == au)
+                                if ((int)M.Score.EquipeReussi[z] == adversaire)
                                 {
-                                    ty++;
+                                    paniersAdverses++;
                                 }
                                 z--;
                             }
-                            if (ty >= 3)
+                            if (paniersAdverses >= 3)
                             {
                                 AugmenterMental(rdm, 3, 7);
                             }
-                            else if (ty > 0)
+                            else if (paniersAdverses > 0)
                             {
                                 AugmenterMental(rdm, 0, 5);
                             }
-                            else if (ty == 0)
+                            else if (paniersAdverses == 0)
                             {
                                 AugmenterMental(rdm, -5, 1);
                             }
@@ -1062,24 +1062,24 @@ namespace FENSARA
                         int z2 = M.Score.EquipeReussi.Count - 7;
                         if (M.Score.EquipeReussi.Count > 7)
                         {
-                            int ty = 0;
+                            int paniersAdverses = 0;
                             while (z >= z2 && z >= 0)
                             {
-                                if ((int)M.Score.EquipeReussi[z] == au)
+                                if ((int)M.Score.EquipeReussi[z] == adversaire)
                                 {
-                                    ty++;
+                                    paniersAdverses++;
                                 }
                                 z--;
                             }
-                            if (ty >= 3)
+                            if (paniersAdverses >= 3)
                             {
                                 AugmenterMental(rdm, -2, 5);
                             }
-                            else if (ty > 0)
+                            else if (paniersAdverses > 0)
                             {
                                 AugmenterMental(rdm, -4, 4);
                             }
-                            else if (ty == 0)
+                            else if (paniersAdverses == 0)
                             {
                                 AugmenterMental(rdm, -10, -3);
                             }
@@ -1187,24 +1187,24 @@ namespace FENSARA
                         int z2 = M.Score.EquipeReussi.Count - 7;
                         if (M.Score.EquipeReussi.Count > 7)
                         {
-                            int ty = 0;
+                            int paniersAdverses = 0;
                             while (z >= z2 && z >= 0)
                             {
-                                if ((int)M.Score.EquipeReussi[z] == au)
+                                if ((int)M.Score.EquipeReussi[z] == adversaire)
                                 {
-                                    ty++;
+                                    paniersAdverses++;
                                 }
                                 z--;
                             }
-                            if (ty >= 3)
+                            if (paniersAdverses >= 3)
                             {
                                 AugmenterMental(rdm, -1, 5);
                             }
-                            else if (ty > 0)
+                            else if (paniersAdverses > 0)
                             {
                                 AugmenterMental(rdm, -3, 4);
                             }
-                            else if (ty == 0)
+                            else if (paniersAdverses == 0)
                             {
                                 AugmenterMental(rdm, -7, 1);
                             }
@@ -1311,24 +1311,24 @@ namespace FENSARA
                         int z2 = M.Score.EquipeReussi.Count - 7;
                         if (M.Score.EquipeReussi.Count > 7)
                         {
-                            int ty = 0;
+                            int paniersAdverses = 0;
                             while (z >= z2 && z >= 0)
                             {
-                                if ((int)M.Score.EquipeReussi[z] == au)
+                                if ((int)M.Score.EquipeReussi[z] == adversaire)
                                 {
-                                    ty++;
+                                    paniersAdverses++;
                                 }
                                 z--;
                             }
-                            if (ty >= 3)
+                            if (paniersAdverses >= 3)
                             {
                                 AugmenterMental(rdm, 2, 7);
                             }
-                            else if (ty > 0)
+                            else if (paniersAdverses > 0)
                             {
                                 AugmenterMental(rdm, 0, 5);
                             }
-                            else if (ty == 0)
+                            else if (paniersAdverses == 0)
                             {
                                 AugmenterMental(rdm, -5, 2);
                             }
@@ -1376,14 +1376,14 @@ namespace FENSARA
             }
         }
 
-        private void AugmenterMental(Random q, int debut, int fin)
+        private void AugmenterMental(Random rdm, int debut, int fin)
         {
             for (int i = 0; i < 5; i++)
             {
-                int tt = q.Next(debut, fin);
-                gain += tt;
-                M.T[h].j[i].Mental += tt;
-                VerifierMental(h, i);
+                int variation = rdm.Next(debut, fin);
+                gain += variation;
+                M.T[equipe].j[i].Mental += variation;
+                VerifierMental(equipe, i);
             }
         }
 

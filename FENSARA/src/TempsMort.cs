@@ -201,7 +201,7 @@ namespace FENSARA
           
             M = M2;
             DureeRestante = duree * 60 * 1000;
-            int valeur = Convert.ToInt32(Math.Floor(Convert.ToDouble(DureeRestante / 60000)));
+            int valeur = DureeRestante / 60000;
             label_minute.Text = valeur.ToString();
             int reste = DureeRestante - (valeur * 60000);
             label_seconde.Text = reste.ToString();
@@ -302,11 +302,10 @@ namespace FENSARA
             DureeRestante = DureeRestante - timer4.Interval;
             if (DureeRestante > 0)
             {
-                int valeur = Convert.ToInt32(Math.Floor(Convert.ToDouble(DureeRestante / 60000)));
+                int valeur = DureeRestante / 60000;
                 label_minute.Text = valeur.ToString();
-                double reste = DureeRestante - (valeur * 60000);
-                int reste2 = Convert.ToInt32(Math.Floor(reste));
-                double rst3 = (double)(reste2 / 1000);
+                int reste = DureeRestante - (valeur * 60000);
+                double rst3 = (double)(reste / 1000);
                 label_seconde.Text = rst3.ToString();
                 if (DureeRestante <= 10000)
                 {

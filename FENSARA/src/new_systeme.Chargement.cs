@@ -536,15 +536,15 @@ namespace FENSARA
             ToolStripMenuItem affiche = (System.Windows.Forms.ToolStripMenuItem)sender;
             this.titre.Text = affiche.Text;
             titre.Visible = false;
-            Texx.Dispose();
-            this.Texx = new Label();
-            this.Texx.AutoSize = false;
-            this.Texx.Size = new System.Drawing.Size(this.Width, 35);
-            this.Texx.Location = new Point(0, this.groupBox_action.Location.Y - this.Texx.Height);
-            this.Texx.Paint += new PaintEventHandler(this.label1_Paint);
-            this.Controls.Add(this.Texx);
-            this.Texx.BringToFront();
-            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Texx.Height + this.Texx.Location.Y);
+            Entete.Dispose();
+            this.Entete = new Label();
+            this.Entete.AutoSize = false;
+            this.Entete.Size = new System.Drawing.Size(this.Width, 35);
+            this.Entete.Location = new Point(0, this.groupBox_action.Location.Y - this.Entete.Height);
+            this.Entete.Paint += new PaintEventHandler(this.Entete_Paint);
+            this.Controls.Add(this.Entete);
+            this.Entete.BringToFront();
+            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Entete.Height + this.Entete.Location.Y);
 
 
 
@@ -564,7 +564,7 @@ namespace FENSARA
         /// y 31 to 33 narrow from x 5–10 to x 7–8 to form a small pointer, and the system name is
         /// drawn at (3, 10).
         /// </summary>
-        private void label1_Paint(object sender, PaintEventArgs e)
+        private void Entete_Paint(object sender, PaintEventArgs e)
         {
             Graphics e1 = e.Graphics;
             Pen myPen = new Pen(Color.FromArgb(161, 68, 65));
@@ -738,15 +738,15 @@ namespace FENSARA
 
             this.XML_On = 1;
             this.NomNouveauSysteme = affiche.Text.ToString();
-            Texx.Dispose();
-            this.Texx = new Label();
-            this.Texx.AutoSize = false;
-            this.Texx.Size = new System.Drawing.Size(this.Width, 35);
-            this.Texx.Location = new Point(0, this.groupBox_action.Location.Y - this.Texx.Height);
-            this.Texx.Paint += new PaintEventHandler(this.label1_Paint);
-            this.Controls.Add(this.Texx);
-            this.Texx.BringToFront();
-            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Texx.Height + this.Texx.Location.Y);
+            Entete.Dispose();
+            this.Entete = new Label();
+            this.Entete.AutoSize = false;
+            this.Entete.Size = new System.Drawing.Size(this.Width, 35);
+            this.Entete.Location = new Point(0, this.groupBox_action.Location.Y - this.Entete.Height);
+            this.Entete.Paint += new PaintEventHandler(this.Entete_Paint);
+            this.Controls.Add(this.Entete);
+            this.Entete.BringToFront();
+            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Entete.Height + this.Entete.Location.Y);
 
             // Charger_Systeme reads the protection level from the file's information node, which
             // replaces the 0 just inserted for this screen.

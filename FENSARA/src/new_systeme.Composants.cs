@@ -61,7 +61,7 @@ namespace FENSARA
 			this.panel1.Controls.Add(this.button_importer);
 			this.contextMenuStrip1.Name = "contextMenuStrip1";
 			// 
-			// titre: the system's name until the painted header (Texx) covers it
+			// titre: the system's name until the painted header (Entete) covers it
 			// 
 			this.titre.AutoSize = true;
 			this.titre.Font = new Font("Microsoft Sans Serif", 10F, FontStyle.Bold);

@@ -90,7 +90,7 @@ namespace FENSARA
 		public Button Supprimer = new Button();
 		public ShapeContainer canvas;
 		public Label Conseil = new Label();
-		public Label Texx = new Label();
+		public Label Entete = new Label();
 		private int EcranAttente = 7;
 		public double BalleLente = 5.138888889;
 		public double BalleNormale = 6.65;
@@ -345,21 +345,21 @@ namespace FENSARA
 					NomNouveauSysteme = NomCopie;
 					titre.Text = NomCopie;
 					//---------------
-					Texx.Dispose();
-					Texx = new Label();
-					Texx.AutoSize = false;
-					Texx.Size = new Size(this.Width, 35);
+					Entete.Dispose();
+					Entete = new Label();
+					Entete.AutoSize = false;
+					Entete.Size = new Size(this.Width, 35);
 
 					// The banner sits just above the action group, and then the group is moved to
 					// just below it. With the group at Y=100, the banner goes to 65 and the group
 					// stays at 65+35=100.
-					Texx.Location = new Point(0, groupBox_action.Location.Y - Texx.Height);
+					Entete.Location = new Point(0, groupBox_action.Location.Y - Entete.Height);
 
-					Texx.Paint += this.label1_Paint;
-					this.Controls.Add(Texx);
-					Texx.BringToFront();
+					Entete.Paint += this.Entete_Paint;
+					this.Controls.Add(Entete);
+					Entete.BringToFront();
 
-					groupBox_action.Location = new Point(groupBox_action.Location.X, Texx.Height + Texx.Location.Y);
+					groupBox_action.Location = new Point(groupBox_action.Location.X, Entete.Height + Entete.Location.Y);
 
 					// Set only when the copy and the banner setup have succeeded.
 					XML_On = 1;

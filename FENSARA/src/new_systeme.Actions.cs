@@ -569,9 +569,9 @@ namespace FENSARA
                 Debut_y = Joueurs[JoueurChoisi].Y[Joueurs[JoueurChoisi].encours];
 
                 Fin_x = 34;
-                // Size.Height / 2 is integer division, so the decimal rounding changes nothing.
+                // Size.Height / 2 is integer division.
                 // Example: a height of 15 gives 7 and Fin_y 134.
-                Fin_y = 141 - Convert.ToInt32(System.Math.Round(Convert.ToDecimal(Joueurs[0].j.Size.Height / 2), 0));
+                Fin_y = 141 - Joueurs[0].j.Size.Height / 2;
 
                 Update_xml_Fin(Debut_x, Debut_y, Fin_x, Fin_y);
 
@@ -792,7 +792,7 @@ namespace FENSARA
                 Update_xml_Maximum();
 
                 Fin_x = 34;
-                Fin_y = 141 - Convert.ToInt32(System.Math.Round(Convert.ToDecimal(Joueurs[0].j.Size.Height / 2), 0));
+                Fin_y = 141 - Joueurs[0].j.Size.Height / 2;
 
                 Update_xml_Fin(Debut_x, Debut_y, Fin_x, Fin_y);
 

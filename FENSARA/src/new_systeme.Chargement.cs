@@ -690,7 +690,7 @@ namespace FENSARA
                 try
                 {
                     System.Xml.XmlDocument doc1 = new System.Xml.XmlDocument();
-                    doc1.Load("tactiques/systemes/" + affiche.Text.ToString() + ".xml");
+                    doc1.Load("tactiques/systemes/" + affiche.Text + ".xml");
 
                     System.Xml.XPath.XPathNavigator XmlNavigator = doc1.CreateNavigator();
                     string XPathExpr = "//information[@id='1']";
@@ -718,7 +718,7 @@ namespace FENSARA
                 // création du systeme dans la bdd
                 SqlCeCommand commande = new SqlCeCommand("INSERT INTO DYN_systemes (nom, formation_depart, description, duree, defense, protection) VALUES (@nom, " + IdFormationDepart + " , '', 0," + Facea + ",0)", connexion);
                 SqlCeParameter nom = new SqlCeParameter("@nom", SqlDbType.NVarChar, 200);
-                nom.Value = affiche.Text.ToString();
+                nom.Value = affiche.Text;
                 commande.Parameters.Add(nom);
                 commande.ExecuteNonQuery();
                 commande.Dispose();
@@ -737,7 +737,7 @@ namespace FENSARA
 
 
             this.XML_On = 1;
-            this.NomNouveauSysteme = affiche.Text.ToString();
+            this.NomNouveauSysteme = affiche.Text;
             Entete.Dispose();
             this.Entete = new Label();
             this.Entete.AutoSize = false;

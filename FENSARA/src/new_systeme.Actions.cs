@@ -920,8 +920,7 @@ namespace FENSARA
             ComboBox cb = (ComboBox)sender;
             // Index 0 is 0.5 s, so 500 ms per entry. A cleared selection gives index -1, no steps,
             // and still runs the save and refresh below.
-            int maListe = cb.SelectedIndex + 1;
-            int temps = maListe * 500;
+            int temps = (cb.SelectedIndex + 1) * 500;
 
             //on recupere les positions de depart
             int xdebut = 0;

@@ -202,12 +202,10 @@ namespace FENSARA
                                 Joueurs[j].Y[0] = ycurrent;
 
                                 XmlNodeIterator.Current.MoveToNext();
-                                int encoursact = Convert.ToInt32(XmlNodeIterator.Current.Value);
-                                Joueurs[j].Action[0] = encoursact;
+                                Joueurs[j].Action[0] = Convert.ToInt32(XmlNodeIterator.Current.Value);
 
                                 XmlNodeIterator.Current.MoveToNext();
-                                int IDEnCours = Convert.ToInt32(XmlNodeIterator.Current.Value);
-                                Joueurs[j].Info[0] = IDEnCours;
+                                Joueurs[j].Info[0] = Convert.ToInt32(XmlNodeIterator.Current.Value);
 
                                 //positionner le joueur a sa place
                                 Joueurs[j].j.Location = new Point(xcurrent, ycurrent);
@@ -378,13 +376,11 @@ namespace FENSARA
                                 }
 
                                 XmlNodeIterator.Current.MoveToNext();
-                                int b = Convert.ToInt32(XmlNodeIterator.Current.Value);
-                                Joueurs[0].X[i - 1] = b;
+                                Joueurs[0].X[i - 1] = Convert.ToInt32(XmlNodeIterator.Current.Value);
 
 
                                 XmlNodeIterator.Current.MoveToNext();
-                                int n = Convert.ToInt32(XmlNodeIterator.Current.Value);
-                                Joueurs[0].Y[i - 1] = n;
+                                Joueurs[0].Y[i - 1] = Convert.ToInt32(XmlNodeIterator.Current.Value);
 
                                 XmlNodeIterator.Current.MoveToNext();
                                 if (Convert.ToInt32(XmlNodeIterator.Current.Value) != 0)
@@ -409,8 +405,7 @@ namespace FENSARA
                                     }
 
                                     XmlNodeIterator.Current.MoveToNext();
-                                    int IDEnCours = Convert.ToInt32(XmlNodeIterator.Current.Value);
-                                    Joueurs[j].InfoD[i - 1] = IDEnCours;
+                                    Joueurs[j].InfoD[i - 1] = Convert.ToInt32(XmlNodeIterator.Current.Value);
                                 }
 
                             }

@@ -999,15 +999,11 @@ namespace FENSARA
 
 		private int ZonePress_x(int poste, int Xb, int Yb)
 		{
-			int res = 0;
-			res = Zone_2_3_x(poste, Xb, Yb);
-			return res;
+			return Zone_2_3_x(poste, Xb, Yb);
 		}
 		private int ZonePress_y(int poste, int Xb, int Yb)
 		{
-			int res = 0;
-			res = Zone_2_3_y(poste, Xb, Yb);
-			return res;
+			return Zone_2_3_y(poste, Xb, Yb);
 		}
 
 
@@ -1508,13 +1504,9 @@ namespace FENSARA
 
 		private int Taille_Balle(int x)
 		{
-			int res;
 			double Zr;
-			int Zri;
 			Zr = (-0.0032 * x * x) + (0.3249 * x) + 11.412;
-			Zri = Convert.ToInt32(Math.Round(Zr, 0));
-			res = Zri;
-			return res;
+			return Convert.ToInt32(Math.Round(Zr, 0));
 		}
 		#endregion
 	}

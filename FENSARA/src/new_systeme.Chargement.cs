@@ -132,14 +132,6 @@ namespace FENSARA
                         // directory and named exactly as the system.
                         System.Xml.XPath.XPathDocument docNav = new System.Xml.XPath.XPathDocument("tactiques/systemes/" + this.NomNouveauSysteme + ".xml");
 
-                        String COLOR_DEFENSEURS = frmSaisiesBoutons.RM.GetString("POSTE_1");
-                        String COLOR_ATTAQUANT = frmSaisiesBoutons.RM.GetString("POSTE_2");
-                        String COLOR_DEFENSE = frmSaisiesBoutons.RM.GetString("POSTE_3");
-                        String COLOR_JEU_AILE = frmSaisiesBoutons.RM.GetString("POSTE_4");
-                        String COLOR_INTERIEUR = frmSaisiesBoutons.RM.GetString("POSTE_5");
-                        String COLOR_INFO_DEPART = frmSaisiesBoutons.RM.GetString("POSTE_6");
-                        String COLOR_FIN_CONSTRUCTION2 = frmSaisiesBoutons.RM.GetString("POSTE_7");
-
                         System.Xml.XPath.XPathNavigator XmlNavigator = docNav.CreateNavigator();
                         string XPathExpr = "//information[@id='1']";
 

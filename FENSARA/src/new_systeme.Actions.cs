@@ -217,7 +217,7 @@ namespace FENSARA
                 // The defender always holds for at least 5 steps.
                 compteIterationcalculInvitationTir = compteIterationcalculInvitationTir + 5;
 
-                int xfinPostPanier = 0;
+                int imageEcran = 0;
                 //Les coordonnees sont les memes que pendant le tir 
                 if (Facea < 2)
                 {
@@ -235,7 +235,7 @@ namespace FENSARA
                         Joueurs[JoueurChoisi].YD[Joueurs[JoueurChoisi].encoursD] = ydebutjoueurD;
                         // Ends as the defender's last held step index; the screen test below reads
                         // the attackers' arrays at this index.
-                        xfinPostPanier =  Joueurs[JoueurChoisi].encoursD;
+                        imageEcran =  Joueurs[JoueurChoisi].encoursD;
                         increment++;
                     }
 
@@ -287,18 +287,18 @@ namespace FENSARA
                     // (65,171) gives slope 30/31, theta about 0.77, distanceRebond about 22.3, so
                     // the target is about (43,149).
                     distanceRebond = 31 * System.Math.Cos(theta);
-                    double xdifferencebord = 0;
+                    double pentebord = 0;
                     if (xdebutbord != BalleRebondX)
 	                            {
                         // Signed slope of the same line, unlike penterebond, so the computed y
                         // follows the actual line through both points.
                         double Ydifferencebord = ydebutbord - BalleRebondY;
                         double Xdifferencebord = xdebutbord - BalleRebondX;
-                        xdifferencebord = Ydifferencebord / Xdifferencebord;
+                        pentebord = Ydifferencebord / Xdifferencebord;
 	                            }
-                    double bbord = BalleRebondY - xdifferencebord * BalleRebondX;
+                    double bbord = BalleRebondY - pentebord * BalleRebondX;
 
-                    yfinjoueurD = Convert.ToInt32(System.Math.Round(xdifferencebord * (BalleRebondX - distanceRebond) + bbord, 0));
+                    yfinjoueurD = Convert.ToInt32(System.Math.Round(pentebord * (BalleRebondX - distanceRebond) + bbord, 0));
                     // At or below 0.28 rad the x stays at the rebound x, and only y is taken from
                     // the shifted point on the line.
                     if (theta <= 0.28)
@@ -363,19 +363,19 @@ namespace FENSARA
                             ycalcul = yd;
                         }
 
-                        // Attackers are read at the fixed index xfinPostPanier, and only those
+                        // Attackers are read at the fixed index imageEcran, and only those
                         // whose track is that long. One with Action 12 inside the box from -10 to
                         // +32 around the defender's current point holds the defender there for
                         // EcranAttente extra steps, written before the normal step.
                         for (int j = 1; j <= 5; j++)
                         {
-                            if (xfinPostPanier <= Joueurs[j].encours)
+                            if (imageEcran <= Joueurs[j].encours)
                             {
-                                if (Joueurs[j].Action[xfinPostPanier] == 12
-                                    && Joueurs[j].X[xfinPostPanier] >= xcalcul - 10
-                                    && Joueurs[j].X[xfinPostPanier] <= xcalcul + 32
-                                    && Joueurs[j].Y[xfinPostPanier] >= ycalcul - 10
-                                    && Joueurs[j].Y[xfinPostPanier] <= ycalcul + 32)
+                                if (Joueurs[j].Action[imageEcran] == 12
+                                    && Joueurs[j].X[imageEcran] >= xcalcul - 10
+                                    && Joueurs[j].X[imageEcran] <= xcalcul + 32
+                                    && Joueurs[j].Y[imageEcran] >= ycalcul - 10
+                                    && Joueurs[j].Y[imageEcran] <= ycalcul + 32)
                                 {
                                     for (int nombre = 1; nombre <= EcranAttente; nombre++)
                                     {
@@ -432,7 +432,7 @@ namespace FENSARA
                         ydebutjoueurD = Joueurs[k].YD[Joueurs[k].encoursD];
                         // Here the screen test reads the attackers at this defender's starting
                         // step index.
-                        xfinPostPanier = Joueurs[k].encoursD;
+                        imageEcran = Joueurs[k].encoursD;
 
                         if (Facea == 2 || Facea == 5)
                         {
@@ -509,13 +509,13 @@ namespace FENSARA
                             //on zappe le rectangle joueur non offensif
                             for (int j = 1; j <= 5; j++)
                             {
-                                if (xfinPostPanier <= Joueurs[j].encours)
+                                if (imageEcran <= Joueurs[j].encours)
                                 {
-                                    if (Joueurs[j].Action[xfinPostPanier] == 12
-                                        && Joueurs[j].X[xfinPostPanier] >= xcalcul - 10
-                                        && Joueurs[j].X[xfinPostPanier] <= xcalcul + 32
-                                        && Joueurs[j].Y[xfinPostPanier] >= ycalcul - 10
-                                        && Joueurs[j].Y[xfinPostPanier] <= ycalcul + 32)
+                                    if (Joueurs[j].Action[imageEcran] == 12
+                                        && Joueurs[j].X[imageEcran] >= xcalcul - 10
+                                        && Joueurs[j].X[imageEcran] <= xcalcul + 32
+                                        && Joueurs[j].Y[imageEcran] >= ycalcul - 10
+                                        && Joueurs[j].Y[imageEcran] <= ycalcul + 32)
                                     {
                                         for (int nombre = 1; nombre <= EcranAttente; nombre++)
                                         {

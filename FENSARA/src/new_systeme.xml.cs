@@ -334,12 +334,12 @@ namespace FENSARA
 					//emplacement de base créer
 					string DossierDemande = System.IO.Path.GetFullPath("tactiques/systemes");
 
-					string final = DossierDemande + "/base.xml";
+					string NomBase = DossierDemande + "/base.xml";
 					string NomNouv = DossierDemande + "/" + NomCopie + ".xml";
 					// File.Copy does not overwrite, so this throws if the target already exists.
 					// That is why the unique name must be found first. base.xml must be present in
 					// the same folder as the template.
-					System.IO.File.Copy(final, NomNouv);
+					System.IO.File.Copy(NomBase, NomNouv);
 					// From here on, NomNouveauSysteme holds the name actually used, including any
 					// added number.
 					NomNouveauSysteme = NomCopie;

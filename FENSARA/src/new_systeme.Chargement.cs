@@ -132,14 +132,6 @@ namespace FENSARA
                         // directory and named exactly as the system.
                         System.Xml.XPath.XPathDocument docNav = new System.Xml.XPath.XPathDocument("tactiques/systemes/" + this.NomNouveauSysteme + ".xml");
 
-                        String COLOR_DEFENSEURS = frmSaisiesBoutons.RM.GetString("POSTE_1");
-                        String COLOR_ATTAQUANT = frmSaisiesBoutons.RM.GetString("POSTE_2");
-                        String COLOR_DEFENSE = frmSaisiesBoutons.RM.GetString("POSTE_3");
-                        String COLOR_JEU_AILE = frmSaisiesBoutons.RM.GetString("POSTE_4");
-                        String COLOR_INTERIEUR = frmSaisiesBoutons.RM.GetString("POSTE_5");
-                        String COLOR_INFO_DEPART = frmSaisiesBoutons.RM.GetString("POSTE_6");
-                        String COLOR_FIN_CONSTRUCTION2 = frmSaisiesBoutons.RM.GetString("POSTE_7");
-
                         System.Xml.XPath.XPathNavigator XmlNavigator = docNav.CreateNavigator();
                         string XPathExpr = "//information[@id='1']";
 
@@ -202,12 +194,10 @@ namespace FENSARA
                                 Joueurs[j].Y[0] = ycurrent;
 
                                 XmlNodeIterator.Current.MoveToNext();
-                                int encoursact = Convert.ToInt32(XmlNodeIterator.Current.Value);
-                                Joueurs[j].Action[0] = encoursact;
+                                Joueurs[j].Action[0] = Convert.ToInt32(XmlNodeIterator.Current.Value);
 
                                 XmlNodeIterator.Current.MoveToNext();
-                                int IDEnCours = Convert.ToInt32(XmlNodeIterator.Current.Value);
-                                Joueurs[j].Info[0] = IDEnCours;
+                                Joueurs[j].Info[0] = Convert.ToInt32(XmlNodeIterator.Current.Value);
 
                                 //positionner le joueur a sa place
                                 Joueurs[j].j.Location = new Point(xcurrent, ycurrent);
@@ -378,13 +368,11 @@ namespace FENSARA
                                 }
 
                                 XmlNodeIterator.Current.MoveToNext();
-                                int b = Convert.ToInt32(XmlNodeIterator.Current.Value);
-                                Joueurs[0].X[i - 1] = b;
+                                Joueurs[0].X[i - 1] = Convert.ToInt32(XmlNodeIterator.Current.Value);
 
 
                                 XmlNodeIterator.Current.MoveToNext();
-                                int n = Convert.ToInt32(XmlNodeIterator.Current.Value);
-                                Joueurs[0].Y[i - 1] = n;
+                                Joueurs[0].Y[i - 1] = Convert.ToInt32(XmlNodeIterator.Current.Value);
 
                                 XmlNodeIterator.Current.MoveToNext();
                                 if (Convert.ToInt32(XmlNodeIterator.Current.Value) != 0)
@@ -409,8 +397,7 @@ namespace FENSARA
                                     }
 
                                     XmlNodeIterator.Current.MoveToNext();
-                                    int IDEnCours = Convert.ToInt32(XmlNodeIterator.Current.Value);
-                                    Joueurs[j].InfoD[i - 1] = IDEnCours;
+                                    Joueurs[j].InfoD[i - 1] = Convert.ToInt32(XmlNodeIterator.Current.Value);
                                 }
 
                             }
@@ -536,15 +523,15 @@ namespace FENSARA
             ToolStripMenuItem affiche = (System.Windows.Forms.ToolStripMenuItem)sender;
             this.titre.Text = affiche.Text;
             titre.Visible = false;
-            Texx.Dispose();
-            this.Texx = new Label();
-            this.Texx.AutoSize = false;
-            this.Texx.Size = new System.Drawing.Size(this.Width, 35);
-            this.Texx.Location = new Point(0, this.groupBox_action.Location.Y - this.Texx.Height);
-            this.Texx.Paint += new PaintEventHandler(this.label1_Paint);
-            this.Controls.Add(this.Texx);
-            this.Texx.BringToFront();
-            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Texx.Height + this.Texx.Location.Y);
+            Entete.Dispose();
+            this.Entete = new Label();
+            this.Entete.AutoSize = false;
+            this.Entete.Size = new System.Drawing.Size(this.Width, 35);
+            this.Entete.Location = new Point(0, this.groupBox_action.Location.Y - this.Entete.Height);
+            this.Entete.Paint += new PaintEventHandler(this.Entete_Paint);
+            this.Controls.Add(this.Entete);
+            this.Entete.BringToFront();
+            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Entete.Height + this.Entete.Location.Y);
 
 
 
@@ -564,7 +551,7 @@ namespace FENSARA
         /// y 31 to 33 narrow from x 5–10 to x 7–8 to form a small pointer, and the system name is
         /// drawn at (3, 10).
         /// </summary>
-        private void label1_Paint(object sender, PaintEventArgs e)
+        private void Entete_Paint(object sender, PaintEventArgs e)
         {
             Graphics e1 = e.Graphics;
             Pen myPen = new Pen(Color.FromArgb(161, 68, 65));
@@ -690,7 +677,7 @@ namespace FENSARA
                 try
                 {
                     System.Xml.XmlDocument doc1 = new System.Xml.XmlDocument();
-                    doc1.Load("tactiques/systemes/" + affiche.Text.ToString() + ".xml");
+                    doc1.Load("tactiques/systemes/" + affiche.Text + ".xml");
 
                     System.Xml.XPath.XPathNavigator XmlNavigator = doc1.CreateNavigator();
                     string XPathExpr = "//information[@id='1']";
@@ -718,7 +705,7 @@ namespace FENSARA
                 // création du systeme dans la bdd
                 SqlCeCommand commande = new SqlCeCommand("INSERT INTO DYN_systemes (nom, formation_depart, description, duree, defense, protection) VALUES (@nom, " + IdFormationDepart + " , '', 0," + Facea + ",0)", connexion);
                 SqlCeParameter nom = new SqlCeParameter("@nom", SqlDbType.NVarChar, 200);
-                nom.Value = affiche.Text.ToString();
+                nom.Value = affiche.Text;
                 commande.Parameters.Add(nom);
                 commande.ExecuteNonQuery();
                 commande.Dispose();
@@ -737,16 +724,16 @@ namespace FENSARA
 
 
             this.XML_On = 1;
-            this.NomNouveauSysteme = affiche.Text.ToString();
-            Texx.Dispose();
-            this.Texx = new Label();
-            this.Texx.AutoSize = false;
-            this.Texx.Size = new System.Drawing.Size(this.Width, 35);
-            this.Texx.Location = new Point(0, this.groupBox_action.Location.Y - this.Texx.Height);
-            this.Texx.Paint += new PaintEventHandler(this.label1_Paint);
-            this.Controls.Add(this.Texx);
-            this.Texx.BringToFront();
-            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Texx.Height + this.Texx.Location.Y);
+            this.NomNouveauSysteme = affiche.Text;
+            Entete.Dispose();
+            this.Entete = new Label();
+            this.Entete.AutoSize = false;
+            this.Entete.Size = new System.Drawing.Size(this.Width, 35);
+            this.Entete.Location = new Point(0, this.groupBox_action.Location.Y - this.Entete.Height);
+            this.Entete.Paint += new PaintEventHandler(this.Entete_Paint);
+            this.Controls.Add(this.Entete);
+            this.Entete.BringToFront();
+            this.groupBox_action.Location = new Point(this.groupBox_action.Location.X, this.Entete.Height + this.Entete.Location.Y);
 
             // Charger_Systeme reads the protection level from the file's information node, which
             // replaces the 0 just inserted for this screen.

@@ -257,15 +257,15 @@ namespace FENSARA
                     int idj = ListeJ[xd].joueur_id;
                     int freqblessure = ListeJ[xd].cache_frequence_blessure;
                     IDbCommand command3 = new SqlCeCommand("SELECT DYN_joueur_forme.forme FROM DYN_joueur_forme WHERE DYN_joueur_forme.idj=" + idj, connev);
-                    int temperenceadv = 0;
+                    int forme = 0;
                     try
                     {
                         // If the form query fails, 80 is used as the player's form.
-                        temperenceadv = Convert.ToInt32(command3.ExecuteScalar());
+                        forme = Convert.ToInt32(command3.ExecuteScalar());
                     }
                     catch
                     {
-                        temperenceadv = 80;
+                        forme = 80;
                     }
                     command3.Dispose();
 
@@ -321,15 +321,15 @@ namespace FENSARA
                         // The player's rows that recovery would take to zero or below are deleted
                         // before the subtraction, so no fatigue rows of type below 3 are left at zero or
                         // negative. Injuries (type 3) are never touched here.
-                        IDbCommand command88pp = new SqlCeCommand("DELETE FROM DYN_joueur_fatigue WHERE ((combien<=" + combienenlever + " AND type<3) OR combien<0) AND id_joueur=" + idj, connev);
-                        command88pp.ExecuteNonQuery();
-                        command88pp.Dispose();
-                        command88pp = null;
+                        IDbCommand commandsFatigue = new SqlCeCommand("DELETE FROM DYN_joueur_fatigue WHERE ((combien<=" + combienenlever + " AND type<3) OR combien<0) AND id_joueur=" + idj, connev);
+                        commandsFatigue.ExecuteNonQuery();
+                        commandsFatigue.Dispose();
+                        commandsFatigue = null;
 
 
-                        IDbCommand command88ppk = new SqlCeCommand("UPDATE DYN_joueur_fatigue SET combien=combien-" + combienenlever + " WHERE type<3 AND id_joueur=" + idj, connev);
-                        command88ppk.ExecuteNonQuery();
-                        command88ppk.Dispose();
+                        IDbCommand commandmodifFatigue = new SqlCeCommand("UPDATE DYN_joueur_fatigue SET combien=combien-" + combienenlever + " WHERE type<3 AND id_joueur=" + idj, connev);
+                        commandmodifFatigue.ExecuteNonQuery();
+                        commandmodifFatigue.Dispose();
                     }
                     catch (Exception en)
                     {
@@ -433,10 +433,10 @@ namespace FENSARA
                                                 string sender = frmSaisiesBoutons.RM.GetString("EMAIL_PREPARATEUR");
 
                                                 // The message type is 21 or 22, chosen at random.
-                                                int dureeavbonretour = 21 + hasard2.Next(0, 2);
+                                                int typemessage = 21 + hasard2.Next(0, 2);
                                                 string sujet = frmSaisiesBoutons.RM.GetString("SUJET_REPRISE");
                                                 
-                                                IDbCommand retourblessure = new SqlCeCommand("INSERT INTO DYN_messages (auteur, sujet,message,date,type,info_comple,info2,info3) VALUES(@auteur, @suj, '', '" + frmSaisiesBoutons.aujourdhui.ToString(System.Globalization.CultureInfo.InvariantCulture) + "'," + dureeavbonretour + "," + idj + ", 0,0)", connev);
+                                                IDbCommand retourblessure = new SqlCeCommand("INSERT INTO DYN_messages (auteur, sujet,message,date,type,info_comple,info2,info3) VALUES(@auteur, @suj, '', '" + frmSaisiesBoutons.aujourdhui.ToString(System.Globalization.CultureInfo.InvariantCulture) + "'," + typemessage + "," + idj + ", 0,0)", connev);
                                                 SqlCeParameter p1 = new SqlCeParameter("@auteur", System.Data.SqlDbType.NVarChar, 4000);
                                                 p1.Value = sender;
                                                 retourblessure.Parameters.Add(p1);
@@ -469,20 +469,20 @@ namespace FENSARA
                             // it since the first reading. Only the fatigue rows (type below 3) count:
                             // the player's own injury (type 3) is no fatigue to be injured by.
                             int fatigue2 = 0;
-                            IDbCommand command33rr = new SqlCeCommand("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE type<3 AND id_joueur=" + idj, connev);
-                            if (Convert.ToInt32(command33rr.ExecuteScalar()) > 0)
+                            IDbCommand commandnbfatigue2 = new SqlCeCommand("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE type<3 AND id_joueur=" + idj, connev);
+                            if (Convert.ToInt32(commandnbfatigue2.ExecuteScalar()) > 0)
                             {
 
-                                IDbCommand commandfatiguek = new SqlCeCommand("SELECT SUM(combien) FROM DYN_joueur_fatigue WHERE type<3 AND id_joueur=" + idj, connev);
-                                fatigue2 = Convert.ToInt32(commandfatiguek.ExecuteScalar());
-                                commandfatiguek.Dispose();
-                                commandfatiguek = null;
+                                IDbCommand commandfatigue2 = new SqlCeCommand("SELECT SUM(combien) FROM DYN_joueur_fatigue WHERE type<3 AND id_joueur=" + idj, connev);
+                                fatigue2 = Convert.ToInt32(commandfatigue2.ExecuteScalar());
+                                commandfatigue2.Dispose();
+                                commandfatigue2 = null;
 
                             }
 
 
 
-                            int[] blessure = calculBlessures(fatigue2, temperenceadv, nivprepa, freqblessure); //fatigue, forme, preparateur, frequence
+                            int[] blessure = calculBlessures(fatigue2, forme, nivprepa, freqblessure); //fatigue, forme, preparateur, frequence
                             if (blessure[1] > 0 && blessure[0] > 0)
                             {
 
@@ -510,17 +510,17 @@ namespace FENSARA
                                     string sender = frmSaisiesBoutons.RM.GetString("EMAIL_PREPARATEUR");
 
                                     string sujet = frmSaisiesBoutons.RM.GetString("SUJET_BLESSURE");
-                                    int messageright = 19; //message pour une blessure
+                                    int typemessage = 19; //message pour une blessure
                                     
-                                    IDbCommand commandeftouteblesure = new SqlCeCommand("INSERT INTO DYN_messages (auteur, sujet,message,date,type,info_comple,info2,info3) VALUES(@auteur, @suj, '', '" + frmSaisiesBoutons.aujourdhui.ToString(System.Globalization.CultureInfo.InvariantCulture) + "'," + messageright + "," + idj + ", " + blessure[0] + "," + blessure[1] + ")", connev);
+                                    IDbCommand commandmessageblessure = new SqlCeCommand("INSERT INTO DYN_messages (auteur, sujet,message,date,type,info_comple,info2,info3) VALUES(@auteur, @suj, '', '" + frmSaisiesBoutons.aujourdhui.ToString(System.Globalization.CultureInfo.InvariantCulture) + "'," + typemessage + "," + idj + ", " + blessure[0] + "," + blessure[1] + ")", connev);
                                     SqlCeParameter p1 = new SqlCeParameter("@auteur", System.Data.SqlDbType.NVarChar, 4000);
                                     p1.Value = sender;
-                                    commandeftouteblesure.Parameters.Add(p1);
+                                    commandmessageblessure.Parameters.Add(p1);
                                     SqlCeParameter p2 = new SqlCeParameter("@suj", System.Data.SqlDbType.NVarChar, 4000);
                                     p2.Value = sujet;
-                                    commandeftouteblesure.Parameters.Add(p2);
-                                    commandeftouteblesure.ExecuteNonQuery();
-                                    commandeftouteblesure.Dispose();
+                                    commandmessageblessure.Parameters.Add(p2);
+                                    commandmessageblessure.ExecuteNonQuery();
+                                    commandmessageblessure.Dispose();
 
 
                                 }//fin préparer message

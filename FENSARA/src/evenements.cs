@@ -594,31 +594,31 @@ namespace FENSARA
 
                     IDbCommand commanderecettesdepensesfait;
 
-                    long budgetacttmq = budgetacttm;
+                    long budgetactuel = budgetacttm;
                     commanderecettesdepensesfait = new SqlCeCommand("SELECT * FROM DYN_banque WHERE id_equipe=" + idequipe + " AND mois=" + Dh.Month + " AND annee=" + Dh.Year + " ORDER BY prix ASC", conn);
 
                     //recherche dans la banque
-                    IDataReader myMyBanqueReaderr = commanderecettesdepensesfait.ExecuteReader();
+                    IDataReader myBanqueReader = commanderecettesdepensesfait.ExecuteReader();
                     int idbanque;
                     long prix;
-                    while (myMyBanqueReaderr.Read()) //parcours vente tableau
+                    while (myBanqueReader.Read()) //parcours vente tableau
                     {
-                        idbanque = Convert.ToInt32(myMyBanqueReaderr["id"]);
-                        prix = Convert.ToInt64(myMyBanqueReaderr["prix"]);
+                        idbanque = Convert.ToInt32(myBanqueReader["id"]);
+                        prix = Convert.ToInt64(myBanqueReader["prix"]);
 
                         // Only entries not yet marked done are added to the budget, and every
                         // entry read is then marked done, so a rerun for the same month adds
                         // nothing twice.
-                        if (Convert.ToInt32(myMyBanqueReaderr["fait"]) == 0)
+                        if (Convert.ToInt32(myBanqueReader["fait"]) == 0)
                         {
-                            budgetacttmq += prix;
+                            budgetactuel += prix;
                         }
 
                         IDbCommand commandefait = new SqlCeCommand("UPDATE DYN_banque SET fait=1 WHERE id=" + idbanque, conn);
                         commandefait.ExecuteNonQuery();
                         commandefait.Dispose();
                     }//fin while banque
-                    myMyBanqueReaderr.Dispose();
+                    myBanqueReader.Dispose();
 
                     //on recupere l'argent du centre de formation
                     IDbCommand calculcfargent = new SqlCeCommand("SELECT argent FROM DYN_centre_formation WHERE id_equipe=" + idequipe, conn);
@@ -626,7 +626,7 @@ namespace FENSARA
                     double calculcf = System.Math.Round(Convert.ToDouble(valeurcrt / 12), 0);
 
                     long calculcfneg = -(Convert.ToInt64(calculcf));
-                    budgetacttmq += calculcfneg;
+                    budgetactuel += calculcfneg;
                     long salt;
                     long saltneg;
 
@@ -635,31 +635,31 @@ namespace FENSARA
                     {
                         salt = memoire_service.RechercherSalaireParEquipe(idequipe);
                         saltneg = 0 - salt;
-                        budgetacttmq += saltneg;
+                        budgetactuel += saltneg;
                     }
 
                     //on prend le budget
-                    int prno;
+                    int saison;
                     // Seasons start in July: Dh in March 2013 reads the 2012 budget, and Dh in
                     // September 2013 reads the 2013 budget.
                     if (Dh.Month >= 7)
                     {
-                        prno = Dh.Year;
+                        saison = Dh.Year;
                     }
                     else
                     {
-                        prno = Dh.Year - 1;
+                        saison = Dh.Year - 1;
                     }
-                    IDbCommand commandelesadg = new SqlCeCommand("SELECT * FROM DYN_budget WHERE saison=" + prno + " AND id_equipe=" + idequipe, conn);
-                    IDataReader myaqdhgReaderr = commandelesadg.ExecuteReader();
+                    IDbCommand commandebudget = new SqlCeCommand("SELECT * FROM DYN_budget WHERE saison=" + saison + " AND id_equipe=" + idequipe, conn);
+                    IDataReader myBudgetReader = commandebudget.ExecuteReader();
                     long totalrevenu = 0;
-                    while (myaqdhgReaderr.Read())
+                    while (myBudgetReader.Read())
                     {
                         // If several budget rows match, the last one read wins. With none, revenue
                         // stays 0 and the staff costs below are 0.
-                        totalrevenu = Convert.ToInt64(myaqdhgReaderr["sponsoring"]) + Convert.ToInt64(myaqdhgReaderr["sponsoring_collectivite"]) + Convert.ToInt64(myaqdhgReaderr["subventions"]) + Convert.ToInt64(myaqdhgReaderr["droits_tv"]);
+                        totalrevenu = Convert.ToInt64(myBudgetReader["sponsoring"]) + Convert.ToInt64(myBudgetReader["sponsoring_collectivite"]) + Convert.ToInt64(myBudgetReader["subventions"]) + Convert.ToInt64(myBudgetReader["droits_tv"]);
                     }
-                    myaqdhgReaderr.Dispose();
+                    myBudgetReader.Dispose();
 
 
                     //enlever l'argent du staff
@@ -668,7 +668,7 @@ namespace FENSARA
                     cama = System.Math.Round(cama, 0);
                     long cal = Convert.ToInt32(cama);
                     long callneg = -cal;
-                    budgetacttmq += callneg;
+                    budgetactuel += callneg;
 
 
 
@@ -677,7 +677,7 @@ namespace FENSARA
                     camb = System.Math.Round(camb, 0);
                     long calb = Convert.ToInt32(camb);
                     long callnegb = -calb;
-                    budgetacttmq += callnegb;
+                    budgetactuel += callnegb;
 
 
 
@@ -687,13 +687,13 @@ namespace FENSARA
                     camc = System.Math.Round(camc, 0);
                     long calc = Convert.ToInt32(camc);
                     long callnegc = -calc;
-                    budgetacttmq += callnegc;
+                    budgetactuel += callnegc;
 
 
 
                     //on enlève les frais de la cdl
-                    IDbCommand command65gh = new SqlCeCommand("SELECT COUNT(*) FROM DYN_qualifie_coupe_europe WHERE id_equipe=" + idequipe, conn);
-                    int nbfoiscdl = Convert.ToInt32(command65gh.ExecuteScalar());
+                    IDbCommand commandecdl = new SqlCeCommand("SELECT COUNT(*) FROM DYN_qualifie_coupe_europe WHERE id_equipe=" + idequipe, conn);
+                    int nbfoiscdl = Convert.ToInt32(commandecdl.ExecuteScalar());
                     int sommecdl = 100000;
                     // A team listed exactly once for the European cup pays 200,000 a year. Every
                     // other count, 0 included, pays 100,000. Either way a twelfth is charged each
@@ -706,26 +706,26 @@ namespace FENSARA
                     arggh = System.Math.Round(arggh, 0);
                     long calculcdl = Convert.ToInt64(arggh);
                     long calculcdlnegg = -calculcdl;
-                    budgetacttmq += calculcdlnegg;
+                    budgetactuel += calculcdlnegg;
 
 
 
 
 
                     //mise à jour du budget de l'équipe
-                    IDbCommand inseretupdatebudget = new SqlCeCommand("UPDATE DYN_equipe SET budget=" + budgetacttmq + " WHERE id_equipe=" + idequipe, conn);
+                    IDbCommand inseretupdatebudget = new SqlCeCommand("UPDATE DYN_equipe SET budget=" + budgetactuel + " WHERE id_equipe=" + idequipe, conn);
                     inseretupdatebudget.ExecuteNonQuery();
                     inseretupdatebudget.Dispose();
-                    memoire_service.MiseAJourBudgetEquipe(idequipe, budgetacttmq);
+                    memoire_service.MiseAJourBudgetEquipe(idequipe, budgetactuel);
 
 
 
                     //insérer nouveau comtpe du mois
-                    DateTime asd = Dh;
+                    DateTime moiscompte = Dh;
                     // The month's balance is filed under the month following Dh, which is the
                     // month the routine was called for.
-                    asd = asd.AddMonths(1);
-                    IDbCommand requeteinsertbql = new SqlCeCommand("INSERT INTO DYN_budget_mois (id_equipe, budget, mois, annee) VALUES(" + idequipe + ", " + budgetacttmq + ", " + asd.Month + ", " + asd.Year + ")", conn);
+                    moiscompte = moiscompte.AddMonths(1);
+                    IDbCommand requeteinsertbql = new SqlCeCommand("INSERT INTO DYN_budget_mois (id_equipe, budget, mois, annee) VALUES(" + idequipe + ", " + budgetactuel + ", " + moiscompte.Month + ", " + moiscompte.Year + ")", conn);
                     requeteinsertbql.ExecuteNonQuery();
                     requeteinsertbql.Dispose();
 

@@ -590,11 +590,10 @@ namespace FENSARA
                 for (int ikj = 0; ikj < GrandeEquipe.Count; ikj++)
                 {
                     int idequipe = GrandeEquipe[ikj].id_equipe;
-                    long budgetacttm = GrandeEquipe[ikj].budget;
 
                     IDbCommand commanderecettesdepensesfait;
 
-                    long budgetactuel = budgetacttm;
+                    long budgetactuel = GrandeEquipe[ikj].budget;
                     commanderecettesdepensesfait = new SqlCeCommand("SELECT * FROM DYN_banque WHERE id_equipe=" + idequipe + " AND mois=" + Dh.Month + " AND annee=" + Dh.Year + " ORDER BY prix ASC", conn);
 
                     //recherche dans la banque
@@ -623,19 +622,12 @@ namespace FENSARA
                     //on recupere l'argent du centre de formation
                     IDbCommand calculcfargent = new SqlCeCommand("SELECT argent FROM DYN_centre_formation WHERE id_equipe=" + idequipe, conn);
                     long valeurcrt = Convert.ToInt64(calculcfargent.ExecuteScalar());
-                    double calculcf = System.Math.Round(Convert.ToDouble(valeurcrt / 12), 0);
-
-                    long calculcfneg = -(Convert.ToInt64(calculcf));
-                    budgetactuel += calculcfneg;
-                    long salt;
-                    long saltneg;
+                    budgetactuel -= valeurcrt / 12;
 
                     // Salaries are only charged when the team has players.
                     if (GrandeEquipe[ikj].Listej.Count > 0)
                     {
-                        salt = memoire_service.RechercherSalaireParEquipe(idequipe);
-                        saltneg = 0 - salt;
-                        budgetactuel += saltneg;
+                        budgetactuel -= memoire_service.RechercherSalaireParEquipe(idequipe);
                     }
 
                     //on prend le budget
@@ -664,30 +656,24 @@ namespace FENSARA
 
                     //enlever l'argent du staff
                     double cama = 0.05 * totalrevenu;
-                    cama = (double)(cama / 12);
+                    cama = cama / 12;
                     cama = System.Math.Round(cama, 0);
-                    long cal = Convert.ToInt32(cama);
-                    long callneg = -cal;
-                    budgetactuel += callneg;
+                    budgetactuel -= Convert.ToInt32(cama);
 
 
 
                     double camb = 0.17 * totalrevenu;
-                    camb = (double)(camb / 12);
+                    camb = camb / 12;
                     camb = System.Math.Round(camb, 0);
-                    long calb = Convert.ToInt32(camb);
-                    long callnegb = -calb;
-                    budgetactuel += callnegb;
+                    budgetactuel -= Convert.ToInt32(camb);
 
 
 
 
                     double camc = 0.39 * totalrevenu;
-                    camc = (double)(camc / 12);
+                    camc = camc / 12;
                     camc = System.Math.Round(camc, 0);
-                    long calc = Convert.ToInt32(camc);
-                    long callnegc = -calc;
-                    budgetactuel += callnegc;
+                    budgetactuel -= Convert.ToInt32(camc);
 
 
 
@@ -702,11 +688,7 @@ namespace FENSARA
                     {
                         sommecdl = 200000;
                     }
-                    double arggh = (int)(sommecdl / 12);
-                    arggh = System.Math.Round(arggh, 0);
-                    long calculcdl = Convert.ToInt64(arggh);
-                    long calculcdlnegg = -calculcdl;
-                    budgetactuel += calculcdlnegg;
+                    budgetactuel -= sommecdl / 12;
 
 
 

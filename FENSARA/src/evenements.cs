@@ -28,10 +28,9 @@ namespace FENSARA
                     condconf = " AND DYN_playoff_correspondance.conference=" + conf;
                 }
                 double nbmd = nbm;
-                double nbmp = nbmd / 2;
                 // Wins needed to take the series are half the series length rounded up: 7 games
                 // gives 4, 5 gives 3, 4 gives 2.
-                int nbwl = Convert.ToInt32(System.Math.Ceiling(nbmp));
+                int nbwl = Convert.ToInt32(System.Math.Ceiling(nbmd / 2));
                 IDbCommand summatchs = new SqlCeCommand("SELECT DYN_calendrier.equipe_home, DYN_calendrier.equipe_away,DYN_playoff_correspondance.match_id,DYN_resultat.home_score, DYN_resultat.away_score FROM DYN_playoff_correspondance, DYN_resultat, DYN_calendrier WHERE DYN_calendrier.match_id=DYN_playoff_correspondance.match_id " +
                 " AND DYN_playoff_correspondance.match_id IN (SELECT id_match FROM DYN_resultat) AND DYN_resultat.id_match = DYN_calendrier.match_id " +
                 " AND DYN_playoff_correspondance.id_championnat=" + id_champ +
@@ -40,7 +39,7 @@ namespace FENSARA
                 int gain1 = 0;
                 int gain2 = 0;
                 int cpt3 = 0;
-                int[] id4 = new int[2];
+                int[] equipes = new int[2];
                 while (myReadervmatch.Read())
                 {
                     // The first result row fixes which team counts as side 1 (its home team) and
@@ -48,17 +47,17 @@ namespace FENSARA
                     // credited by team id, not by venue.
                     if (cpt3 == 0) // première equipe 
                     {
-                        id4[0] = Convert.ToInt32(myReadervmatch["equipe_home"]);
-                        id4[1] = Convert.ToInt32(myReadervmatch["equipe_away"]);
+                        equipes[0] = Convert.ToInt32(myReadervmatch["equipe_home"]);
+                        equipes[1] = Convert.ToInt32(myReadervmatch["equipe_away"]);
                     }
 
-                    int us0 = Convert.ToInt32(myReadervmatch["home_score"]);
-                    int hs0 = Convert.ToInt32(myReadervmatch["away_score"]);
+                    int scorehome = Convert.ToInt32(myReadervmatch["home_score"]);
+                    int scoreaway = Convert.ToInt32(myReadervmatch["away_score"]);
                     // A home win goes to whichever side is at home in this row. Any other score, a
                     // tie included, goes to the away team of that row.
-                    if (us0 > hs0)
+                    if (scorehome > scoreaway)
                     {
-                        if (id4[0] == Convert.ToInt32(myReadervmatch["equipe_home"]))
+                        if (equipes[0] == Convert.ToInt32(myReadervmatch["equipe_home"]))
                         {
                             gain1++;
                         }
@@ -68,7 +67,7 @@ namespace FENSARA
                         }
 
                     }
-                    else if (id4[1] == Convert.ToInt32(myReadervmatch["equipe_away"]))
+                    else if (equipes[1] == Convert.ToInt32(myReadervmatch["equipe_away"]))
                     {
                         gain2++;
                     }
@@ -86,25 +85,25 @@ namespace FENSARA
                 {
                     // Only games with no row in DYN_resultat are picked, so played games and their
                     // results are kept.
-                    IDbCommand supermatch = new SqlCeCommand("SELECT DYN_playoff_correspondance.match_id  FROM DYN_playoff_correspondance WHERE DYN_playoff_correspondance.match_id NOT IN (SELECT id_match FROM DYN_resultat) AND DYN_playoff_correspondance.id_championnat=" + id_champ + " AND DYN_playoff_correspondance.tour=" + maxtour + " AND DYN_playoff_correspondance.idm=" + idm + " " + condconf, connev);
-                    IDataReader myReaderramatch = supermatch.ExecuteReader();
-                    while (myReaderramatch.Read())
+                    IDbCommand commandematchsuppr = new SqlCeCommand("SELECT DYN_playoff_correspondance.match_id  FROM DYN_playoff_correspondance WHERE DYN_playoff_correspondance.match_id NOT IN (SELECT id_match FROM DYN_resultat) AND DYN_playoff_correspondance.id_championnat=" + id_champ + " AND DYN_playoff_correspondance.tour=" + maxtour + " AND DYN_playoff_correspondance.idm=" + idm + " " + condconf, connev);
+                    IDataReader myReadermatchsuppr = commandematchsuppr.ExecuteReader();
+                    while (myReadermatchsuppr.Read())
                     {
 
-                        int idmatch = Convert.ToInt32(myReaderramatch["match_id"]);
+                        int idmatch = Convert.ToInt32(myReadermatchsuppr["match_id"]);
                         // Each unplayed game is removed from the calendar, from the pending
                         // verifyplayoff events keyed by league, idm, round and match, and from the
                         // playoff correspondence, so no trace of it can be scheduled or checked
                         // again.
-                        IDbCommand supercommand = new SqlCeCommand("DELETE FROM DYN_calendrier WHERE match_id=" + idmatch, connev);
-                        supercommand.ExecuteNonQuery();
-                        supercommand.CommandText = "DELETE FROM DYN_evenement WHERE fonction='verifyplayoff' AND arg_id=" + id_champ + " AND arg_id2=" + idm + " AND arg_id3=" + maxtour + " AND arg_id4=" + idmatch;
-                        supercommand.ExecuteNonQuery();
-                        supercommand.CommandText = "DELETE FROM DYN_playoff_correspondance WHERE id_championnat=" + id_champ + " AND match_id=" + idmatch;
-                        supercommand.ExecuteNonQuery();
+                        IDbCommand commandesuppr = new SqlCeCommand("DELETE FROM DYN_calendrier WHERE match_id=" + idmatch, connev);
+                        commandesuppr.ExecuteNonQuery();
+                        commandesuppr.CommandText = "DELETE FROM DYN_evenement WHERE fonction='verifyplayoff' AND arg_id=" + id_champ + " AND arg_id2=" + idm + " AND arg_id3=" + maxtour + " AND arg_id4=" + idmatch;
+                        commandesuppr.ExecuteNonQuery();
+                        commandesuppr.CommandText = "DELETE FROM DYN_playoff_correspondance WHERE id_championnat=" + id_champ + " AND match_id=" + idmatch;
+                        commandesuppr.ExecuteNonQuery();
 
                     }//fin while supprimer
-                    myReaderramatch.Dispose();
+                    myReadermatchsuppr.Dispose();
                 }//fin if qui vérifie si une équipe a assez de matchs
             }
             catch (Exception e)

@@ -133,8 +133,8 @@ namespace FENSARA
                     // descending value order, are inserted.
                     if (cpt <= 2) //les 2 premiers
                     {
-                        int nojouer = Convert.ToInt32(myLegionReader["joueur_id"]);
-                        IDbCommand commandesel = new SqlCeCommand("INSERT INTO DYN_selection (id_pays, id_joueur) VALUES (" + idpays + ", " + nojouer + ")", connev);
+                        int nojoueur = Convert.ToInt32(myLegionReader["joueur_id"]);
+                        IDbCommand commandesel = new SqlCeCommand("INSERT INTO DYN_selection (id_pays, id_joueur) VALUES (" + idpays + ", " + nojoueur + ")", connev);
                         commandesel.ExecuteNonQuery();
                     }
 
@@ -232,9 +232,9 @@ namespace FENSARA
                     blessures[1] = typeblessurerandj;
                 }//fin si blessure
             }
-            catch (Exception errr)
+            catch (Exception erreur)
             {
-                calculs.Erreur("Probleme vérif blessure" + errr.Message);
+                calculs.Erreur("Probleme vérif blessure" + erreur.Message);
             }
 
             // The caller gets { 0, 0 } whenever no injury was rolled.
@@ -415,7 +415,7 @@ namespace FENSARA
                                         if (dtfin.CompareTo(frmSaisiesBoutons.aujourdhui) <= 0) //si le joueur a reçu ses soins
                                         {
                                             //mettre la durée sur la moitié 
-                                            int dureeblessure = Convert.ToInt32(System.Math.Round(Convert.ToDecimal(Convert.ToInt32(myBlessureReader["combien"]) / 2), 0));
+                                            int dureeblessure = Convert.ToInt32(myBlessureReader["combien"]) / 2;
                                             IDbCommand commandmodifBlessure = new SqlCeCommand("UPDATE DYN_joueur_fatigue SET combien=" + dureeblessure + " WHERE id=" + Convert.ToInt32(myBlessureReader["id"]), connev);
                                             commandmodifBlessure.ExecuteNonQuery();
                                             commandmodifBlessure.Dispose();

@@ -230,14 +230,12 @@ namespace FENSARA
             // Integer division happens before the float conversion, so 25000 gives 2 and 14
             // points; rounding does not affect the result.
             float pc = victoire_coupe / 10000;
-            int primecoupe = System.Convert.ToInt32(Math.Round(pc, 0)) * 14;
-            return primecoupe;
+            return System.Convert.ToInt32(Math.Round(pc, 0)) * 14;
         }
         private int Primechampionnat()
         {
             float pc = victoire_championnat / 10000;
-            int primechampionnat = System.Convert.ToInt32(Math.Round(pc, 0)) * 14;
-            return primechampionnat;
+            return System.Convert.ToInt32(Math.Round(pc, 0)) * 14;
         }
         private int PromesseJeu()
         {
@@ -284,39 +282,39 @@ namespace FENSARA
         {
             // Each higher threshold overwrites the last, so the largest exceeded bracket wins;
             // 1000000 or less gives 0.
-            int masse = 0;
+            int points = 0;
             SqlCeCommand commandv = new SqlCeCommand("SELECT masse_salariale FROM DYN_equipe WHERE id_equipe=" + id_equipe, connev);
             int budget = System.Convert.ToInt32(commandv.ExecuteScalar());
             commandv.Dispose();
             if (budget > 1000000)
             {
-                masse = 10;
+                points = 10;
             }
             if (budget > 1500000)
             {
-                masse = 15;
+                points = 15;
             }
             if (budget > 2000000)
             {
-                masse = 20;
+                points = 20;
             }
             if (budget > 2500000)
             {
-                masse = 25;
+                points = 25;
             }
             if (budget > 3000000)
             {
-                masse = 30;
+                points = 30;
             }
             if (budget > 3500000)
             {
-                masse = 35;
+                points = 35;
             }
             if (budget > 4000000)
             {
-                masse = 45;
+                points = 45;
             }
-            return masse;
+            return points;
         }
         private long Salaire()
         {

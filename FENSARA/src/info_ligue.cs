@@ -255,7 +255,7 @@ namespace FENSARA
 			ligue_id=idl;
             Team = equipe;
             auteur_sujet.Columns[0].HeaderText =frmSaisiesBoutons.RM.GetString("MESSAGE_SUJET");
-            Int32 a = 0;
+            Int32 nbinfos = 0;
             button3.Text = frmSaisiesBoutons.RM.GetString("SOUS_MENU_CHAMP");
             SqlCeConnection con = new SqlCeConnection(connexion_bdd.ConnexionString);
             try
@@ -278,11 +278,11 @@ namespace FENSARA
                     {
                         
 
-                        ToolStripMenuItem ss = new ToolStripMenuItem();
-                        ss.Text = frmSaisiesBoutons.RM.GetString("PAYS_" + frmSaisiesBoutons.ListePays[frmSaisiesBoutons.CorrespondancePays[j]].Abrev);
+                        ToolStripMenuItem menupays = new ToolStripMenuItem();
+                        menupays.Text = frmSaisiesBoutons.RM.GetString("PAYS_" + frmSaisiesBoutons.ListePays[frmSaisiesBoutons.CorrespondancePays[j]].Abrev);
                         try
                         {
-                            ss.Image = new Bitmap("images/pays/" + frmSaisiesBoutons.ListePays[frmSaisiesBoutons.CorrespondancePays[j]].Abrev + ".png");
+                            menupays.Image = new Bitmap("images/pays/" + frmSaisiesBoutons.ListePays[frmSaisiesBoutons.CorrespondancePays[j]].Abrev + ".png");
                         }
                         catch { }
 
@@ -300,38 +300,38 @@ namespace FENSARA
                             { }
                             mi2.Click += new EventHandler(mi2_Click);
                             mi2.Tag = Convert.ToInt32(read["id"]);
-                            ss.DropDownItems.Add(mi2);
+                            menupays.DropDownItems.Add(mi2);
                         }
                         read.Dispose();
-                        contextMenuStrip1.Items.Add(ss);
+                        contextMenuStrip1.Items.Add(menupays);
                     }
                     command.Dispose();
 
                 }
 
-               String w=string.Empty;
+               String filtre=string.Empty;
                 if (equipe == 1)
                 {
                     SqlCeCommand command = new SqlCeCommand("SELECT championnat_id FROM DYN_equipe WHERE id_equipe=@equipe", con);
                     command.Parameters.AddWithValue("@equipe", frmSaisiesBoutons.equipe_id);
                     ligue_id = Convert.ToInt32(command.ExecuteScalar());
                     command.Dispose();
-                    w = "WHERE ligue_id=@ligue";
+                    filtre = "WHERE ligue_id=@ligue";
                 }
                 else if (equipe==0 && idl==0)
                 {
-                    w="";
+                    filtre="";
                 }
                 else
                 {   
-                    w = "WHERE ligue_id=@ligue";
+                    filtre = "WHERE ligue_id=@ligue";
                 }
-              SqlCeCommand command1 = new SqlCeCommand("SELECT COUNT(*) FROM DYN_info_ligue "+w+"", con);
-              if (w.Length > 0)
+              SqlCeCommand command1 = new SqlCeCommand("SELECT COUNT(*) FROM DYN_info_ligue "+filtre+"", con);
+              if (filtre.Length > 0)
               {
                   command1.Parameters.AddWithValue("@ligue", ligue_id);
               }
-              a = Convert.ToInt32(command1.ExecuteScalar());
+              nbinfos = Convert.ToInt32(command1.ExecuteScalar());
               command1.Dispose();
         }
         catch (Exception ex)
@@ -353,7 +353,7 @@ namespace FENSARA
             checkBox3.Checked = true;
             checkBox4.Checked = true;
             stop = 0;
-	        if (a ==0)
+	        if (nbinfos ==0)
 			{
                 linkLabel_message.Text=frmSaisiesBoutons.RM.GetString("INFO_LIGUE_ERREUR");
  				return;
@@ -393,12 +393,12 @@ namespace FENSARA
                         filtre = "AND ligue_id=@ligue";
                     }
                     auteur_sujet.Rows.Clear();
-                    SqlCeCommand comNb = new SqlCeCommand("SELECT DYN_pays.abreviation,DYN_info_ligue.date, DYN_info_ligue.ligue_id, DYN_info_ligue.info_id, DYN_info_ligue.type, info1, info2, info3, info4, info5, info6, info7, info8, info9 FROM DYN_info_ligue, DYN_pays, DYN_championnat WHERE DYN_pays.id=DYN_championnat.championnat_pays AND DYN_championnat.id=DYN_info_ligue.ligue_id " + filtre + " ORDER BY info_id DESC", con);
+                    SqlCeCommand comInfos = new SqlCeCommand("SELECT DYN_pays.abreviation,DYN_info_ligue.date, DYN_info_ligue.ligue_id, DYN_info_ligue.info_id, DYN_info_ligue.type, info1, info2, info3, info4, info5, info6, info7, info8, info9 FROM DYN_info_ligue, DYN_pays, DYN_championnat WHERE DYN_pays.id=DYN_championnat.championnat_pays AND DYN_championnat.id=DYN_info_ligue.ligue_id " + filtre + " ORDER BY info_id DESC", con);
                     if (filtre.Length > 0)
                     {
-                        comNb.Parameters.AddWithValue("@ligue", ligue_id);
+                        comInfos.Parameters.AddWithValue("@ligue", ligue_id);
                     }
-                    IDataReader reader = comNb.ExecuteReader();
+                    IDataReader reader = comInfos.ExecuteReader();
                     Int32 vv = 0;
                     while (reader.Read())
                     {

@@ -206,13 +206,13 @@ namespace FENSARA
                 {
                     mauvaise_forme = 1.2;
                 }
-                double frequence_bien_s = Convert.ToDouble(frequenceblessure) / 14;
-                double ajustement_blesure = hasard3.Next(0, 500) * mauvaise_forme * mauvaise_fatigue * frequence_bien_s;
+                double mauvaise_frequence = Convert.ToDouble(frequenceblessure) / 14;
+                double ajustement_blessure = hasard3.Next(0, 500) * mauvaise_forme * mauvaise_fatigue * mauvaise_frequence;
 
                 // The roll runs from 0 to 499 and must be above 510, so the combined factor has to
                 // exceed 1.02 for any injury to be possible. For example, with fatigue 50 (2),
                 // form 60 (1.2) and a frequency factor of 1, any roll above 212 injures.
-                if (ajustement_blesure > 510) //pour 500
+                if (ajustement_blessure > 510) //pour 500
                 {
                     int[] tableaudeblessure1 = { 1, 1, 1, 1, 1, 3, 3, 3, 3, 3, 3, 3, 3, 3, 3, 3, 3, 2, 2, 2, 3, 3, 3, 3, 4, 5, 5, 5, 5, 6, 6, 6, 6, 7, 7, 7, 7, 7, 14, 14, 14, 14, 14, 14, 14, 14, 14, 14, 14, 14, 21, 21, 21, 21, 21, 21, 21, 21, 21, 21, 21, 21, 21, 21, 21, 21, 7, 7, 7, 7, 7, 9, 9, 9, 10, 10, 10, 10, 11, 12, 12, 13, 13, 14, 14, 15, 15, 15, 15, 15, 15, 16, 16, 16, 16, 16, 17, 17, 17, 18, 18, 18, 19, 19, 20, 20, 22, 22, 23, 25, 25, 25, 25, 25, 26, 26, 28, 28, 30, 30, 30, 30, 30, 30, 30, 35, 35, 35, 35, 35, 40, 50, 50, 50, 50, 60, 60, 60, 60, 60, 70, 90, 100, 120, 140, 150, 200, 220, 260, 280, 350 };
                     // A value is drawn uniformly from the table, so values that appear more often

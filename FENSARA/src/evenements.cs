@@ -28,10 +28,9 @@ namespace FENSARA
                     condconf = " AND DYN_playoff_correspondance.conference=" + conf;
                 }
                 double nbmd = nbm;
-                double nbmp = nbmd / 2;
                 // Wins needed to take the series are half the series length rounded up: 7 games
                 // gives 4, 5 gives 3, 4 gives 2.
-                int nbwl = Convert.ToInt32(System.Math.Ceiling(nbmp));
+                int nbwl = Convert.ToInt32(System.Math.Ceiling(nbmd / 2));
                 IDbCommand summatchs = new SqlCeCommand("SELECT DYN_calendrier.equipe_home, DYN_calendrier.equipe_away,DYN_playoff_correspondance.match_id,DYN_resultat.home_score, DYN_resultat.away_score FROM DYN_playoff_correspondance, DYN_resultat, DYN_calendrier WHERE DYN_calendrier.match_id=DYN_playoff_correspondance.match_id " +
                 " AND DYN_playoff_correspondance.match_id IN (SELECT id_match FROM DYN_resultat) AND DYN_resultat.id_match = DYN_calendrier.match_id " +
                 " AND DYN_playoff_correspondance.id_championnat=" + id_champ +
@@ -40,7 +39,7 @@ namespace FENSARA
                 int gain1 = 0;
                 int gain2 = 0;
                 int cpt3 = 0;
-                int[] id4 = new int[2];
+                int[] equipes = new int[2];
                 while (myReadervmatch.Read())
                 {
                     // The first result row fixes which team counts as side 1 (its home team) and
@@ -48,17 +47,17 @@ namespace FENSARA
                     // credited by team id, not by venue.
                     if (cpt3 == 0) // première equipe 
                     {
-                        id4[0] = Convert.ToInt32(myReadervmatch["equipe_home"]);
-                        id4[1] = Convert.ToInt32(myReadervmatch["equipe_away"]);
+                        equipes[0] = Convert.ToInt32(myReadervmatch["equipe_home"]);
+                        equipes[1] = Convert.ToInt32(myReadervmatch["equipe_away"]);
                     }
 
-                    int us0 = Convert.ToInt32(myReadervmatch["home_score"]);
-                    int hs0 = Convert.ToInt32(myReadervmatch["away_score"]);
+                    int scorehome = Convert.ToInt32(myReadervmatch["home_score"]);
+                    int scoreaway = Convert.ToInt32(myReadervmatch["away_score"]);
                     // A home win goes to whichever side is at home in this row. Any other score, a
                     // tie included, goes to the away team of that row.
-                    if (us0 > hs0)
+                    if (scorehome > scoreaway)
                     {
-                        if (id4[0] == Convert.ToInt32(myReadervmatch["equipe_home"]))
+                        if (equipes[0] == Convert.ToInt32(myReadervmatch["equipe_home"]))
                         {
                             gain1++;
                         }
@@ -68,7 +67,7 @@ namespace FENSARA
                         }
 
                     }
-                    else if (id4[1] == Convert.ToInt32(myReadervmatch["equipe_away"]))
+                    else if (equipes[1] == Convert.ToInt32(myReadervmatch["equipe_away"]))
                     {
                         gain2++;
                     }
@@ -86,25 +85,25 @@ namespace FENSARA
                 {
                     // Only games with no row in DYN_resultat are picked, so played games and their
                     // results are kept.
-                    IDbCommand supermatch = new SqlCeCommand("SELECT DYN_playoff_correspondance.match_id  FROM DYN_playoff_correspondance WHERE DYN_playoff_correspondance.match_id NOT IN (SELECT id_match FROM DYN_resultat) AND DYN_playoff_correspondance.id_championnat=" + id_champ + " AND DYN_playoff_correspondance.tour=" + maxtour + " AND DYN_playoff_correspondance.idm=" + idm + " " + condconf, connev);
-                    IDataReader myReaderramatch = supermatch.ExecuteReader();
-                    while (myReaderramatch.Read())
+                    IDbCommand commandematchsuppr = new SqlCeCommand("SELECT DYN_playoff_correspondance.match_id  FROM DYN_playoff_correspondance WHERE DYN_playoff_correspondance.match_id NOT IN (SELECT id_match FROM DYN_resultat) AND DYN_playoff_correspondance.id_championnat=" + id_champ + " AND DYN_playoff_correspondance.tour=" + maxtour + " AND DYN_playoff_correspondance.idm=" + idm + " " + condconf, connev);
+                    IDataReader myReadermatchsuppr = commandematchsuppr.ExecuteReader();
+                    while (myReadermatchsuppr.Read())
                     {
 
-                        int idmatch = Convert.ToInt32(myReaderramatch["match_id"]);
+                        int idmatch = Convert.ToInt32(myReadermatchsuppr["match_id"]);
                         // Each unplayed game is removed from the calendar, from the pending
                         // verifyplayoff events keyed by league, idm, round and match, and from the
                         // playoff correspondence, so no trace of it can be scheduled or checked
                         // again.
-                        IDbCommand supercommand = new SqlCeCommand("DELETE FROM DYN_calendrier WHERE match_id=" + idmatch, connev);
-                        supercommand.ExecuteNonQuery();
-                        supercommand.CommandText = "DELETE FROM DYN_evenement WHERE fonction='verifyplayoff' AND arg_id=" + id_champ + " AND arg_id2=" + idm + " AND arg_id3=" + maxtour + " AND arg_id4=" + idmatch;
-                        supercommand.ExecuteNonQuery();
-                        supercommand.CommandText = "DELETE FROM DYN_playoff_correspondance WHERE id_championnat=" + id_champ + " AND match_id=" + idmatch;
-                        supercommand.ExecuteNonQuery();
+                        IDbCommand commandesuppr = new SqlCeCommand("DELETE FROM DYN_calendrier WHERE match_id=" + idmatch, connev);
+                        commandesuppr.ExecuteNonQuery();
+                        commandesuppr.CommandText = "DELETE FROM DYN_evenement WHERE fonction='verifyplayoff' AND arg_id=" + id_champ + " AND arg_id2=" + idm + " AND arg_id3=" + maxtour + " AND arg_id4=" + idmatch;
+                        commandesuppr.ExecuteNonQuery();
+                        commandesuppr.CommandText = "DELETE FROM DYN_playoff_correspondance WHERE id_championnat=" + id_champ + " AND match_id=" + idmatch;
+                        commandesuppr.ExecuteNonQuery();
 
                     }//fin while supprimer
-                    myReaderramatch.Dispose();
+                    myReadermatchsuppr.Dispose();
                 }//fin if qui vérifie si une équipe a assez de matchs
             }
             catch (Exception e)
@@ -134,8 +133,8 @@ namespace FENSARA
                     // descending value order, are inserted.
                     if (cpt <= 2) //les 2 premiers
                     {
-                        int nojouer = Convert.ToInt32(myLegionReader["joueur_id"]);
-                        IDbCommand commandesel = new SqlCeCommand("INSERT INTO DYN_selection (id_pays, id_joueur) VALUES (" + idpays + ", " + nojouer + ")", connev);
+                        int nojoueur = Convert.ToInt32(myLegionReader["joueur_id"]);
+                        IDbCommand commandesel = new SqlCeCommand("INSERT INTO DYN_selection (id_pays, id_joueur) VALUES (" + idpays + ", " + nojoueur + ")", connev);
                         commandesel.ExecuteNonQuery();
                     }
 
@@ -207,13 +206,13 @@ namespace FENSARA
                 {
                     mauvaise_forme = 1.2;
                 }
-                double frequence_bien_s = Convert.ToDouble(frequenceblessure) / 14;
-                double ajustement_blesure = hasard3.Next(0, 500) * mauvaise_forme * mauvaise_fatigue * frequence_bien_s;
+                double mauvaise_frequence = Convert.ToDouble(frequenceblessure) / 14;
+                double ajustement_blessure = hasard3.Next(0, 500) * mauvaise_forme * mauvaise_fatigue * mauvaise_frequence;
 
                 // The roll runs from 0 to 499 and must be above 510, so the combined factor has to
                 // exceed 1.02 for any injury to be possible. For example, with fatigue 50 (2),
                 // form 60 (1.2) and a frequency factor of 1, any roll above 212 injures.
-                if (ajustement_blesure > 510) //pour 500
+                if (ajustement_blessure > 510) //pour 500
                 {
                     int[] tableaudeblessure1 = { 1, 1, 1, 1, 1, 3, 3, 3, 3, 3, 3, 3, 3, 3, 3, 3, 3, 2, 2, 2, 3, 3, 3, 3, 4, 5, 5, 5, 5, 6, 6, 6, 6, 7, 7, 7, 7, 7, 14, 14, 14, 14, 14, 14, 14, 14, 14, 14, 14, 14, 21, 21, 21, 21, 21, 21, 21, 21, 21, 21, 21, 21, 21, 21, 21, 21, 7, 7, 7, 7, 7, 9, 9, 9, 10, 10, 10, 10, 11, 12, 12, 13, 13, 14, 14, 15, 15, 15, 15, 15, 15, 16, 16, 16, 16, 16, 17, 17, 17, 18, 18, 18, 19, 19, 20, 20, 22, 22, 23, 25, 25, 25, 25, 25, 26, 26, 28, 28, 30, 30, 30, 30, 30, 30, 30, 35, 35, 35, 35, 35, 40, 50, 50, 50, 50, 60, 60, 60, 60, 60, 70, 90, 100, 120, 140, 150, 200, 220, 260, 280, 350 };
                     // A value is drawn uniformly from the table, so values that appear more often
@@ -233,9 +232,9 @@ namespace FENSARA
                     blessures[1] = typeblessurerandj;
                 }//fin si blessure
             }
-            catch (Exception errr)
+            catch (Exception erreur)
             {
-                calculs.Erreur("Probleme vérif blessure" + errr.Message);
+                calculs.Erreur("Probleme vérif blessure" + erreur.Message);
             }
 
             // The caller gets { 0, 0 } whenever no injury was rolled.
@@ -257,15 +256,15 @@ namespace FENSARA
                     int idj = ListeJ[xd].joueur_id;
                     int freqblessure = ListeJ[xd].cache_frequence_blessure;
                     IDbCommand command3 = new SqlCeCommand("SELECT DYN_joueur_forme.forme FROM DYN_joueur_forme WHERE DYN_joueur_forme.idj=" + idj, connev);
-                    int temperenceadv = 0;
+                    int forme = 0;
                     try
                     {
                         // If the form query fails, 80 is used as the player's form.
-                        temperenceadv = Convert.ToInt32(command3.ExecuteScalar());
+                        forme = Convert.ToInt32(command3.ExecuteScalar());
                     }
                     catch
                     {
-                        temperenceadv = 80;
+                        forme = 80;
                     }
                     command3.Dispose();
 
@@ -321,15 +320,15 @@ namespace FENSARA
                         // The player's rows that recovery would take to zero or below are deleted
                         // before the subtraction, so no fatigue rows of type below 3 are left at zero or
                         // negative. Injuries (type 3) are never touched here.
-                        IDbCommand command88pp = new SqlCeCommand("DELETE FROM DYN_joueur_fatigue WHERE ((combien<=" + combienenlever + " AND type<3) OR combien<0) AND id_joueur=" + idj, connev);
-                        command88pp.ExecuteNonQuery();
-                        command88pp.Dispose();
-                        command88pp = null;
+                        IDbCommand commandsFatigue = new SqlCeCommand("DELETE FROM DYN_joueur_fatigue WHERE ((combien<=" + combienenlever + " AND type<3) OR combien<0) AND id_joueur=" + idj, connev);
+                        commandsFatigue.ExecuteNonQuery();
+                        commandsFatigue.Dispose();
+                        commandsFatigue = null;
 
 
-                        IDbCommand command88ppk = new SqlCeCommand("UPDATE DYN_joueur_fatigue SET combien=combien-" + combienenlever + " WHERE type<3 AND id_joueur=" + idj, connev);
-                        command88ppk.ExecuteNonQuery();
-                        command88ppk.Dispose();
+                        IDbCommand commandmodifFatigue = new SqlCeCommand("UPDATE DYN_joueur_fatigue SET combien=combien-" + combienenlever + " WHERE type<3 AND id_joueur=" + idj, connev);
+                        commandmodifFatigue.ExecuteNonQuery();
+                        commandmodifFatigue.Dispose();
                     }
                     catch (Exception en)
                     {
@@ -416,7 +415,7 @@ namespace FENSARA
                                         if (dtfin.CompareTo(frmSaisiesBoutons.aujourdhui) <= 0) //si le joueur a reçu ses soins
                                         {
                                             //mettre la durée sur la moitié 
-                                            int dureeblessure = Convert.ToInt32(System.Math.Round(Convert.ToDecimal(Convert.ToInt32(myBlessureReader["combien"]) / 2), 0));
+                                            int dureeblessure = Convert.ToInt32(myBlessureReader["combien"]) / 2;
                                             IDbCommand commandmodifBlessure = new SqlCeCommand("UPDATE DYN_joueur_fatigue SET combien=" + dureeblessure + " WHERE id=" + Convert.ToInt32(myBlessureReader["id"]), connev);
                                             commandmodifBlessure.ExecuteNonQuery();
                                             commandmodifBlessure.Dispose();
@@ -433,10 +432,10 @@ namespace FENSARA
                                                 string sender = frmSaisiesBoutons.RM.GetString("EMAIL_PREPARATEUR");
 
                                                 // The message type is 21 or 22, chosen at random.
-                                                int dureeavbonretour = 21 + hasard2.Next(0, 2);
+                                                int typemessage = 21 + hasard2.Next(0, 2);
                                                 string sujet = frmSaisiesBoutons.RM.GetString("SUJET_REPRISE");
                                                 
-                                                IDbCommand retourblessure = new SqlCeCommand("INSERT INTO DYN_messages (auteur, sujet,message,date,type,info_comple,info2,info3) VALUES(@auteur, @suj, '', '" + frmSaisiesBoutons.aujourdhui.ToString(System.Globalization.CultureInfo.InvariantCulture) + "'," + dureeavbonretour + "," + idj + ", 0,0)", connev);
+                                                IDbCommand retourblessure = new SqlCeCommand("INSERT INTO DYN_messages (auteur, sujet,message,date,type,info_comple,info2,info3) VALUES(@auteur, @suj, '', '" + frmSaisiesBoutons.aujourdhui.ToString(System.Globalization.CultureInfo.InvariantCulture) + "'," + typemessage + "," + idj + ", 0,0)", connev);
                                                 SqlCeParameter p1 = new SqlCeParameter("@auteur", System.Data.SqlDbType.NVarChar, 4000);
                                                 p1.Value = sender;
                                                 retourblessure.Parameters.Add(p1);
@@ -469,20 +468,20 @@ namespace FENSARA
                             // it since the first reading. Only the fatigue rows (type below 3) count:
                             // the player's own injury (type 3) is no fatigue to be injured by.
                             int fatigue2 = 0;
-                            IDbCommand command33rr = new SqlCeCommand("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE type<3 AND id_joueur=" + idj, connev);
-                            if (Convert.ToInt32(command33rr.ExecuteScalar()) > 0)
+                            IDbCommand commandnbfatigue2 = new SqlCeCommand("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE type<3 AND id_joueur=" + idj, connev);
+                            if (Convert.ToInt32(commandnbfatigue2.ExecuteScalar()) > 0)
                             {
 
-                                IDbCommand commandfatiguek = new SqlCeCommand("SELECT SUM(combien) FROM DYN_joueur_fatigue WHERE type<3 AND id_joueur=" + idj, connev);
-                                fatigue2 = Convert.ToInt32(commandfatiguek.ExecuteScalar());
-                                commandfatiguek.Dispose();
-                                commandfatiguek = null;
+                                IDbCommand commandfatigue2 = new SqlCeCommand("SELECT SUM(combien) FROM DYN_joueur_fatigue WHERE type<3 AND id_joueur=" + idj, connev);
+                                fatigue2 = Convert.ToInt32(commandfatigue2.ExecuteScalar());
+                                commandfatigue2.Dispose();
+                                commandfatigue2 = null;
 
                             }
 
 
 
-                            int[] blessure = calculBlessures(fatigue2, temperenceadv, nivprepa, freqblessure); //fatigue, forme, preparateur, frequence
+                            int[] blessure = calculBlessures(fatigue2, forme, nivprepa, freqblessure); //fatigue, forme, preparateur, frequence
                             if (blessure[1] > 0 && blessure[0] > 0)
                             {
 
@@ -510,17 +509,17 @@ namespace FENSARA
                                     string sender = frmSaisiesBoutons.RM.GetString("EMAIL_PREPARATEUR");
 
                                     string sujet = frmSaisiesBoutons.RM.GetString("SUJET_BLESSURE");
-                                    int messageright = 19; //message pour une blessure
+                                    int typemessage = 19; //message pour une blessure
                                     
-                                    IDbCommand commandeftouteblesure = new SqlCeCommand("INSERT INTO DYN_messages (auteur, sujet,message,date,type,info_comple,info2,info3) VALUES(@auteur, @suj, '', '" + frmSaisiesBoutons.aujourdhui.ToString(System.Globalization.CultureInfo.InvariantCulture) + "'," + messageright + "," + idj + ", " + blessure[0] + "," + blessure[1] + ")", connev);
+                                    IDbCommand commandmessageblessure = new SqlCeCommand("INSERT INTO DYN_messages (auteur, sujet,message,date,type,info_comple,info2,info3) VALUES(@auteur, @suj, '', '" + frmSaisiesBoutons.aujourdhui.ToString(System.Globalization.CultureInfo.InvariantCulture) + "'," + typemessage + "," + idj + ", " + blessure[0] + "," + blessure[1] + ")", connev);
                                     SqlCeParameter p1 = new SqlCeParameter("@auteur", System.Data.SqlDbType.NVarChar, 4000);
                                     p1.Value = sender;
-                                    commandeftouteblesure.Parameters.Add(p1);
+                                    commandmessageblessure.Parameters.Add(p1);
                                     SqlCeParameter p2 = new SqlCeParameter("@suj", System.Data.SqlDbType.NVarChar, 4000);
                                     p2.Value = sujet;
-                                    commandeftouteblesure.Parameters.Add(p2);
-                                    commandeftouteblesure.ExecuteNonQuery();
-                                    commandeftouteblesure.Dispose();
+                                    commandmessageblessure.Parameters.Add(p2);
+                                    commandmessageblessure.ExecuteNonQuery();
+                                    commandmessageblessure.Dispose();
 
 
                                 }//fin préparer message
@@ -590,110 +589,96 @@ namespace FENSARA
                 for (int ikj = 0; ikj < GrandeEquipe.Count; ikj++)
                 {
                     int idequipe = GrandeEquipe[ikj].id_equipe;
-                    long budgetacttm = GrandeEquipe[ikj].budget;
 
                     IDbCommand commanderecettesdepensesfait;
 
-                    long budgetacttmq = budgetacttm;
+                    long budgetactuel = GrandeEquipe[ikj].budget;
                     commanderecettesdepensesfait = new SqlCeCommand("SELECT * FROM DYN_banque WHERE id_equipe=" + idequipe + " AND mois=" + Dh.Month + " AND annee=" + Dh.Year + " ORDER BY prix ASC", conn);
 
                     //recherche dans la banque
-                    IDataReader myMyBanqueReaderr = commanderecettesdepensesfait.ExecuteReader();
+                    IDataReader myBanqueReader = commanderecettesdepensesfait.ExecuteReader();
                     int idbanque;
                     long prix;
-                    while (myMyBanqueReaderr.Read()) //parcours vente tableau
+                    while (myBanqueReader.Read()) //parcours vente tableau
                     {
-                        idbanque = Convert.ToInt32(myMyBanqueReaderr["id"]);
-                        prix = Convert.ToInt64(myMyBanqueReaderr["prix"]);
+                        idbanque = Convert.ToInt32(myBanqueReader["id"]);
+                        prix = Convert.ToInt64(myBanqueReader["prix"]);
 
                         // Only entries not yet marked done are added to the budget, and every
                         // entry read is then marked done, so a rerun for the same month adds
                         // nothing twice.
-                        if (Convert.ToInt32(myMyBanqueReaderr["fait"]) == 0)
+                        if (Convert.ToInt32(myBanqueReader["fait"]) == 0)
                         {
-                            budgetacttmq += prix;
+                            budgetactuel += prix;
                         }
 
                         IDbCommand commandefait = new SqlCeCommand("UPDATE DYN_banque SET fait=1 WHERE id=" + idbanque, conn);
                         commandefait.ExecuteNonQuery();
                         commandefait.Dispose();
                     }//fin while banque
-                    myMyBanqueReaderr.Dispose();
+                    myBanqueReader.Dispose();
 
                     //on recupere l'argent du centre de formation
                     IDbCommand calculcfargent = new SqlCeCommand("SELECT argent FROM DYN_centre_formation WHERE id_equipe=" + idequipe, conn);
                     long valeurcrt = Convert.ToInt64(calculcfargent.ExecuteScalar());
-                    double calculcf = System.Math.Round(Convert.ToDouble(valeurcrt / 12), 0);
-
-                    long calculcfneg = -(Convert.ToInt64(calculcf));
-                    budgetacttmq += calculcfneg;
-                    long salt;
-                    long saltneg;
+                    budgetactuel -= valeurcrt / 12;
 
                     // Salaries are only charged when the team has players.
                     if (GrandeEquipe[ikj].Listej.Count > 0)
                     {
-                        salt = memoire_service.RechercherSalaireParEquipe(idequipe);
-                        saltneg = 0 - salt;
-                        budgetacttmq += saltneg;
+                        budgetactuel -= memoire_service.RechercherSalaireParEquipe(idequipe);
                     }
 
                     //on prend le budget
-                    int prno;
+                    int saison;
                     // Seasons start in July: Dh in March 2013 reads the 2012 budget, and Dh in
                     // September 2013 reads the 2013 budget.
                     if (Dh.Month >= 7)
                     {
-                        prno = Dh.Year;
+                        saison = Dh.Year;
                     }
                     else
                     {
-                        prno = Dh.Year - 1;
+                        saison = Dh.Year - 1;
                     }
-                    IDbCommand commandelesadg = new SqlCeCommand("SELECT * FROM DYN_budget WHERE saison=" + prno + " AND id_equipe=" + idequipe, conn);
-                    IDataReader myaqdhgReaderr = commandelesadg.ExecuteReader();
+                    IDbCommand commandebudget = new SqlCeCommand("SELECT * FROM DYN_budget WHERE saison=" + saison + " AND id_equipe=" + idequipe, conn);
+                    IDataReader myBudgetReader = commandebudget.ExecuteReader();
                     long totalrevenu = 0;
-                    while (myaqdhgReaderr.Read())
+                    while (myBudgetReader.Read())
                     {
                         // If several budget rows match, the last one read wins. With none, revenue
                         // stays 0 and the staff costs below are 0.
-                        totalrevenu = Convert.ToInt64(myaqdhgReaderr["sponsoring"]) + Convert.ToInt64(myaqdhgReaderr["sponsoring_collectivite"]) + Convert.ToInt64(myaqdhgReaderr["subventions"]) + Convert.ToInt64(myaqdhgReaderr["droits_tv"]);
+                        totalrevenu = Convert.ToInt64(myBudgetReader["sponsoring"]) + Convert.ToInt64(myBudgetReader["sponsoring_collectivite"]) + Convert.ToInt64(myBudgetReader["subventions"]) + Convert.ToInt64(myBudgetReader["droits_tv"]);
                     }
-                    myaqdhgReaderr.Dispose();
+                    myBudgetReader.Dispose();
 
 
                     //enlever l'argent du staff
                     double cama = 0.05 * totalrevenu;
-                    cama = (double)(cama / 12);
+                    cama = cama / 12;
                     cama = System.Math.Round(cama, 0);
-                    long cal = Convert.ToInt32(cama);
-                    long callneg = -cal;
-                    budgetacttmq += callneg;
+                    budgetactuel -= Convert.ToInt32(cama);
 
 
 
                     double camb = 0.17 * totalrevenu;
-                    camb = (double)(camb / 12);
+                    camb = camb / 12;
                     camb = System.Math.Round(camb, 0);
-                    long calb = Convert.ToInt32(camb);
-                    long callnegb = -calb;
-                    budgetacttmq += callnegb;
+                    budgetactuel -= Convert.ToInt32(camb);
 
 
 
 
                     double camc = 0.39 * totalrevenu;
-                    camc = (double)(camc / 12);
+                    camc = camc / 12;
                     camc = System.Math.Round(camc, 0);
-                    long calc = Convert.ToInt32(camc);
-                    long callnegc = -calc;
-                    budgetacttmq += callnegc;
+                    budgetactuel -= Convert.ToInt32(camc);
 
 
 
                     //on enlève les frais de la cdl
-                    IDbCommand command65gh = new SqlCeCommand("SELECT COUNT(*) FROM DYN_qualifie_coupe_europe WHERE id_equipe=" + idequipe, conn);
-                    int nbfoiscdl = Convert.ToInt32(command65gh.ExecuteScalar());
+                    IDbCommand commandecdl = new SqlCeCommand("SELECT COUNT(*) FROM DYN_qualifie_coupe_europe WHERE id_equipe=" + idequipe, conn);
+                    int nbfoiscdl = Convert.ToInt32(commandecdl.ExecuteScalar());
                     int sommecdl = 100000;
                     // A team listed exactly once for the European cup pays 200,000 a year. Every
                     // other count, 0 included, pays 100,000. Either way a twelfth is charged each
@@ -702,30 +687,26 @@ namespace FENSARA
                     {
                         sommecdl = 200000;
                     }
-                    double arggh = (int)(sommecdl / 12);
-                    arggh = System.Math.Round(arggh, 0);
-                    long calculcdl = Convert.ToInt64(arggh);
-                    long calculcdlnegg = -calculcdl;
-                    budgetacttmq += calculcdlnegg;
+                    budgetactuel -= sommecdl / 12;
 
 
 
 
 
                     //mise à jour du budget de l'équipe
-                    IDbCommand inseretupdatebudget = new SqlCeCommand("UPDATE DYN_equipe SET budget=" + budgetacttmq + " WHERE id_equipe=" + idequipe, conn);
+                    IDbCommand inseretupdatebudget = new SqlCeCommand("UPDATE DYN_equipe SET budget=" + budgetactuel + " WHERE id_equipe=" + idequipe, conn);
                     inseretupdatebudget.ExecuteNonQuery();
                     inseretupdatebudget.Dispose();
-                    memoire_service.MiseAJourBudgetEquipe(idequipe, budgetacttmq);
+                    memoire_service.MiseAJourBudgetEquipe(idequipe, budgetactuel);
 
 
 
                     //insérer nouveau comtpe du mois
-                    DateTime asd = Dh;
+                    DateTime moiscompte = Dh;
                     // The month's balance is filed under the month following Dh, which is the
                     // month the routine was called for.
-                    asd = asd.AddMonths(1);
-                    IDbCommand requeteinsertbql = new SqlCeCommand("INSERT INTO DYN_budget_mois (id_equipe, budget, mois, annee) VALUES(" + idequipe + ", " + budgetacttmq + ", " + asd.Month + ", " + asd.Year + ")", conn);
+                    moiscompte = moiscompte.AddMonths(1);
+                    IDbCommand requeteinsertbql = new SqlCeCommand("INSERT INTO DYN_budget_mois (id_equipe, budget, mois, annee) VALUES(" + idequipe + ", " + budgetactuel + ", " + moiscompte.Month + ", " + moiscompte.Year + ")", conn);
                     requeteinsertbql.ExecuteNonQuery();
                     requeteinsertbql.Dispose();
 

@@ -6,7 +6,7 @@ using System.Threading;
 using FENSARA;
 using Xunit;
 
-// The AI matches (issue D): the engine, the path SimulerMatch takes, the standings, the injury table, the two threads.
+// The AI matches (those simulated to their end without being shown): the engine, the path SimulerMatch takes, the standings, the injury table, the two threads.
 public class SimulationTests : TestBase
 {
     readonly SqlCeConnection conn;

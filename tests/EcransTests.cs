@@ -57,7 +57,7 @@ public class EcransTests : JeuTestBase
         info_ligue n = Trouver<info_ligue>();
         Assert.Equal(new[] { 2, 1 }, n.auteur_sujet.Rows.Cast<DataGridViewRow>().Select(r => (int)r.Tag));
         Cliquer(n.auteur_sujet, "OnCellClick", new DataGridViewCellEventArgs(0, 1));
-        Assert.Equal(frmSaisiesBoutons.Sujete[8], n.label_sujet.Text);
+        Assert.Equal(frmSaisiesBoutons.SujetsInfos[8], n.label_sujet.Text);
         Assert.Equal((string)n.auteur_sujet.Rows[1].Cells[0].Value, n.linkLabel_message.Text);
 
         // Injuries (types 8 and 9) unticked: only the rumour is left.

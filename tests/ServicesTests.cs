@@ -155,7 +155,7 @@ public class ServicesTests : TestBase
         for (int heure = 1; heure <= 3; heure++)
             new SqlCeCommand("INSERT INTO DYN_equipe_train (equipe_id, type, heure, quand_jour, quand_mois, quand_annee, autre, autre2) VALUES (1, 0, " + heure + ", 6, 9, 2010, 0, 2)", c).ExecuteNonQuery();
         DateTime jour = new DateTime(2010, 9, 6);
-        entrainement_service.grosse_fonction(jour, 0, jour, c);
+        entrainement_service.Entrainement_collectif(jour, 0, jour, c);
         Assert.True(Entier("SELECT SUM(attribut_vitesse) FROM DYN_joueur WHERE team_id=1") > 10);
         Assert.Equal(30, Entier("SELECT COUNT(*) FROM DYN_joueur_fatigue WHERE type=1"));
     }

@@ -22,7 +22,7 @@ namespace FENSARA
         public int voiture;
         public int logement;
         public int statut;
-        public int reponsabilite;
+        public int responsabilite;
         public int promesse;
         public int accepte;
         public int emission_jour;
@@ -42,7 +42,7 @@ namespace FENSARA
         /// Stores all terms, then scores them at once, so connev must be open and the player and
         /// team rows must exist before the call.
         /// </summary>
-        public void Create(System.Data.SqlServerCe.SqlCeConnection connev, int id_joueur, int id_equipe, int duree, int debut_jour, int debut_mois, int debut_annee, int fin_jour, int fin_mois, int fin_annee, int salaire, int voiture, int logement, int statut, int reponsabilite, int promesse, int accepte, int emission_jour, int emission_mois, int emission_annee, int prime, int victoire_championnat, int victoire_coupe, long clause_liberatoire, int liberation_europe, int liberation_relegation, int augmentation_annuelle)
+        public void Create(System.Data.SqlServerCe.SqlCeConnection connev, int id_joueur, int id_equipe, int duree, int debut_jour, int debut_mois, int debut_annee, int fin_jour, int fin_mois, int fin_annee, int salaire, int voiture, int logement, int statut, int responsabilite, int promesse, int accepte, int emission_jour, int emission_mois, int emission_annee, int prime, int victoire_championnat, int victoire_coupe, long clause_liberatoire, int liberation_europe, int liberation_relegation, int augmentation_annuelle)
         {
             this.connev = connev;
             this.promesse = promesse;
@@ -59,7 +59,7 @@ namespace FENSARA
             this.voiture = voiture;
             this.logement = logement;
             this.statut = statut;
-            this.reponsabilite = reponsabilite;
+            this.responsabilite = responsabilite;
             this.accepte = accepte;
             this.emission_jour = emission_jour;
             this.emission_mois = emission_mois;

@@ -201,9 +201,9 @@ namespace FENSARA
                 voiture = contrat.voiture;
                 logement = contrat.logement;
                 statut = contrat.statut;
-                // The source member is spelled reponsabilite and the Europe release flag is named
-                // liberation_europe there; the mapping has to follow those names exactly.
-                responsabilite = contrat.reponsabilite;
+                // The Europe release flag is named liberation_europe there; the mapping has to
+                // follow that name exactly.
+                responsabilite = contrat.responsabilite;
                 promesse = contrat.promesse;
                 accepte = contrat.accepte;
                 emission_jour = contrat.emission_jour;

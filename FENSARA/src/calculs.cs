@@ -24,7 +24,7 @@ namespace FENSARA
 		/// an average of 12, doubled every 3 points, then weighted by height, the positions he can
 		/// hold, his strongest field, motivation, potential and how often he gets injured.
 		/// </summary>
-		public static double Calculint(double moyenne, int taille, int meneur, int arriere, int ailier, int interieur, int pivot,
+		public static double CalculValeur(double moyenne, int taille, int meneur, int arriere, int ailier, int interieur, int pivot,
 			int trois_points, int deux_points, int lancer_franc, int dribble, int passe, int penetration,
 			int tir_interieur, int creation_shoot, int defense_int, int defense_ext, int interception, int rebond_off,
 			int rebond_def, int contre, int vitesse, int endurance, int detente, int puissance,

@@ -24,7 +24,7 @@ namespace FENSARA
         static Random hasard = new Random((int)DateTime.Now.Ticks);
 
         //L'entraînement collectif du jour; le dimanche, les équipes de l'ordinateur (qui n'ont pas de plan) font leur séance de la semaine
-        public static void grosse_fonction(DateTime jour, int dimanche, DateTime date, SqlCeConnection connev)
+        public static void Entrainement_collectif(DateTime jour, int dimanche, DateTime date, SqlCeConnection connev)
         {
             try
             {

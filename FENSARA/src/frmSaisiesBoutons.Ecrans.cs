@@ -13,9 +13,9 @@ namespace FENSARA
 	public partial class frmSaisiesBoutons : System.Windows.Forms.Form
 	{
 		/// <summary>News filter of info_ligue, one per news type: 1 = shown.</summary>
-		public static int[] Arraye = new int[] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
+		public static int[] FiltreInfos = new int[] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
 		/// <summary>Subject of each news type.</summary>
-		public static string[] Sujete = new string[10];
+		public static string[] SujetsInfos = new string[10];
 		/// <summary>Team clicked in a screen.</summary>
 		public static int Equipei;
 		/// <summary>Match clicked in a screen, to show its statistics.</summary>
@@ -26,8 +26,8 @@ namespace FENSARA
 
 		static frmSaisiesBoutons()
 		{
-			for (int i = 0; i < Sujete.Length; i++)
-				Sujete[i] = RM.GetString("INFO_LIGUE_SUJET_" + i);
+			for (int i = 0; i < SujetsInfos.Length; i++)
+				SujetsInfos[i] = RM.GetString("INFO_LIGUE_SUJET_" + i);
 		}
 
 		private void afficher_calendrier(object sender, EventArgs e)
@@ -108,7 +108,7 @@ namespace FENSARA
 				IDataReader reader = cmd.ExecuteReader();
 				if (reader.Read())
 				{
-					show_info_ligue.label_sujet.Text = Sujete[Convert.ToInt32(reader["type"])];
+					show_info_ligue.label_sujet.Text = SujetsInfos[Convert.ToInt32(reader["type"])];
 					show_info_ligue.label_le.Text = Convert.ToDateTime(reader["date"]).ToShortDateString();
 					show_info_ligue.linkLabel_message.Text = Convert.ToString(ligne.Cells[0].Value);
 				}

@@ -149,7 +149,7 @@ namespace FENSARA
                   // Team training is skipped for all of June and July.
                   if (aujourdhui.Month != 6 && aujourdhui.Month != 7)
                   {
-                     entrainement_service.grosse_fonction(DateActuelSimuJour, i2, dateSimuleeFindeEntrai, myConnection);
+                     entrainement_service.Entrainement_collectif(DateActuelSimuJour, i2, dateSimuleeFindeEntrai, myConnection);
                   }
                   Application.DoEvents();
                   try

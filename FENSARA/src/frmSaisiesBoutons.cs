@@ -296,9 +296,9 @@ namespace FENSARA {
 							agejoueur--;
 						SqlCeParameter param=new SqlCeParameter("@moy",SqlDbType.Float);
 						param.Value=moyennejoueur;
-						// The value is 13 times the Calculint result cast to int. The cast
+						// The value is 13 times the CalculValeur result cast to int. The cast
 						// truncates any fraction before the multiplication.
-						int val=13*(int)calculs.Calculint(moyennejoueur,Convert.ToInt32(drBisTest["taille"]), (int)drBisTest["aptitude_meneur"], (int)drBisTest["aptitude_arriere"],
+						int val=13*(int)calculs.CalculValeur(moyennejoueur,Convert.ToInt32(drBisTest["taille"]), (int)drBisTest["aptitude_meneur"], (int)drBisTest["aptitude_arriere"],
 							(int)drBisTest["aptitude_ailier"], (int)drBisTest["aptitude_interieur"],(int)drBisTest["aptitude_pivot"],
 							(int)drBisTest["attribut_3_points"], (int)drBisTest["attribut_2_ponts"], (int)drBisTest["attribut_lancer_franc"],
 							(int)drBisTest["attribut_dribble"], (int)drBisTest["attribut_passe"], (int)drBisTest["attribut_penetration"],

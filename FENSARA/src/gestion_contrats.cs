@@ -235,7 +235,7 @@ namespace FENSARA
             commandeoffre.Parameters.AddWithValue("@voiture", c.voiture);
             commandeoffre.Parameters.AddWithValue("@logement", c.logement);
             commandeoffre.Parameters.AddWithValue("@statut", c.statut);
-            commandeoffre.Parameters.AddWithValue("@responsabilite", c.reponsabilite);
+            commandeoffre.Parameters.AddWithValue("@responsabilite", c.responsabilite);
             commandeoffre.Parameters.AddWithValue("@promesse", c.promesse);
             commandeoffre.Parameters.AddWithValue("@ej", c.emission_jour);
             commandeoffre.Parameters.AddWithValue("@em", c.emission_mois);
@@ -478,7 +478,7 @@ namespace FENSARA
                     }
                     moyenne = Math.Round(moyenne / 26d, 2);
                     // Sa valeur comme au début d'une carrière (frmSaisiesBoutons.cs)
-                    int val = 13 * (int)calculs.Calculint(moyenne, Convert.ToInt32(dr["taille"]), (int)dr["aptitude_meneur"], (int)dr["aptitude_arriere"],
+                    int val = 13 * (int)calculs.CalculValeur(moyenne, Convert.ToInt32(dr["taille"]), (int)dr["aptitude_meneur"], (int)dr["aptitude_arriere"],
                         (int)dr["aptitude_ailier"], (int)dr["aptitude_interieur"], (int)dr["aptitude_pivot"],
                         (int)dr["attribut_3_points"], (int)dr["attribut_2_ponts"], (int)dr["attribut_lancer_franc"],
                         (int)dr["attribut_dribble"], (int)dr["attribut_passe"], (int)dr["attribut_penetration"],

@@ -402,7 +402,7 @@ namespace FENSARA
                     Int32 vv = 0;
                     while (reader.Read())
                     {
-                        if (frmSaisiesBoutons.Arraye[Convert.ToInt32(reader["type"])] == 1)
+                        if (frmSaisiesBoutons.FiltreInfos[Convert.ToInt32(reader["type"])] == 1)
                         {
                             auteur_sujet.Rows.Add();
                             auteur_sujet.Rows[vv].Cells[1].Value = new Bitmap("images/pays/" + reader["abreviation"].ToString() + ".png");
@@ -413,7 +413,7 @@ namespace FENSARA
                          
 
                             SqlCeCommand com = new SqlCeCommand("", con);
-                            auteur_sujet.Rows[vv].Cells[0].Value = frmSaisiesBoutons.Sujete[Convert.ToInt32(reader["type"])];
+                            auteur_sujet.Rows[vv].Cells[0].Value = frmSaisiesBoutons.SujetsInfos[Convert.ToInt32(reader["type"])];
                             switch (Convert.ToInt32(reader["type"]))
                             {
                                 case 1:
@@ -532,11 +532,11 @@ namespace FENSARA
         {
             if (checkBox1.Checked)
             {
-                frmSaisiesBoutons.Arraye[6] = 1;  
+                frmSaisiesBoutons.FiltreInfos[6] = 1;  
             }
             else
             {
-                 frmSaisiesBoutons.Arraye[6] = 0;  
+                 frmSaisiesBoutons.FiltreInfos[6] = 0;  
             }
             RemplirListView(ligue_id,Team);
         }
@@ -545,16 +545,16 @@ namespace FENSARA
         {
             if (checkBox2.Checked)
             {
-                frmSaisiesBoutons.Arraye[1] = 1;
-                frmSaisiesBoutons.Arraye[2] = 1;
-                frmSaisiesBoutons.Arraye[3] = 1;
+                frmSaisiesBoutons.FiltreInfos[1] = 1;
+                frmSaisiesBoutons.FiltreInfos[2] = 1;
+                frmSaisiesBoutons.FiltreInfos[3] = 1;
 
             }
             else
             {
-                 frmSaisiesBoutons.Arraye[1] = 0;
-                frmSaisiesBoutons.Arraye[2] = 0;
-                 frmSaisiesBoutons.Arraye[3] = 0;
+                 frmSaisiesBoutons.FiltreInfos[1] = 0;
+                frmSaisiesBoutons.FiltreInfos[2] = 0;
+                 frmSaisiesBoutons.FiltreInfos[3] = 0;
             }
             RemplirListView(ligue_id,Team);
         }
@@ -563,15 +563,15 @@ namespace FENSARA
         {
             if (checkBox3.Checked)
             {
-                frmSaisiesBoutons.Arraye[4] = 1;
-                frmSaisiesBoutons.Arraye[5] = 1;
-                frmSaisiesBoutons.Arraye[7] = 1;
+                frmSaisiesBoutons.FiltreInfos[4] = 1;
+                frmSaisiesBoutons.FiltreInfos[5] = 1;
+                frmSaisiesBoutons.FiltreInfos[7] = 1;
             }
             else
             {
-                frmSaisiesBoutons.Arraye[4] = 0;
-                frmSaisiesBoutons.Arraye[5] = 0;
-                frmSaisiesBoutons.Arraye[7] = 0;
+                frmSaisiesBoutons.FiltreInfos[4] = 0;
+                frmSaisiesBoutons.FiltreInfos[5] = 0;
+                frmSaisiesBoutons.FiltreInfos[7] = 0;
             }
             RemplirListView(ligue_id,Team);
         }
@@ -580,13 +580,13 @@ namespace FENSARA
         {
             if (checkBox4.Checked)
             {
-                frmSaisiesBoutons.Arraye[8] = 1;
-                frmSaisiesBoutons.Arraye[9] = 1;
+                frmSaisiesBoutons.FiltreInfos[8] = 1;
+                frmSaisiesBoutons.FiltreInfos[9] = 1;
             }
             else
             {
-                frmSaisiesBoutons.Arraye[8] = 0;
-                frmSaisiesBoutons.Arraye[9] = 0;    
+                frmSaisiesBoutons.FiltreInfos[8] = 0;
+                frmSaisiesBoutons.FiltreInfos[9] = 0;    
             }
             RemplirListView(ligue_id,Team);
         }

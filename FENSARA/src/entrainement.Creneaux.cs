@@ -35,13 +35,13 @@ namespace FENSARA
 
            
 
-            // Every query below filters on fins through its Day, Month and Year parts, each
-            // compared to its own integer column. Changing how fins is computed changes which rows
+            // Every query below filters on jour through its Day, Month and Year parts, each
+            // compared to its own integer column. Changing how jour is computed changes which rows
             // all seven slots read.
-            DateTime fins = frmSaisiesBoutons.aujourdhui.AddDays(i + Retard);
+            DateTime jour = frmSaisiesBoutons.aujourdhui.AddDays(i + Retard);
             // JourAffiche is assigned before any database work, so it already holds the new day even if
             // a query below throws.
-            JourAffiche = fins;
+            JourAffiche = jour;
 
             // txtloc1 is indexed by each row's type column: 0 PHYSIQUE, 1 SYSTEME, 2 JEU, 3 INDIV.
             // The order must match the stored values. A type outside 0 to 3 throws
@@ -74,10 +74,10 @@ namespace FENSARA
                     // The count decides between the rest marker and the session rows. A slot with
                     // no row for this team, heure and day is shown as rest. The filter is built
                     // from plain integers, for example "heure=1 AND equipe_id=4 AND
-                    // quand_jour=..." with the day, month and year taken from fins.
+                    // quand_jour=..." with the day, month and year taken from jour.
                     System.Data.IDbCommand dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=1 AND equipe_id="
                                          + frmSaisiesBoutons.equipe_id  +
-                                       " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
+                                       " AND quand_jour=" + jour.Day + " AND quand_mois=" + jour.Month + " AND quand_annee=" + jour.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
 
@@ -142,7 +142,7 @@ namespace FENSARA
                     // branch.
                     dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT * FROM DYN_equipe_train WHERE heure=1 AND equipe_id=" 
                                     + frmSaisiesBoutons.equipe_id  +
-                                    " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
+                                    " AND quand_jour=" + jour.Day + " AND quand_mois=" + jour.Month + " AND quand_annee=" + jour.Year, cnn);
                     System.Data.IDataReader dr1 = dbcmde.ExecuteReader();
 
                     // Each row is drawn at fixed positions: header at y 0, kind at y 30, focus at
@@ -329,7 +329,7 @@ namespace FENSARA
                     // This is the same count as for heure 1, now for heure 2 and panel2.
                     System.Data.IDbCommand dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=2 AND equipe_id="
                                       + frmSaisiesBoutons.equipe_id  +
-                                    " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
+                                    " AND quand_jour=" + jour.Day + " AND quand_mois=" + jour.Month + " AND quand_annee=" + jour.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
                     calculs.ViderConteneur(panel2);
@@ -377,7 +377,7 @@ namespace FENSARA
 
                         dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT * FROM DYN_equipe_train WHERE heure=2 AND equipe_id="
                                          + frmSaisiesBoutons.equipe_id  +
-                                       " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
+                                       " AND quand_jour=" + jour.Day + " AND quand_mois=" + jour.Month + " AND quand_annee=" + jour.Year, cnn);
                         System.Data.IDataReader dr1 = dbcmde.ExecuteReader();
 
                         while (dr1.Read())
@@ -533,7 +533,7 @@ namespace FENSARA
                     // in the clock hours.
                     System.Data.IDbCommand dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=3 AND equipe_id="
                                       + frmSaisiesBoutons.equipe_id  +
-                                    " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
+                                    " AND quand_jour=" + jour.Day + " AND quand_mois=" + jour.Month + " AND quand_annee=" + jour.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
                     calculs.ViderConteneur(panel3);
@@ -581,7 +581,7 @@ namespace FENSARA
 
                         dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT * FROM DYN_equipe_train WHERE heure=3 AND equipe_id="
                                        + frmSaisiesBoutons.equipe_id  +
-                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
+                                     " AND quand_jour=" + jour.Day + " AND quand_mois=" + jour.Month + " AND quand_annee=" + jour.Year, cnn);
                         System.Data.IDataReader dr1 = dbcmde.ExecuteReader();
 
                         while (dr1.Read())
@@ -727,7 +727,7 @@ namespace FENSARA
                     // above.
                     System.Data.IDbCommand dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=4 AND equipe_id="
                                       + frmSaisiesBoutons.equipe_id  +
-                                    " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
+                                    " AND quand_jour=" + jour.Day + " AND quand_mois=" + jour.Month + " AND quand_annee=" + jour.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
                     calculs.ViderConteneur(panel4);
@@ -775,7 +775,7 @@ namespace FENSARA
 
                         dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT * FROM DYN_equipe_train WHERE heure=4 AND equipe_id="
                                        + frmSaisiesBoutons.equipe_id  +
-                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
+                                     " AND quand_jour=" + jour.Day + " AND quand_mois=" + jour.Month + " AND quand_annee=" + jour.Year, cnn);
                         System.Data.IDataReader dr1 = dbcmde.ExecuteReader();
 
                         while (dr1.Read())
@@ -922,7 +922,7 @@ namespace FENSARA
                     // above.
                     System.Data.IDbCommand dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=5 AND equipe_id="
                                       + frmSaisiesBoutons.equipe_id  +
-                                    " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
+                                    " AND quand_jour=" + jour.Day + " AND quand_mois=" + jour.Month + " AND quand_annee=" + jour.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
                     calculs.ViderConteneur(panel5);
@@ -970,7 +970,7 @@ namespace FENSARA
 
                         dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT * FROM DYN_equipe_train WHERE heure=5 AND equipe_id="
                                        + frmSaisiesBoutons.equipe_id  +
-                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
+                                     " AND quand_jour=" + jour.Day + " AND quand_mois=" + jour.Month + " AND quand_annee=" + jour.Year, cnn);
                         System.Data.IDataReader dr1 = dbcmde.ExecuteReader();
 
                         while (dr1.Read())
@@ -1115,7 +1115,7 @@ namespace FENSARA
                     // the first matching row.
                     System.Data.IDbCommand dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=6 AND equipe_id="
                                       + frmSaisiesBoutons.equipe_id  +
-                                    " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
+                                    " AND quand_jour=" + jour.Day + " AND quand_mois=" + jour.Month + " AND quand_annee=" + jour.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
                     calculs.ViderConteneur(panel6);
@@ -1163,7 +1163,7 @@ namespace FENSARA
 
                         dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT * FROM DYN_equipe_train WHERE heure=6 AND equipe_id="
                                        + frmSaisiesBoutons.equipe_id  +
-                                     " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
+                                     " AND quand_jour=" + jour.Day + " AND quand_mois=" + jour.Month + " AND quand_annee=" + jour.Year, cnn);
                         System.Data.IDataReader dr1 = dbcmde.ExecuteReader();
 
                         // The loop body runs at most once because of the break at its end. A
@@ -1315,7 +1315,7 @@ namespace FENSARA
                     // This block handles heure 7 in panel7, the last slot of the day.
                     System.Data.IDbCommand dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=7 AND equipe_id="
                                       + frmSaisiesBoutons.equipe_id  +
-                                    " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
+                                    " AND quand_jour=" + jour.Day + " AND quand_mois=" + jour.Month + " AND quand_annee=" + jour.Year, cnn);
                     Int32 valret = Convert.ToInt32(dbcmde.ExecuteScalar());
 
                     calculs.ViderConteneur(panel7);
@@ -1362,7 +1362,7 @@ namespace FENSARA
 
 
                         // This uses the same filter as the heure 7 count, written on one line.
-                        dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT * FROM DYN_equipe_train WHERE heure=7 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + fins.Day + " AND quand_mois=" + fins.Month + " AND quand_annee=" + fins.Year, cnn);
+                        dbcmde = new System.Data.SqlServerCe.SqlCeCommand("SELECT * FROM DYN_equipe_train WHERE heure=7 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + jour.Day + " AND quand_mois=" + jour.Month + " AND quand_annee=" + jour.Year, cnn);
                         System.Data.IDataReader dr1 = dbcmde.ExecuteReader();
 
                         while (dr1.Read())

@@ -74,19 +74,19 @@ namespace FENSARA
                 // calculs.ViderConteneur removes (and disposes) the previous day's controls so the new day's
                 // controls do not stack on top of them.
                 calculs.ViderConteneur(panel1);
-                Label labelbool = new Label();
+                Label labelheure = new Label();
                 // The hour header is rebuilt on every call because calculs.ViderConteneur removes it with the
                 // rest of the panel's controls.
-                labelbool.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                labelheure.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
-                labelbool.AutoSize = true;
-                labelbool.Location = new System.Drawing.Point(3, 0);
-                labelbool.Name = "label5";
-                labelbool.Size = new System.Drawing.Size(56, 13);
-                labelbool.TabIndex = 4;
-                labelbool.Text = "10H - 11H";
-                labelbool.TextAlign = ContentAlignment.MiddleCenter;
-                panel1.Controls.Add(labelbool);
+                labelheure.AutoSize = true;
+                labelheure.Location = new System.Drawing.Point(3, 0);
+                labelheure.Name = "label5";
+                labelheure.Size = new System.Drawing.Size(56, 13);
+                labelheure.TabIndex = 4;
+                labelheure.Text = "10H - 11H";
+                labelheure.TextAlign = ContentAlignment.MiddleCenter;
+                panel1.Controls.Add(labelheure);
 
                 // Rest slot: shows the rest text and wires clicks on it to panel1_Click so the
                 // slot can still be opened.
@@ -185,17 +185,17 @@ namespace FENSARA
                 IDbCommand cmd5 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=2 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                 int existe1 = Convert.ToInt32(cmd5.ExecuteScalar());
                 calculs.ViderConteneur(panel2);
-                Label labelbool1 = new Label();
-                labelbool1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                Label labelheure1 = new Label();
+                labelheure1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
-                labelbool1.AutoSize = true;
-                labelbool1.Location = new System.Drawing.Point(3, 0);
-                labelbool1.Name = "label5";
-                labelbool1.Size = new System.Drawing.Size(56, 13);
-                labelbool1.TabIndex = 4;
-                labelbool1.Text = "11H - 12H";
-                labelbool1.TextAlign = ContentAlignment.MiddleCenter;
-                panel2.Controls.Add(labelbool1);
+                labelheure1.AutoSize = true;
+                labelheure1.Location = new System.Drawing.Point(3, 0);
+                labelheure1.Name = "label5";
+                labelheure1.Size = new System.Drawing.Size(56, 13);
+                labelheure1.TabIndex = 4;
+                labelheure1.Text = "11H - 12H";
+                labelheure1.TextAlign = ContentAlignment.MiddleCenter;
+                panel2.Controls.Add(labelheure1);
 
                 // A count of zero shows rest; clicks go to panel2_Click.
                 if (existe1 == 0)
@@ -275,17 +275,17 @@ namespace FENSARA
                 IDbCommand cmd10 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=3 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                 int existe10 = Convert.ToInt32(cmd10.ExecuteScalar());
                 calculs.ViderConteneur(panel3);
-                Label labelbool10 = new Label();
-                labelbool10.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                Label labelheure10 = new Label();
+                labelheure10.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
-                labelbool10.AutoSize = true;
-                labelbool10.Location = new System.Drawing.Point(3, 0);
-                labelbool10.Name = "label5";
-                labelbool10.Size = new System.Drawing.Size(56, 13);
-                labelbool10.TabIndex = 4;
-                labelbool10.Text = "14H - 15H";
-                labelbool10.TextAlign = ContentAlignment.MiddleCenter;
-                panel3.Controls.Add(labelbool10);
+                labelheure10.AutoSize = true;
+                labelheure10.Location = new System.Drawing.Point(3, 0);
+                labelheure10.Name = "label5";
+                labelheure10.Size = new System.Drawing.Size(56, 13);
+                labelheure10.TabIndex = 4;
+                labelheure10.Text = "14H - 15H";
+                labelheure10.TextAlign = ContentAlignment.MiddleCenter;
+                panel3.Controls.Add(labelheure10);
 
                 // A count of zero shows rest; clicks go to panel3_Click.
                 if (existe10 == 0)
@@ -359,17 +359,17 @@ namespace FENSARA
                 IDbCommand cmd15 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=4 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                 int existe15 = Convert.ToInt32(cmd15.ExecuteScalar());
                 calculs.ViderConteneur(panel4);
-                Label labelbool15 = new Label();
-                labelbool15.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                Label labelheure15 = new Label();
+                labelheure15.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
-                labelbool15.AutoSize = true;
-                labelbool15.Location = new System.Drawing.Point(3, 0);
-                labelbool15.Name = "label5";
-                labelbool15.Size = new System.Drawing.Size(56, 13);
-                labelbool15.TabIndex = 4;
-                labelbool15.Text = "15H - 16H";
-                labelbool15.TextAlign = ContentAlignment.MiddleCenter;
-                panel4.Controls.Add(labelbool15);
+                labelheure15.AutoSize = true;
+                labelheure15.Location = new System.Drawing.Point(3, 0);
+                labelheure15.Name = "label5";
+                labelheure15.Size = new System.Drawing.Size(56, 13);
+                labelheure15.TabIndex = 4;
+                labelheure15.Text = "15H - 16H";
+                labelheure15.TextAlign = ContentAlignment.MiddleCenter;
+                panel4.Controls.Add(labelheure15);
                 // A count of zero shows rest; clicks go to panel4_Click.
                 if (existe15 == 0)
                 {
@@ -442,17 +442,17 @@ namespace FENSARA
                 IDbCommand cmd20 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=5 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                 int existe20 = Convert.ToInt32(cmd20.ExecuteScalar());
                 calculs.ViderConteneur(panel5);
-                Label labelbool20 = new Label();
-                labelbool20.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                Label labelheure20 = new Label();
+                labelheure20.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                             | System.Windows.Forms.AnchorStyles.Right)));
-                labelbool20.AutoSize = true;
-                labelbool20.Location = new System.Drawing.Point(3, 0);
-                labelbool20.Name = "label5";
-                labelbool20.Size = new System.Drawing.Size(56, 13);
-                labelbool20.TabIndex = 4;
-                labelbool20.Text = "16H - 17H";
-                labelbool20.TextAlign = ContentAlignment.MiddleCenter;
-                panel5.Controls.Add(labelbool20);
+                labelheure20.AutoSize = true;
+                labelheure20.Location = new System.Drawing.Point(3, 0);
+                labelheure20.Name = "label5";
+                labelheure20.Size = new System.Drawing.Size(56, 13);
+                labelheure20.TabIndex = 4;
+                labelheure20.Text = "16H - 17H";
+                labelheure20.TextAlign = ContentAlignment.MiddleCenter;
+                panel5.Controls.Add(labelheure20);
 
                 // A count of zero shows rest; clicks go to panel5_Click.
                 if (existe20 == 0)
@@ -531,17 +531,17 @@ namespace FENSARA
                     IDbCommand cmd30 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=6 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                     int existe30 = Convert.ToInt32(cmd30.ExecuteScalar());
                     calculs.ViderConteneur(panel6);
-                    Label labelbool30 = new Label();
-                    labelbool30.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                    Label labelheure30 = new Label();
+                    labelheure30.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                                 | System.Windows.Forms.AnchorStyles.Right)));
-                    labelbool30.AutoSize = true;
-                    labelbool30.Location = new System.Drawing.Point(3, 0);
-                    labelbool30.Name = "label5";
-                    labelbool30.Size = new System.Drawing.Size(56, 13);
-                    labelbool30.TabIndex = 4;
-                    labelbool30.Text = "17H - 18H";
-                    labelbool30.TextAlign = ContentAlignment.MiddleCenter;
-                    panel6.Controls.Add(labelbool30);
+                    labelheure30.AutoSize = true;
+                    labelheure30.Location = new System.Drawing.Point(3, 0);
+                    labelheure30.Name = "label5";
+                    labelheure30.Size = new System.Drawing.Size(56, 13);
+                    labelheure30.TabIndex = 4;
+                    labelheure30.Text = "17H - 18H";
+                    labelheure30.TextAlign = ContentAlignment.MiddleCenter;
+                    panel6.Controls.Add(labelheure30);
 
                     // A count of zero shows rest; clicks go to panel6_Click.
                     if (existe30 == 0)
@@ -622,17 +622,17 @@ namespace FENSARA
                     IDbCommand cmd40 = new SqlCeCommand("SELECT COUNT(*) AS nbr FROM DYN_equipe_train WHERE heure=7 AND equipe_id=" + frmSaisiesBoutons.equipe_id + " AND quand_jour=" + d.Day + " AND quand_mois=" + d.Month + " AND quand_annee=" + d.Year + "", maConnexion);
                     int existe40 = Convert.ToInt32(cmd40.ExecuteScalar());
                     calculs.ViderConteneur(panel7);
-                    Label labelbool40 = new Label();
-                    labelbool40.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                    Label labelheure40 = new Label();
+                    labelheure40.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                                 | System.Windows.Forms.AnchorStyles.Right)));
-                    labelbool40.AutoSize = true;
-                    labelbool40.Location = new System.Drawing.Point(3, 0);
-                    labelbool40.Name = "label5";
-                    labelbool40.Size = new System.Drawing.Size(56, 13);
-                    labelbool40.TabIndex = 4;
-                    labelbool40.Text = "18H - 19H";
-                    labelbool40.TextAlign = ContentAlignment.MiddleCenter;
-                    panel7.Controls.Add(labelbool40);
+                    labelheure40.AutoSize = true;
+                    labelheure40.Location = new System.Drawing.Point(3, 0);
+                    labelheure40.Name = "label5";
+                    labelheure40.Size = new System.Drawing.Size(56, 13);
+                    labelheure40.TabIndex = 4;
+                    labelheure40.Text = "18H - 19H";
+                    labelheure40.TextAlign = ContentAlignment.MiddleCenter;
+                    panel7.Controls.Add(labelheure40);
 
 
                     // A count of zero shows rest; clicks go to panel7_Click.
@@ -708,17 +708,17 @@ namespace FENSARA
                     // Match day: slot 6 shows only its hour header and the match text, with no
                     // image and no session.
                     calculs.ViderConteneur(panel6);
-                    Label labelbool51 = new Label();
-                    labelbool51.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                    Label labelheure51 = new Label();
+                    labelheure51.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                                 | System.Windows.Forms.AnchorStyles.Right)));
-                    labelbool51.AutoSize = true;
-                    labelbool51.Location = new System.Drawing.Point(3, 0);
-                    labelbool51.Name = "label5";
-                    labelbool51.Size = new System.Drawing.Size(56, 13);
-                    labelbool51.TabIndex = 4;
-                    labelbool51.Text = "17H - 18H";
-                    labelbool51.TextAlign = ContentAlignment.MiddleCenter;
-                    panel6.Controls.Add(labelbool51);
+                    labelheure51.AutoSize = true;
+                    labelheure51.Location = new System.Drawing.Point(3, 0);
+                    labelheure51.Name = "label5";
+                    labelheure51.Size = new System.Drawing.Size(56, 13);
+                    labelheure51.TabIndex = 4;
+                    labelheure51.Text = "17H - 18H";
+                    labelheure51.TextAlign = ContentAlignment.MiddleCenter;
+                    panel6.Controls.Add(labelheure51);
                     // Unlike the slot 7 notice, this label leaves TextAlign at its default.
                     Label label51 = new Label();
                     label51.Location = new System.Drawing.Point(1, 30);
@@ -731,17 +731,17 @@ namespace FENSARA
                     // Slot 7 gets the same match notice as slot 6.
                     calculs.ViderConteneur(panel7);
 
-                    Label labelbool61 = new Label();
-                    labelbool61.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                    Label labelheure61 = new Label();
+                    labelheure61.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                                 | System.Windows.Forms.AnchorStyles.Right)));
-                    labelbool61.AutoSize = true;
-                    labelbool61.Location = new System.Drawing.Point(3, 0);
-                    labelbool61.Name = "label5";
-                    labelbool61.Size = new System.Drawing.Size(56, 13);
-                    labelbool61.TabIndex = 4;
-                    labelbool61.Text = "18H - 19H";
-                    labelbool61.TextAlign = ContentAlignment.MiddleCenter;
-                    panel7.Controls.Add(labelbool61);
+                    labelheure61.AutoSize = true;
+                    labelheure61.Location = new System.Drawing.Point(3, 0);
+                    labelheure61.Name = "label5";
+                    labelheure61.Size = new System.Drawing.Size(56, 13);
+                    labelheure61.TabIndex = 4;
+                    labelheure61.Text = "18H - 19H";
+                    labelheure61.TextAlign = ContentAlignment.MiddleCenter;
+                    panel7.Controls.Add(labelheure61);
                     Label label52 = new Label();
                     label52.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
                     label52.Location = new System.Drawing.Point(1, 30);
